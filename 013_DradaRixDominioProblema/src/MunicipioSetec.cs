@@ -1,0 +1,14 @@
+using System;
+using DradaRix.PrototipoCriador.Interfaces.DominioProblema;
+
+namespace DradaRix.DominioProblema
+{
+
+    [Serializable]
+    public class MunicipioSetec : IMunicipioSetec
+    {
+        public string CodigoSetec { get; set; }
+        public string Municipio { get; set; }
+        public string Uf { get; set; }
+    }
+}

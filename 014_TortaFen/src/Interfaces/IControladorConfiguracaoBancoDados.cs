@@ -1,0 +1,12 @@
+using SabreFramework.DominioProblema.Sistema.ConfiguracaoSistema;
+
+namespace TortaFen.Interfaces
+{
+    /// <summary>
+    /// Stores one PostgreSQL connection in the catalog.
+    /// </summary>
+    public interface IControladorConfiguracaoBancoDados
+    {
+        void GravarConexaoBancoDados(string identificador, string nome, string usuario, string senha, string servidor, string porta);
+    }
+}

@@ -1,0 +1,12 @@
+namespace ZennoVio.DominioProblema.Enumeradores
+{
+    /// <summary>
+    /// When a control is checked: start, during, or end.
+    /// </summary>
+    public enum EPontoChecagem
+    {
+        Inicio = 0,
+        Andamento = 1,
+        Final = 2,
+    }
+}

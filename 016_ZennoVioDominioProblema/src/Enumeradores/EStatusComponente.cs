@@ -1,0 +1,11 @@
+namespace ZennoVio.DominioProblema.Enumeradores
+{
+    /// <summary>
+    /// Start and end markers for a component.
+    /// </summary>
+    public enum EStatusComponente
+    {
+        Iniciado,
+        Terminado,
+    }
+}

@@ -1,0 +1,13 @@
+namespace ZennoVio.DominioProblema.Enumeradores
+{
+    /// <summary>
+    /// Clock events within a shift, in the order they occur.
+    /// </summary>
+    public enum EStatusTurno
+    {
+        Entrada,
+        SaidaIntervalo,
+        RetornoIntervalo,
+        Saida
+    }
+}

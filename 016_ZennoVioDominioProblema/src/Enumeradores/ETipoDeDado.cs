@@ -1,0 +1,11 @@
+namespace ZennoVio.DominioProblema.Enumeradores
+{
+    /// <summary>
+    /// Data type of a value.
+    /// </summary>
+    public enum ETipoDeDado
+    {
+        Numerico,
+        Texto
+    }
+}

@@ -1,0 +1,13 @@
+namespace ZennoVio.DominioProblema.Enumeradores
+{
+    /// <summary>
+    /// Kinds of maintenance.
+    /// </summary>
+    public enum ETipoManutencao
+    {
+        Preventiva,
+        TrocaComponente,
+        Emergência,
+        NaoPrevista
+    }
+}

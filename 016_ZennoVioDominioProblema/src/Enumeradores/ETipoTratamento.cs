@@ -1,0 +1,11 @@
+namespace ZennoVio.DominioProblema.Enumeradores
+{
+    /// <summary>
+    /// Scrap handling: leftover or loss.
+    /// </summary>
+    public enum ETipoTratamento
+    {
+        Sobra,
+        Perda
+    }
+}

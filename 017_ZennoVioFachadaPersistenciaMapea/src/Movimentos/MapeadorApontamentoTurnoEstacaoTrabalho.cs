@@ -1,0 +1,47 @@
+using GalraRex.FachadaPersistencia.Mapeadores;
+using JalteTia.DominioProblema;
+using ZennoVio.DominioProblema.Movimentos;
+using System;
+using System.Text;
+
+namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
+{
+    public class MapeadorApontamentoTurnoEstacaoTrabalho : MapeadorCRUD<ApontamentoTurnoEstacao>
+    {
+        public MapeadorApontamentoTurnoEstacaoTrabalho()
+        {
+            Tabela = "tb_chf_apontamento_turno_estacaotrabalho";
+            CampoIdentificador = "pk_id";
+        }
+
+        public override Retorno Criar(ApontamentoTurnoEstacao objeto)
+        {
+            Retorno retorno = new Retorno();
+            StringBuilder campos = new StringBuilder();
+            StringBuilder valores = new StringBuilder();
+
+            campos.Append("fk_apontamento, fk_estacaotrabalho, status");
+            valores.Append(objeto.CodigoVinculo.ToString() + ", ");
+            valores.Append(objeto.CodigoEstacao.ToString() + ", ");
+            valores.Append((int)objeto.Status);
+
+            try
+            {
+                retorno = CriarRegistro(campos.ToString(), valores.ToString());
+                if (!retorno.Status)
+                    retorno.Mensagem = "Não foi possível salvar o Lançamento! Motivo: " + retorno.Mensagem;
+                else
+                {
+                    retorno.Mensagem = "Lançamento salvo!";
+                }
+                return retorno;
+            }
+            catch (Exception ex)
+            {
+                retorno.Mensagem = ex.Message;
+                retorno.Status = false;
+                return retorno;
+            }
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
+{
+    public class ProcessoMapeadorPeriodo
+    {
+    }
+}

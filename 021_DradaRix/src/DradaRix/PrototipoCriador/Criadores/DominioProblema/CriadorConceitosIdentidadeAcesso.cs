@@ -1,0 +1,18 @@
+using SabreFramework.Utilitarios.Criadores;
+using SabreFramework.Utilitarios.Nucleo.Uteis;
+using DradaRix.PrototipoCriador.Interfaces.DominioProblema;
+
+namespace DradaRix.PrototipoCriador.Criadores.DominioProblema
+{
+	public class CriadorConceitosIdentidadeAcesso : CriadorAbstrato
+	{
+		/// <summary>
+		/// Resolves the authentication object through the base creator.
+		/// </summary>
+		public static IAutenticacao CrieAutenticacao()
+		{
+			return Crie<IAutenticacao>();
+		}
+	}
+
+}

@@ -1,0 +1,18 @@
+using SabreFramework.Utilitarios.Criadores;
+using SabreFramework.Utilitarios.Nucleo.Uteis;
+using DradaRix.PrototipoCriador.Interfaces.Fachada;
+
+namespace DradaRix.PrototipoCriador.Criadores.Fachada
+{
+	public class CriadorFachadaCidade : CriadorAbstrato
+	{
+		/// <summary>
+		/// Resolves the city facade through the base creator rather than constructing a concrete
+		/// class.
+		/// </summary>
+		public static IFachadaCidade CrieFachadaCidade()
+		{
+			return Crie<IFachadaCidade>();
+		}
+	}
+}

@@ -1,0 +1,18 @@
+using SabreFramework.Utilitarios.Criadores;
+using SabreFramework.Utilitarios.Nucleo.Uteis;
+using DradaRix.PrototipoCriador.Interfaces.Fachada;
+
+namespace DradaRix.PrototipoCriador.Criadores.Fachada
+{
+	public class CriadorFachadaEstado : CriadorAbstrato
+	{
+		/// <summary>
+		/// Resolves the state facade through the base creator rather than constructing a concrete
+		/// class.
+		/// </summary>
+		public static IFachadaEstado CrieFachadaEstado()
+		{
+			return Crie<IFachadaEstado>();
+		}
+	}
+}
