@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using JalteTia.Apresentacao.Interfaces;
-using JalteTia.Apresentacao.Win;
+using SabreFramework.Apresentacao.Interfaces;
+using SabreFramework.Apresentacao.Win;
 
 using DradaRix.PrototipoCriador.Uteis.Enumeradores;
 using DradaRix.Controle.Interfaces.CIH;
@@ -178,8 +178,8 @@ namespace DradaRix.CIH_WinForms
             // runtime code.
             if (!DesignMode)
             {
-                this.cboTipoPessoa.DataSource = JalteTia.Enumeradores.EnumeradorAbstrato<ETipoPessoa>.ObtenhaTodos();
-                this.cboSexo.DataSource = JalteTia.Enumeradores.EnumeradorAbstrato<ESexo>.ObtenhaTodos();
+                this.cboTipoPessoa.DataSource = SabreFramework.Enumeradores.EnumeradorAbstrato<ETipoPessoa>.ObtenhaTodos();
+                this.cboSexo.DataSource = SabreFramework.Enumeradores.EnumeradorAbstrato<ESexo>.ObtenhaTodos();
             }
         }        
 
@@ -187,10 +187,10 @@ namespace DradaRix.CIH_WinForms
         {
             // The lists are reloaded before selecting index 0, so the screen starts from the first
             // item whatever was selected before.
-            this.cboSexo.DataSource = JalteTia.Enumeradores.EnumeradorAbstrato<ESexo>.ObtenhaTodos();
+            this.cboSexo.DataSource = SabreFramework.Enumeradores.EnumeradorAbstrato<ESexo>.ObtenhaTodos();
             this.cboSexo.SelectedIndex = 0 ;
 
-            this.cboTipoPessoa.DataSource = JalteTia.Enumeradores.EnumeradorAbstrato<ETipoPessoa>.ObtenhaTodos();
+            this.cboTipoPessoa.DataSource = SabreFramework.Enumeradores.EnumeradorAbstrato<ETipoPessoa>.ObtenhaTodos();
             this.cboTipoPessoa.SelectedIndex = 0;
 
             this._ctrl.HabilitarControlesTipoPessoa();

@@ -1,8 +1,8 @@
 using System;
 using System.Text;
 using DradaRix.PrototipoCriador.Interfaces.DominioProblema;
-using JalteTia.Anotadores.Criacao;
-using JalteTia.Seguranca.Interfaces;
+using SabreFramework.Anotadores.Criacao;
+using SabreFramework.Seguranca.Interfaces;
 
 namespace DradaRix.DominioProblema
 {

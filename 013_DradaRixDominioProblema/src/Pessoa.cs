@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using DradaRix.PrototipoCriador.Interfaces.DominioProblema;
 using DradaRix.PrototipoCriador.Uteis.Enumeradores;
-using JalteTia.Anotadores.Criacao;
+using SabreFramework.Anotadores.Criacao;
 
 namespace DradaRix.DominioProblema
 {

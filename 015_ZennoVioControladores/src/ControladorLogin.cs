@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using JalteTia.DominioProblema;
+using SabreFramework.DominioProblema;
 using ZennoVio.DominioProblema.Entidades;
 using ZennoVio.FachadaPersistencia.Fachadas;
 

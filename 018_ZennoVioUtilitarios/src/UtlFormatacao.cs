@@ -7,7 +7,7 @@ namespace ZennoVio.Utilitarios
     {
         public static string FormatoCasasDecimais(ECasasDecimais eCasas)
         {
-            var parametroLegado = JalteTia.Seguranca.Contexto.ContextoPrincipal.Principal.Sessao.ObtenhaItem<GalraRex.PrototipoCriador.Interfaces.DominioProblema.IParametroLegado>("ParametroLegado");
+            var parametroLegado = SabreFramework.Seguranca.Contexto.ContextoPrincipal.Principal.Sessao.ObtenhaItem<GalraRex.PrototipoCriador.Interfaces.DominioProblema.IParametroLegado>("ParametroLegado");
 
 
             switch (eCasas)

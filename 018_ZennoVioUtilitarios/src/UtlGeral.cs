@@ -1,6 +1,6 @@
 using DradaRix.DominioProblema;
-using JalteTia.Seguranca.Autenticacao;
-using JalteTia.Seguranca.Contexto;
+using SabreFramework.Seguranca.Autenticacao;
+using SabreFramework.Seguranca.Contexto;
 using ZennoVio.DominioProblema.Enumeradores;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;

@@ -13,7 +13,7 @@ namespace ZennoVio.Utilitarios
 
         public static bool BaixaEstoqueNegativo()
         {
-            var parametroLegado = JalteTia.Seguranca.Contexto.ContextoPrincipal.Principal.Sessao.ObtenhaItem<GalraRex.PrototipoCriador.Interfaces.DominioProblema.IParametroLegado>("ParametroLegado");
+            var parametroLegado = SabreFramework.Seguranca.Contexto.ContextoPrincipal.Principal.Sessao.ObtenhaItem<GalraRex.PrototipoCriador.Interfaces.DominioProblema.IParametroLegado>("ParametroLegado");
             return parametroLegado.BaixaEstoqueNegativo;
         }
 

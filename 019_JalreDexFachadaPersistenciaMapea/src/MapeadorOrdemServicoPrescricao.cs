@@ -7,7 +7,7 @@ using DradaRix.PrototipoCriador.Criadores.DominioProblema;
 using DradaRix.PrototipoCriador.Criadores.Fachada;
 using DradaRix.PrototipoCriador.Interfaces.DominioProblema;
 using DradaRix.PrototipoCriador.Uteis.Enumeradores;
-using JalteTia.Persistencia.ConexaoBancoDados;
+using SabreFramework.Persistencia.ConexaoBancoDados;
 using JalreDex.FachadaPersistencia.Mapeadores.Criadores;
 using JalreDex.FachadaPersistencia.Mapeadores.Interfaces;
 using JalreDex.PrototipoCriador.Criadores.DominioProblema;
@@ -116,7 +116,7 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
             sql.Append(" AND sequencia = " + movimentacao.Sequencia);
             sql.Append(" ORDER BY numero");
 
-            using(JalteTia.Persistencia.Interfaces.ICursor cursor = this.ObtenhaComando(sql.ToString()).ObtenhaCursor())
+            using(SabreFramework.Persistencia.Interfaces.ICursor cursor = this.ObtenhaComando(sql.ToString()).ObtenhaCursor())
             {
                 while(cursor.Proximo())
                 {
@@ -130,7 +130,7 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
                     bmo.DataRetorno = this.ObtenhaDataFromBD(cursor.ObtenhaData("dataretorno"));
                     bmo.DataEntrega = this.ObtenhaDataFromBD(cursor.ObtenhaData("dataentrega"));
                     bmo.Status =
-                        JalteTia.Enumeradores.EnumeradorAbstrato<EStatusOrdemServico>.ObtenhaItem(
+                        SabreFramework.Enumeradores.EnumeradorAbstrato<EStatusOrdemServico>.ObtenhaItem(
                             cursor.ObtenhaShort("status"));
                     bmo.Observacao = cursor.ObtenhaString("observacao");
                     bmo.UtilizaCopiaPrescricao = (bool)cursor.ObtenhaValor("receitautilizacopia");
@@ -156,7 +156,7 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
             sql.Append(this.MontaSQLOrdemServicoPorFiltro(args));
             sql.Append(" AND os.empresa = " + empresa.Codigo);
 
-            using(JalteTia.Persistencia.Interfaces.ICursor cursor = this.ObtenhaComando(sql.ToString()).ObtenhaCursorDesconectado(100))
+            using(SabreFramework.Persistencia.Interfaces.ICursor cursor = this.ObtenhaComando(sql.ToString()).ObtenhaCursorDesconectado(100))
             {
                 while(cursor.Proximo())
                 {
@@ -193,7 +193,7 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
                         os.Codigo = cursor.ObtenhaLongo("numero");
                         os.Data = ObtenhaDataFromBD(cursor.ObtenhaData("data"));
                         os.DataEntrega = ObtenhaDataFromBD(cursor.ObtenhaData("dataentrega"));
-                        os.Status = JalteTia.Enumeradores.EnumeradorAbstrato<EStatusOrdemServico>.ObtenhaItem(cursor.ObtenhaShort("status"));
+                        os.Status = SabreFramework.Enumeradores.EnumeradorAbstrato<EStatusOrdemServico>.ObtenhaItem(cursor.ObtenhaShort("status"));
                         os.Descricao = cursor.ObtenhaString("descricao");
                         os.Movimentacao = mov;
                         lista.Add(os);
@@ -221,7 +221,7 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
             }
             sql.Remove(sql.Length - 2, 2).Append(") ORDER BY os.numero");
 
-            using(JalteTia.Persistencia.Interfaces.ICursor cursor = this.ObtenhaComando(sql.ToString()).ObtenhaCursorDesconectado())
+            using(SabreFramework.Persistencia.Interfaces.ICursor cursor = this.ObtenhaComando(sql.ToString()).ObtenhaCursorDesconectado())
             {
                 while (cursor.Proximo())
                 {
@@ -240,7 +240,7 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
             sql.Append("horaprevisao, dataretorno, dataentrega, empresa, sequencia, status, observacao, receitautilizacopia ");
             sql.Append("FROM ordemservico WHERE numero = " + numeroOS);
 
-            using(JalteTia.Persistencia.Interfaces.ICursor cursor = this.ObtenhaComando(sql.ToString()).ObtenhaCursor())
+            using(SabreFramework.Persistencia.Interfaces.ICursor cursor = this.ObtenhaComando(sql.ToString()).ObtenhaCursor())
             {
                 if(cursor.Proximo())
                 {
@@ -254,7 +254,7 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
                     bmo.DataRetorno = this.ObtenhaDataFromBD(cursor.ObtenhaData("dataretorno"));
                     bmo.DataEntrega = this.ObtenhaDataFromBD(cursor.ObtenhaData("dataentrega"));
                     bmo.Status =
-                        JalteTia.Enumeradores.EnumeradorAbstrato<EStatusOrdemServico>.ObtenhaItem(
+                        SabreFramework.Enumeradores.EnumeradorAbstrato<EStatusOrdemServico>.ObtenhaItem(
                             cursor.ObtenhaShort("status"));
                     bmo.Observacao = cursor.ObtenhaString("observacao");
                     bmo.UtilizaCopiaPrescricao = (bool)cursor.ObtenhaValor("receitautilizacopia");
@@ -292,7 +292,7 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
             sql.Append("' AND '" + dataFinal.ToString("yyyy-MM-dd") + "' ");
             sql.Append("ORDER BY os.numero");
 
-            using(JalteTia.Persistencia.Interfaces.ICursor cursor = this.ObtenhaComando(sql.ToString()).ObtenhaCursorDesconectado())
+            using(SabreFramework.Persistencia.Interfaces.ICursor cursor = this.ObtenhaComando(sql.ToString()).ObtenhaCursorDesconectado())
             {
                 while(cursor.Proximo())
                 {
@@ -314,14 +314,14 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
                     registro.RegPrescritor = cursor.ObtenhaString("registro");
 
                     ETipoPrescricao meioComp =
-                        JalteTia.Enumeradores.EnumeradorAbstrato<ETipoPrescricao>.ObtenhaItem(
+                        SabreFramework.Enumeradores.EnumeradorAbstrato<ETipoPrescricao>.ObtenhaItem(
                             cursor.ObtenhaShort("meiocompensatorio"));
-                    registro.MeioCompensatorio = JalteTia.Enumeradores.EnumeradorAbstrato<ETipoPrescricao>.IsNull(meioComp) ? "" : meioComp.Descricao;
+                    registro.MeioCompensatorio = SabreFramework.Enumeradores.EnumeradorAbstrato<ETipoPrescricao>.IsNull(meioComp) ? "" : meioComp.Descricao;
                     
                     ETipoLenteOculos tipoLente =
-                        JalteTia.Enumeradores.EnumeradorAbstrato<ETipoLenteOculos>.ObtenhaItem(
+                        SabreFramework.Enumeradores.EnumeradorAbstrato<ETipoLenteOculos>.ObtenhaItem(
                             cursor.ObtenhaShort("tipolenteoculos"));
-                    registro.TipoLente = JalteTia.Enumeradores.EnumeradorAbstrato<ETipoLenteOculos>.IsNull(tipoLente) ? "" : tipoLente.Descricao;
+                    registro.TipoLente = SabreFramework.Enumeradores.EnumeradorAbstrato<ETipoLenteOculos>.IsNull(tipoLente) ? "" : tipoLente.Descricao;
                     
                     registro.MarcaLente = cursor.ObtenhaString("codigoproduto") + " - " + cursor.ObtenhaString("marcalente");
 
@@ -370,7 +370,7 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
             sql.Append(this.MontaSQLOrdemServicoAceiteResponsavelTecnico(considerarOSAprovada, considerarOSReprovada, considerarOSNaoAvaliada));
             sql.Append(" AND os.empresa = " + empresa.Codigo);
 
-            using(JalteTia.Persistencia.Interfaces.ICursor cursor = this.ObtenhaComando(sql.ToString()).ObtenhaCursorDesconectado(100))
+            using(SabreFramework.Persistencia.Interfaces.ICursor cursor = this.ObtenhaComando(sql.ToString()).ObtenhaCursorDesconectado(100))
             {
                 while(cursor.Proximo())
                 {
@@ -453,14 +453,14 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
 
         #region Metodos Auxiliares
 
-        private IOrdemServico ObtenhaBMO(JalteTia.Persistencia.Interfaces.ICursor cursor)
+        private IOrdemServico ObtenhaBMO(SabreFramework.Persistencia.Interfaces.ICursor cursor)
         {
             IOrdemServico bmo = CriadorConceitosRastreabilidade.CrieOrdemServico();
             bmo.Codigo = cursor.ObtenhaLongo("numero");
             bmo.Data = ObtenhaDataFromBD(cursor.ObtenhaData("data"));
             bmo.DataEntrega = ObtenhaDataFromBD(cursor.ObtenhaData("dataentrega"));
             bmo.Status =
-                JalteTia.Enumeradores.EnumeradorAbstrato<EStatusOrdemServico>.ObtenhaItem(
+                SabreFramework.Enumeradores.EnumeradorAbstrato<EStatusOrdemServico>.ObtenhaItem(
                     cursor.ObtenhaShort("status"));
             bmo.Descricao = cursor.ObtenhaString("descricao");
             bmo.Movimentacao = this.GetMovimentacao(cursor.ObtenhaLongo("empresa"),
@@ -597,7 +597,7 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
             StringBuilder sql = new StringBuilder("SELECT codigo, numeroos, dataocorrencia, descricaoocorrencia FROM historicoservico ");
             sql.Append("WHERE numeroos = " + ordemServico.Codigo);
 
-            using(JalteTia.Persistencia.Interfaces.ICursor cursor = this.ObtenhaComando(sql.ToString()).ObtenhaCursor())
+            using(SabreFramework.Persistencia.Interfaces.ICursor cursor = this.ObtenhaComando(sql.ToString()).ObtenhaCursor())
             {
                 while(cursor.Proximo())
                 {
@@ -617,7 +617,7 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
         {
             string sql = "SELECT MAX(numero) AS maxcod FROM ordemservico";
 
-            using (JalteTia.Persistencia.Interfaces.ICursor cursor = this.ObtenhaComando(sql).ObtenhaCursor())
+            using (SabreFramework.Persistencia.Interfaces.ICursor cursor = this.ObtenhaComando(sql).ObtenhaCursor())
             {
                 if (cursor.Proximo())
                 {

@@ -1,4 +1,4 @@
-using JalteTia.Enumeradores;
+using SabreFramework.Enumeradores;
 
 namespace GalraRex.NFSe.Enumeradores
 {

@@ -1,8 +1,8 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using JalteTia.Utilitarios;
-using JalteTia.DominioProblema;
+using SabreFramework.Utilitarios;
+using SabreFramework.DominioProblema;
 using MivoZa.Controle.Movimentações;
 using MivoZa.DominioProblema.Entidades;
 using MivoZa.CIH_WinForms.Consultas;

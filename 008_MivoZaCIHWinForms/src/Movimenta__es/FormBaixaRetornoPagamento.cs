@@ -9,8 +9,8 @@ using GalraRex.DominioProblema.Consultas;
 using MivoZa.CIH_WinForms.Consultas;
 using MivoZa.Controle.Movimentações;
 using MivoZa.DominioProblema.Entidades;
-using JalteTia.DominioProblema;
-using JalteTia.Utilitarios;
+using SabreFramework.DominioProblema;
+using SabreFramework.Utilitarios;
 using MivoZa.DominioProblema.Relatorios;
 using GalraRex.DominioProblema.Financeiro;
 using MivoZa.DominioProblema.Movimentações;
@@ -513,7 +513,7 @@ namespace MivoZa.CIH_WinForms.Movimentações {
                 // filled in from the configuration leaves it empty.
                 dtoRelatorioRetorno.ArquivoRetorno = nomeArquivo;
 
-                JalteTia.DominioProblema.Retorno retornoRelatorio = Controlador.ImprimirRelatorioRetorno(dtoRelatorioRetorno);
+                SabreFramework.DominioProblema.Retorno retornoRelatorio = Controlador.ImprimirRelatorioRetorno(dtoRelatorioRetorno);
 
                 if (!retornoRelatorio.Status) UtilitarioMensagens.MostrarMensagemErro(this, retornoRelatorio.Mensagem);
             }

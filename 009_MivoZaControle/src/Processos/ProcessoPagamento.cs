@@ -2,7 +2,7 @@ using MivoZa.Controle.Utilitarios;
 using MivoZa.DominioProblema.Entidades;
 using MivoZa.FachadaPersistencia.Fachadas;
 using BoletoConector.Utilitarios;
-using JalteTia.DominioProblema;
+using SabreFramework.DominioProblema;
 using System;
 using System.Collections.Generic;
 

@@ -49,13 +49,13 @@ namespace MivoZa.Controle.RegistroOnline
         public int expires_in { get; set; }
      
 
-        public JalteTia.DominioProblema.Retorno retorno { get; set; }
+        public SabreFramework.DominioProblema.Retorno retorno { get; set; }
 
         public TokenRest()
         {
             // Retorno is created up front so callers can read its status even when no token was
             // filled in.
-            retorno = new JalteTia.DominioProblema.Retorno();
+            retorno = new SabreFramework.DominioProblema.Retorno();
         }
     }
 

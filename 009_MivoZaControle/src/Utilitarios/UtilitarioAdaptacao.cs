@@ -3,7 +3,7 @@ using GalraRex.DominioProblema.Papel;
 using MivoZa.DominioProblema.Entidades;
 using BoletoConector.Adapters;
 using DradaRix.PrototipoCriador.Uteis.Enumeradores;
-using JalteTia.Utilitarios;
+using SabreFramework.Utilitarios;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

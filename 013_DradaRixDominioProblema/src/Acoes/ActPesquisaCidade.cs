@@ -5,8 +5,8 @@ using System;
 using DradaRix.PrototipoCriador.Interfaces.Acoes;
 using DradaRix.PrototipoCriador.Interfaces.Metadados;
 
-using JalteTia.Apresentacao.Pesquisa;
-using JalteTia.Fachadas.Interfaces;
+using SabreFramework.Apresentacao.Pesquisa;
+using SabreFramework.Fachadas.Interfaces;
 
 using DradaRix.PrototipoCriador.Uteis.Enumeradores.Propriedades;
 

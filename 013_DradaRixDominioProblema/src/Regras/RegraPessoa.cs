@@ -1,6 +1,6 @@
 using System;
-using JalteTia.Anotadores.DominioProblema;
-using JalteTia.DominioProblema.Interfaces;
+using SabreFramework.Anotadores.DominioProblema;
+using SabreFramework.DominioProblema.Interfaces;
 
 namespace DradaRix.DominioProblema.Regras
 {

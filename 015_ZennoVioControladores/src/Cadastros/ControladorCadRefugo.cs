@@ -1,4 +1,4 @@
-using JalteTia.DominioProblema;
+using SabreFramework.DominioProblema;
 using ZennoVio.DominioProblema.Entidades;
 using ZennoVio.DominioProblema.Enumeradores;
 using ZennoVio.DominioProblema.Relatórios;

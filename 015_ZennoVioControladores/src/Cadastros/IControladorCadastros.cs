@@ -1,4 +1,4 @@
-using JalteTia.DominioProblema;
+using SabreFramework.DominioProblema;
 using ZennoVio.DominioProblema.Enumeradores;
 
 namespace ZennoVio.Controladores.Cadastros

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using JalteTia.DominioProblema;
+using SabreFramework.DominioProblema;
 using ZennoVio.DominioProblema.Enumeradores;
 using ZennoVio.DominioProblema.Movimentos;
 using ZennoVio.FachadaPersistencia.Fachadas;

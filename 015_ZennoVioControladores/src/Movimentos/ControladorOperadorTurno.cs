@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using JalteTia.DominioProblema;
+using SabreFramework.DominioProblema;
 using ZennoVio.DominioProblema.Enumeradores;
 using ZennoVio.DominioProblema.Movimentos;
 using ZennoVio.FachadaPersistencia.Fachadas;

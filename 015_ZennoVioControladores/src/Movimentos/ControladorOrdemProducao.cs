@@ -7,7 +7,7 @@ using ZennoVio.DominioProblema.Enumeradores;
 using ZennoVio.DominioProblema.Interfaces;
 using ZennoVio.Utilitarios;
 using ZennoVio.FachadaPersistencia.Fachadas;
-using JalteTia.DominioProblema;
+using SabreFramework.DominioProblema;
 using ZennoVio.Controladores.Cadastros;
 
 namespace ZennoVio.Controladores.Movimentos

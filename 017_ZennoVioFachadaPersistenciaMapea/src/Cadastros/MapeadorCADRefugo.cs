@@ -1,5 +1,5 @@
 using GalraRex.FachadaPersistencia.Mapeadores;
-using JalteTia.DominioProblema;
+using SabreFramework.DominioProblema;
 using ZennoVio.DominioProblema;
 using ZennoVio.DominioProblema.Entidades;
 using ZennoVio.DominioProblema.Enumeradores;
@@ -63,7 +63,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
             return refugo;
         }
 
-        protected override Refugo PreencherDominioProblema(JalteTia.Persistencia.Interfaces.ICursor cursor)
+        protected override Refugo PreencherDominioProblema(SabreFramework.Persistencia.Interfaces.ICursor cursor)
         {
             return new Refugo
             {
@@ -134,7 +134,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
         public Retorno ValidarExclusaoRefugo(long Codigo)
         {
             Retorno retorno = new Retorno();
-            JalteTia.Persistencia.Interfaces.ICursor cursor;
+            SabreFramework.Persistencia.Interfaces.ICursor cursor;
 
             StringBuilder sql = new StringBuilder();
 

@@ -1,5 +1,5 @@
 using GalraRex.FachadaPersistencia.Mapeadores;
-using JalteTia.DominioProblema;
+using SabreFramework.DominioProblema;
 using ZennoVio.DominioProblema.Entidades;
 using SylaLix.GalraRex.PrototipoCriador.Interfaces.DominioProblema;
 using System;
@@ -106,7 +106,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
             return retorno;
         }
 
-        protected override ResponsavelTecnico PreencherDominioProblema(JalteTia.Persistencia.Interfaces.ICursor cursor)
+        protected override ResponsavelTecnico PreencherDominioProblema(SabreFramework.Persistencia.Interfaces.ICursor cursor)
         {
             ResponsavelTecnico responsavelTecnico = new ResponsavelTecnico
             {
@@ -127,7 +127,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
         public Retorno ValidarExclusaoResponsavelTecnico(long Codigo)
         {
             Retorno retorno = new Retorno();
-            JalteTia.Persistencia.Interfaces.ICursor cursor;
+            SabreFramework.Persistencia.Interfaces.ICursor cursor;
 
             StringBuilder sql = new StringBuilder();
 

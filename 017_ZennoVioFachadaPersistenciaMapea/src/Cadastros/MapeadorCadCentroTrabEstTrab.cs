@@ -1,5 +1,5 @@
 using GalraRex.FachadaPersistencia.Mapeadores;
-using JalteTia.DominioProblema;
+using SabreFramework.DominioProblema;
 using ZennoVio.DominioProblema.Entidades;
 using ZennoVio.DominioProblema.Interfaces;
 using System;
@@ -161,7 +161,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
         /// <summary>
         /// Also loads each workstation's controls, costing one extra query per returned row.
         /// </summary>
-        protected override IEstacaoTrabalho PreencherDominioProblema(JalteTia.Persistencia.Interfaces.ICursor cursor)
+        protected override IEstacaoTrabalho PreencherDominioProblema(SabreFramework.Persistencia.Interfaces.ICursor cursor)
         {
             return new EstacaoTrabalho()
             {

@@ -1,5 +1,5 @@
 using GalraRex.FachadaPersistencia.Mapeadores;
-using JalteTia.DominioProblema;
+using SabreFramework.DominioProblema;
 using ZennoVio.DominioProblema.Entidades;
 using ZennoVio.DominioProblema.Interfaces;
 using System;
@@ -144,7 +144,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
         /// <summary>
         /// Controls are loaded through the workstation-control mapper using the machine code.
         /// </summary>
-        protected override IMaquina PreencherDominioProblema(JalteTia.Persistencia.Interfaces.ICursor cursor)
+        protected override IMaquina PreencherDominioProblema(SabreFramework.Persistencia.Interfaces.ICursor cursor)
         {
             return new Maquina()
             {

@@ -1,6 +1,6 @@
 using GalraRex.FachadaPersistencia.Mapeadores;
-using JalteTia.DominioProblema;
-using JalteTia.Persistencia.Interfaces;
+using SabreFramework.DominioProblema;
+using SabreFramework.Persistencia.Interfaces;
 using ZennoVio.DominioProblema.Entidades;
 using ZennoVio.DominioProblema.Interfaces;
 using System;

@@ -4,8 +4,8 @@ using ZennoVio.DominioProblema.Entidades;
 using ZennoVio.DominioProblema.Enumeradores;
 using System;
 using System.Text;
-using JalteTia.DominioProblema;
-using JalteTia.Persistencia.Interfaces;
+using SabreFramework.DominioProblema;
+using SabreFramework.Persistencia.Interfaces;
 
 namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
 {

@@ -1,7 +1,7 @@
 using GalraRex.FachadaPersistencia.Mapeadores;
-using JalteTia.DominioProblema;
-using JalteTia.DominioProblema.Entidades;
-using JalteTia.Persistencia.Interfaces;
+using SabreFramework.DominioProblema;
+using SabreFramework.DominioProblema.Entidades;
+using SabreFramework.Persistencia.Interfaces;
 using ZennoVio.DominioProblema.Entidades;
 using ZennoVio.DominioProblema.Interfaces;
 using System;

@@ -1,7 +1,7 @@
 using GalraRex.DominioProblema.FiltrosConsulta;
 using GalraRex.FachadaPersistencia.Mapeadores;
-using JalteTia.DominioProblema;
-using JalteTia.Persistencia.Interfaces;
+using SabreFramework.DominioProblema;
+using SabreFramework.Persistencia.Interfaces;
 using ZennoVio.DominioProblema.Entidades;
 using ZennoVio.DominioProblema.Relatórios;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
 using GalraRex.FachadaPersistencia.Mapeadores;
-using JalteTia.DominioProblema;
+using SabreFramework.DominioProblema;
 using ZennoVio.DominioProblema.Entidades;
 using System;
 using System.Text;
@@ -127,7 +127,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
                 return new Retorno { Status = true };
         }
 
-        protected override TipoControle PreencherDominioProblema(JalteTia.Persistencia.Interfaces.ICursor cursor)
+        protected override TipoControle PreencherDominioProblema(SabreFramework.Persistencia.Interfaces.ICursor cursor)
         {
             return new TipoControle(cursor.ObtenhaLongo("pk_id"), cursor.ObtenhaString("nome"));
         }

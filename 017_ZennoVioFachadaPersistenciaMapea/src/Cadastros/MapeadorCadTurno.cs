@@ -1,6 +1,6 @@
 using GalraRex.FachadaPersistencia.Mapeadores;
-using JalteTia.DominioProblema;
-using JalteTia.Persistencia.Interfaces;
+using SabreFramework.DominioProblema;
+using SabreFramework.Persistencia.Interfaces;
 using ZennoVio.DominioProblema.Entidades;
 using System;
 using System.Collections.Generic;
@@ -116,7 +116,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
             }
         }
 
-        protected override Turno PreencherDominioProblema(JalteTia.Persistencia.Interfaces.ICursor cursor)
+        protected override Turno PreencherDominioProblema(SabreFramework.Persistencia.Interfaces.ICursor cursor)
         {
             return new Turno
             {

@@ -1,5 +1,5 @@
 using GalraRex.FachadaPersistencia.Mapeadores;
-using JalteTia.DominioProblema;
+using SabreFramework.DominioProblema;
 using SylaLix.GalraRex.PrototipoCriador.Interfaces.DominioProblema;
 using ZennoVio.DominioProblema.Entidades;
 using System;
@@ -23,7 +23,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
             throw new NotSupportedException();
         }
 
-        protected override IUnidadeMedida PreencherDominioProblema(JalteTia.Persistencia.Interfaces.ICursor cursor)
+        protected override IUnidadeMedida PreencherDominioProblema(SabreFramework.Persistencia.Interfaces.ICursor cursor)
         {
             return new UnidadeMedida()
             {

@@ -5,8 +5,8 @@ using ZennoVio.DominioProblema.Entidades;
 using ZennoVio.DominioProblema.Interfaces;
 using ZennoVio.Utilitarios;
 using GalraRex.FachadaPersistencia.Mapeadores;
-using JalteTia.Persistencia.Interfaces;
-using JalteTia.DominioProblema;
+using SabreFramework.Persistencia.Interfaces;
+using SabreFramework.DominioProblema;
 using ZennoVio.DominioProblema.Enumeradores;
 
 namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros

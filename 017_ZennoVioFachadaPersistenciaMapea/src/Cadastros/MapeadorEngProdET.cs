@@ -5,8 +5,8 @@ using System.Text;
 using ZennoVio.DominioProblema.Entidades;
 using ZennoVio.DominioProblema.Interfaces;
 using GalraRex.FachadaPersistencia.Mapeadores;
-using JalteTia.Persistencia.Interfaces;
-using JalteTia.DominioProblema;
+using SabreFramework.Persistencia.Interfaces;
+using SabreFramework.DominioProblema;
 
 namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
 {

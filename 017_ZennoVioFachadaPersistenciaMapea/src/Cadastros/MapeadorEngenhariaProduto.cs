@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
-using JalteTia.Persistencia.Clausula;
-using JalteTia.Persistencia.Interfaces;
-using JalteTia.DominioProblema;
+using SabreFramework.Persistencia.Clausula;
+using SabreFramework.Persistencia.Interfaces;
+using SabreFramework.DominioProblema;
 using System.Text;
 using GalraRex.FachadaPersistencia.Mapeadores;
 using ZennoVio.DominioProblema.Entidades;

@@ -1,7 +1,7 @@
 using System;
-using JalteTia.Persistencia.Clausula;
-using JalteTia.Persistencia.Interfaces;
-using JalteTia.DominioProblema;
+using SabreFramework.Persistencia.Clausula;
+using SabreFramework.Persistencia.Interfaces;
+using SabreFramework.DominioProblema;
 using System.Text;
 using GalraRex.FachadaPersistencia.Mapeadores;
 using ZennoVio.DominioProblema.Entidades;

@@ -3,8 +3,8 @@ using System.Linq;
 using System.Collections.Generic;
 using System.Text;
 
-using JalteTia.DominioProblema;
-using JalteTia.Persistencia.Interfaces;
+using SabreFramework.DominioProblema;
+using SabreFramework.Persistencia.Interfaces;
 
 using GalraRex.FachadaPersistencia.Mapeadores;
 

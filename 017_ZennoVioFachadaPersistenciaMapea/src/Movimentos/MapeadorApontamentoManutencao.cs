@@ -1,8 +1,8 @@
 using GalraRex.Contexto;
 using GalraRex.FachadaPersistencia.Mapeadores;
 using GalraRex.ImportacaoERP;
-using JalteTia.DominioProblema;
-using JalteTia.Persistencia.Interfaces;
+using SabreFramework.DominioProblema;
+using SabreFramework.Persistencia.Interfaces;
 using ZennoVio.DominioProblema.Movimentos;
 using System;
 using System.Text;

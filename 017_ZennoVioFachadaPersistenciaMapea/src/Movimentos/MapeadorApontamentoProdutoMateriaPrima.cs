@@ -1,8 +1,8 @@
 using GalraRex.DominioProblema.Enumeradores;
 using GalraRex.FachadaPersistencia.Mapeadores;
 using GalraRex.FachadaPersistencia.Mapeadores.Estoque;
-using JalteTia.DominioProblema;
-using JalteTia.Persistencia.Interfaces;
+using SabreFramework.DominioProblema;
+using SabreFramework.Persistencia.Interfaces;
 using ZennoVio.DominioProblema.Movimentos;
 using System;
 using System.Linq;

@@ -1,5 +1,5 @@
-using JalteTia.DominioProblema;
-using JalteTia.Persistencia.Interfaces;
+using SabreFramework.DominioProblema;
+using SabreFramework.Persistencia.Interfaces;
 using ZennoVio.DominioProblema.Enumeradores;
 using ZennoVio.DominioProblema.Movimentos;
 using System;

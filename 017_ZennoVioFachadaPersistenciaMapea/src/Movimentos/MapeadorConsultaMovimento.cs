@@ -1,5 +1,5 @@
-using JalteTia.Persistencia;
-using JalteTia.Persistencia.Interfaces;
+using SabreFramework.Persistencia;
+using SabreFramework.Persistencia.Interfaces;
 using ZennoVio.DominioProblema.Enumeradores;
 using ZennoVio.Utilitarios;
 using System.Collections.Generic;

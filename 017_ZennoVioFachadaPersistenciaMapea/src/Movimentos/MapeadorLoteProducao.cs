@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using GalraRex.FachadaPersistencia.Mapeadores;
-using JalteTia.DominioProblema;
-using JalteTia.Persistencia.Interfaces;
+using SabreFramework.DominioProblema;
+using SabreFramework.Persistencia.Interfaces;
 using ZennoVio.DominioProblema.Entidades;
 using ZennoVio.DominioProblema.Movimentos;
 

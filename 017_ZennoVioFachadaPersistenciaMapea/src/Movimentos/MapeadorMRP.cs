@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using JalteTia.Persistencia.ConexaoBancoDados;
-using JalteTia.Persistencia.Interfaces;
+using SabreFramework.Persistencia.ConexaoBancoDados;
+using SabreFramework.Persistencia.Interfaces;
 using ZennoVio.DominioProblema.Entidades;
 using ZennoVio.DominioProblema.Movimentos;
 using ZennoVio.Utilitarios;

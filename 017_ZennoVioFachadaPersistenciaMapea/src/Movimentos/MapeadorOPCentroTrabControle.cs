@@ -1,7 +1,7 @@
-using JalteTia.DominioProblema;
+using SabreFramework.DominioProblema;
 using GalraRex.FachadaPersistencia.Mapeadores;
-using JalteTia.Persistencia.Interfaces;
-using JalteTia.Utilitarios;
+using SabreFramework.Persistencia.Interfaces;
+using SabreFramework.Utilitarios;
 using ZennoVio.DominioProblema.Entidades;
 using ZennoVio.DominioProblema.Enumeradores;
 using ZennoVio.DominioProblema.Interfaces;

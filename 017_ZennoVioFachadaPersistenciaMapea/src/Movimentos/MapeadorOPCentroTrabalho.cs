@@ -1,13 +1,13 @@
-using JalteTia.DominioProblema;
+using SabreFramework.DominioProblema;
 using GalraRex.FachadaPersistencia.Mapeadores;
-using JalteTia.Persistencia.Interfaces;
+using SabreFramework.Persistencia.Interfaces;
 using ZennoVio.DominioProblema.Entidades;
 using ZennoVio.DominioProblema.Enumeradores;
 using ZennoVio.DominioProblema.Interfaces;
 using System;
 using System.Collections.Generic;
 using System.Text;
-using JalteTia.Utilitarios;
+using SabreFramework.Utilitarios;
 using ZennoVio.Utilitarios.Helpers.Consultas;
 using ZennoVio.FachadaPersistencia.Data;
 

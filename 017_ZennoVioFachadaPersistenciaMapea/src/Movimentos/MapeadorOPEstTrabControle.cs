@@ -1,9 +1,9 @@
 using DomProb = ZennoVio.DominioProblema;
 using GalraRex.FachadaPersistencia.Mapeadores;
-using JalteTia.DominioProblema;
+using SabreFramework.DominioProblema;
 using System.Text;
 using System.Collections.Generic;
-using JalteTia.Persistencia.Interfaces;
+using SabreFramework.Persistencia.Interfaces;
 using System;
 
 namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos

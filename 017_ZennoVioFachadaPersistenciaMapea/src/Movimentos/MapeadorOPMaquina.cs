@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using System.Text;
-using JalteTia.Persistencia.Interfaces;
+using SabreFramework.Persistencia.Interfaces;
 using GalraRex.FachadaPersistencia.Mapeadores;
-using JalteTia.DominioProblema;
+using SabreFramework.DominioProblema;
 using System;
 using DomProb = ZennoVio.DominioProblema;
 

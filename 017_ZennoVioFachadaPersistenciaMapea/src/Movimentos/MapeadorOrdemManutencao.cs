@@ -1,8 +1,8 @@
 using GalraRex.FachadaPersistencia.Mapeadores;
 using ZennoVio.DominioProblema.Enumeradores;
 using ZennoVio.DominioProblema.Movimentos;
-using JalteTia.DominioProblema;
-using JalteTia.Persistencia.Interfaces;
+using SabreFramework.DominioProblema;
+using SabreFramework.Persistencia.Interfaces;
 using System;
 using System.Collections.Generic;
 using System.Text;

@@ -1,10 +1,10 @@
 using ZennoVio.DominioProblema.Movimentos;
-using JalteTia.DominioProblema;
+using SabreFramework.DominioProblema;
 using System;
 using System.Collections.Generic;
 using System.Text;
 using GalraRex.FachadaPersistencia.Mapeadores;
-using JalteTia.Persistencia.Interfaces;
+using SabreFramework.Persistencia.Interfaces;
 using ZennoVio.DominioProblema.Enumeradores;
 
 namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos

@@ -1,9 +1,9 @@
 using ZennoVio.DominioProblema.Movimentos;
-using JalteTia.DominioProblema;
+using SabreFramework.DominioProblema;
 using System;
 using System.Text;
 using GalraRex.FachadaPersistencia.Mapeadores;
-using JalteTia.Persistencia.Interfaces;
+using SabreFramework.Persistencia.Interfaces;
 
 namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
 {

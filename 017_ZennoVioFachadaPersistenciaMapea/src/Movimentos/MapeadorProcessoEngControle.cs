@@ -1,7 +1,7 @@
 using GalraRex.FachadaPersistencia.Mapeadores;
-using JalteTia.DominioProblema;
-using JalteTia.Persistencia.AcessoADados;
-using JalteTia.Persistencia.Interfaces;
+using SabreFramework.DominioProblema;
+using SabreFramework.Persistencia.AcessoADados;
+using SabreFramework.Persistencia.Interfaces;
 using ZennoVio.DominioProblema.Engenharia;
 using ZennoVio.DominioProblema.Engenharia.Controles;
 using ZennoVio.DominioProblema.Enumeradores;

@@ -1,8 +1,8 @@
 using System;
 using System.Text;
 using GalraRex.FachadaPersistencia.Mapeadores;
-using JalteTia.DominioProblema;
-using JalteTia.Persistencia.Interfaces;
+using SabreFramework.DominioProblema;
+using SabreFramework.Persistencia.Interfaces;
 using ZennoVio.DominioProblema.Movimentos;
 
 namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos

@@ -1,6 +1,6 @@
 using GalraRex.DominioProblema.Enums;
 using GalraRex.FachadaPersistencia.Mapeadores;
-using JalteTia.Persistencia.Interfaces;
+using SabreFramework.Persistencia.Interfaces;
 using ZennoVio.DominioProblema.Produtos.Produtos;
 using ZennoVio.DominioProblema.Relatórios;
 using System;
@@ -23,12 +23,12 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Relatorios
 
         #region Serviços Críticos
 
-        public override JalteTia.DominioProblema.Retorno Criar(MapeadorRelatorioProducao objeto)
+        public override SabreFramework.DominioProblema.Retorno Criar(MapeadorRelatorioProducao objeto)
         {
             throw new NotImplementedException();
         }
 
-        public override JalteTia.DominioProblema.Retorno Editar(MapeadorRelatorioProducao objeto)
+        public override SabreFramework.DominioProblema.Retorno Editar(MapeadorRelatorioProducao objeto)
         {            
             throw new NotImplementedException();
         }       

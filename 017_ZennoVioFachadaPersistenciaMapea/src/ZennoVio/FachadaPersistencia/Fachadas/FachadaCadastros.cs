@@ -1,4 +1,4 @@
-using PelririoFramework.DominioProblema;
+using SabreFramework.DominioProblema;
 using ZennoVio.DominioProblema;
 using ZennoVio.DominioProblema.Entidades;
 using ZennoVio.DominioProblema.Interfaces;

@@ -1,5 +1,5 @@
-using PelririoFramework.DominioProblema;
-using PelririoFramework.Seguranca.Autenticacao;
+using SabreFramework.DominioProblema;
+using SabreFramework.Seguranca.Autenticacao;
 using ZennoVio.DominioProblema.Configurações;
 using ZennoVio.DominioProblema.Enumeradores;
 using ZennoVio.FachadaPersistencia.Mapeadores.Configurações;

@@ -1,0 +1,21 @@
+using System;
+using SabreFramework.Enumeradores.Persistencia;
+using SabreFramework.Persistencia.Interfaces;
+
+namespace SabreFramework.Persistencia.Entidades
+{
+    [Serializable]
+    public class BancoDados : IBancoDados
+    {
+        public string Identificador { get; set; }
+        public string Descricao { get; set; }
+        public string Banco { get; set; }
+        public EnumeradorProvedorBancoDados Provider { get; set; }
+        public string Servidor { get; set; }
+        public string Porta { get; set; }
+        public string NomeBaseDados { get; set; }
+        public string Usuario { get; set; }
+        public string Senha { get; set; }
+        public string Metadata { get; set; }
+    }
+}

@@ -1,0 +1,26 @@
+using System;
+
+namespace SabreFramework.Persistencia.Interfaces
+{
+    /// <summary>
+    /// A SQL command on the active connection.
+    /// </summary>
+    public interface IComando : IDisposable
+    {
+        string ComandoSQL { get; set; }
+
+        /// <summary>Adds a value for a parameter (written as @nome in the SQL).</summary>
+        IComando AdicioneParametro(string nome, object valor);
+
+        ICursor ObtenhaCursor();
+        ICursor ObtenhaCursor(int tamanhoPagina);
+        ICursor ObtenhaCursorDesconectado();
+        ICursor ObtenhaCursorDesconectado(int tamanhoPagina);
+
+        /// <summary>Runs the command and gives the number of rows affected.</summary>
+        int Execute();
+        int Execute(bool ignorarTransacao);
+
+        object ObtenhaValorUnico();
+    }
+}

@@ -1,0 +1,27 @@
+#!/usr/bin/env bash
+# Installs what a fresh machine lacks (Mono with WinForms, xsp4, Xvfb, PostgreSQL), starts
+# PostgreSQL on loopback and (re)creates the database with the schema under database/.
+# SABRE_TEST_DB names the database (default: enterprise).
+set -euo pipefail
+cd "$(dirname "$0")/.."
+
+pacotes="mono-devel mono-xsp4 libmono-system-web-mvc3.0-cil libmono-system-windows-forms4.0-cil xvfb xauth postgresql openssl"
+faltam=""
+for p in $pacotes; do dpkg -s "$p" >/dev/null 2>&1 || faltam="$faltam $p"; done
+if [ -n "$faltam" ]; then
+    export DEBIAN_FRONTEND=noninteractive
+    apt-get update -q
+    apt-get install -y -q $faltam
+fi
+
+service postgresql start >/dev/null
+for i in $(seq 1 30); do su postgres -c "pg_isready -q -h 127.0.0.1" && break; sleep 1; done
+su postgres -c "psql -q -c \"ALTER USER postgres PASSWORD 'postgres'\""
+
+banco="${SABRE_TEST_DB:-enterprise}"
+su postgres -c "dropdb --if-exists $banco" >/dev/null
+su postgres -c "createdb $banco"
+for f in database/*.sql; do
+    su postgres -c "psql -q -v ON_ERROR_STOP=1 -d $banco -f $f" >/dev/null
+done
+echo "database $banco ready"
