@@ -25,3 +25,25 @@ for f in database/*.sql; do
     su postgres -c "psql -q -v ON_ERROR_STOP=1 -d $banco -f $f" >/dev/null
 done
 echo "database $banco ready"
+
+# The configuration folder of the start commands and examples (SABRE_CONFIG, default config/ in
+# the checkout): a database catalogue whose company "1" is this database, its connection fields
+# encrypted with the framework's cipher (Triple DES, as UtilitarioDeCriptografia has it).
+config="${SABRE_CONFIG:-$PWD/config}"
+mkdir -p "$config"
+cifre() { printf '%s' "$1" | openssl enc -des-ede3-cbc -K "$(printf 'SabreFramework.Catalogos' | od -An -tx1 | tr -d ' \n')" -iv "$(printf 'SbCatIV8' | od -An -tx1 | tr -d ' \n')" -base64 -A; }
+cat > "$config/CatalogoBancoDados.xml" <<XML
+<?xml version="1.0" encoding="utf-8"?>
+<CatalogoBancoDados xmlns:xsi="http://www.w3.org/2001/XMLSchema-instance" xmlns:xsd="http://www.w3.org/2001/XMLSchema">
+  <BancoDados>
+    <Identificador>1</Identificador>
+    <Descricao>Empresa 1</Descricao>
+    <Servidor>$(cifre 127.0.0.1)</Servidor>
+    <Porta>$(cifre 5432)</Porta>
+    <NomeBaseDados>$(cifre "$banco")</NomeBaseDados>
+    <Usuario>$(cifre postgres)</Usuario>
+    <Senha>$(cifre postgres)</Senha>
+  </BancoDados>
+</CatalogoBancoDados>
+XML
+echo "configuration folder $config"

@@ -10,22 +10,10 @@ using Microsoft.Win32;
 using System.Net.Mail;
 using System.Runtime.InteropServices;
 using System.Net.Sockets;
-using nfec.servicoNFe;
-using nfec.servicoRecepcao;
-using nfec.servicoStatusServico;
-using nfec.servicoNfeConsulta;
-using nfec.servicoInutilizacao;
-using nfec.servicoCancelamento;
-using nfec.servicoRecepcaoCCe;
-using nfec.servicoConsultaCadastro;
 using nfec.servicoDPEC;
 using nfec.servicoConsultaDPEC;
-using nfec.servicoDownloadNfe;
-using nfec.servicoConsultaDest;
-using nfec.servicoManifestacao;
 
 using System.Text;
-using nfec.servicoRetAutorizacao;
 
 namespace nfec
 {
@@ -850,7 +838,10 @@ namespace nfec
         {
             util objUtil = new util();
 
-            RegistryKey key = Registry.CurrentUser.OpenSubKey(@"nfe", true);
+            // Read-only: NfeInutilizacao and NfeCancelamento keep their own writable handle open
+            // around this call, and Mono's registry drops that handle when another writable one
+            // to the same key is closed.
+            RegistryKey key = Registry.CurrentUser.OpenSubKey(@"nfe");
 
             string erro = string.Empty;
 
@@ -2794,7 +2785,7 @@ namespace nfec
             // before the try block.
             string idLote = xmlLst[0]["idLote"].InnerText;
 
-            string dpecfile = util.ParametroConfig("PathPrincipal", @"c:\nfe-app") + @"\nfe\arquivos\" + idLote + "-env-dpec.xml";
+            string dpecfile = util.ParametroConfig("PathPrincipal", Application.StartupPath) + @"\nfe\arquivos\" + idLote + "-env-dpec.xml";
 
             StreamWriter sw = new StreamWriter(dpecfile);
             

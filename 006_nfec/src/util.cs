@@ -384,9 +384,9 @@ namespace nfec
             if (nSerie >= 900)
             {
                 if (key.GetValue("Ambiente").ToString() == "1")
-                    ws.Url = "https://www.scan.fazenda.gov.br/NfeRetRecepcao2/NfeRetRecepcao2.asmx";
+                    ws.Url = key.GetValue("ScanProducao") + "/NfeRetRecepcao2/NfeRetRecepcao2.asmx";
                 else
-                    ws.Url = "https://hom.nfe.fazenda.gov.br/SCAN/NfeRetRecepcao2/NfeRetRecepcao2.asmx";
+                    ws.Url = key.GetValue("ScanHomologacao") + "/NfeRetRecepcao2/NfeRetRecepcao2.asmx";
                 if (trace) MessageBox.Show("Contingencia SCAN - Serie: " + nSerie.ToString(), "Método: NfeRetRecepcao", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             else if (hostWS.IndexOf("#") > 0)
@@ -513,9 +513,9 @@ namespace nfec
                 if (nSerie >= 900)
                 {
                     if (key.GetValue("Ambiente").ToString() == "1")
-                        wsNFeIN.Url = "https://www.scan.fazenda.gov.br/NfeInutilizacao2/NfeInutilizacao2.asmx";
+                        wsNFeIN.Url = key.GetValue("ScanProducao") + "/NfeInutilizacao2/NfeInutilizacao2.asmx";
                     else
-                        wsNFeIN.Url = "https://hom.nfe.fazenda.gov.br/SCAN/NfeInutilizacao2/NfeInutilizacao2.asmx";
+                        wsNFeIN.Url = key.GetValue("ScanHomologacao") + "/NfeInutilizacao2/NfeInutilizacao2.asmx";
                     if (trace) MessageBox.Show("Contingencia SCAN - Serie: " + nSerie.ToString(), "Método: NfeInutilizacao", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
                 else
@@ -653,9 +653,9 @@ namespace nfec
                 if (nSerie >= 900)
                 {
                     if (key.GetValue("Ambiente").ToString() == "1")
-                        wsNF.Url = "https://www.scan.fazenda.gov.br/NfeCancelamento2/NfeCancelamento2.asmx";
+                        wsNF.Url = key.GetValue("ScanProducao") + "/NfeCancelamento2/NfeCancelamento2.asmx";
                     else
-                        wsNF.Url = "https://hom.nfe.fazenda.gov.br/SCAN/NfeCancelamento2/NfeCancelamento2.asmx";
+                        wsNF.Url = key.GetValue("ScanHomologacao") + "/NfeCancelamento2/NfeCancelamento2.asmx";
                     if (trace) MessageBox.Show("Contingencia SCAN - Serie: " + nSerie.ToString(), "Método: NfeCancelamento", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
                 else
@@ -841,9 +841,9 @@ namespace nfec
                 if (nSerie >= 900)
                 {
                     if (key.GetValue("Ambiente").ToString() == "1")
-                        wsNF.Url = "https://www.scan.fazenda.gov.br/NfeConsulta2/NfeConsulta2.asmx";
+                        wsNF.Url = key.GetValue("ScanProducao") + "/NfeConsulta2/NfeConsulta2.asmx";
                     else
-                        wsNF.Url = "https://hom.nfe.fazenda.gov.br/SCAN/NfeConsulta2/NfeConsulta2.asmx";
+                        wsNF.Url = key.GetValue("ScanHomologacao") + "/NfeConsulta2/NfeConsulta2.asmx";
                     if (trace) MessageBox.Show("Contingencia SCAN - Serie: " + nSerie.ToString(), "Método: NfeConsulta", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
                 else
@@ -1060,30 +1060,31 @@ namespace nfec
             string sResultado = "<falha>";
             string endWS = string.Empty;
 
-            // Only the states listed here have an endpoint. Any other state returns a message
-            // instead of calling a service.
+            // Only the states listed here have an endpoint, read from the registry value
+            // CadConsultaCadastro<UF>. Any other state, or one whose value is not set, returns a
+            // message instead of calling a service.
             if (UF == "BA")
-                endWS = "https://nfe.sefaz.ba.gov.br/webservices/nfenw/CadConsultaCadastro2.asmx";
+                endWS = Convert.ToString(key.GetValue("CadConsultaCadastroBA"));
             else if (UF == "CE")
-                endWS = "https://nfeh.sefaz.ce.gov.br/nfe/services/CadConsultaCadastro";
+                endWS = Convert.ToString(key.GetValue("CadConsultaCadastroCE"));
             else if (UF == "SP")
-                endWS = "https://nfe.fazenda.sp.gov.br/nfeweb/services/cadconsultacadastro2.asmx";
+                endWS = Convert.ToString(key.GetValue("CadConsultaCadastroSP"));
             else if (UF == "PE")
-                endWS = "https://nfe.sefaz.pe.gov.br/nfe-service/services/CadConsultaCadastro2";
+                endWS = Convert.ToString(key.GetValue("CadConsultaCadastroPE"));
             else if (UF == "RS")
-                endWS = "https://sef.sefaz.rs.gov.br/ws/cadconsultacadastro/cadconsultacadastro2.asmx";
+                endWS = Convert.ToString(key.GetValue("CadConsultaCadastroRS"));
             else if (UF == "GO")
-                endWS = "http://nfe.sefaz.go.gov.br/nfe/services/CadConsultaCadastro";
+                endWS = Convert.ToString(key.GetValue("CadConsultaCadastroGO"));
             else if (UF == "MG")
-                endWS = "https://nfe.fazenda.mg.gov.br/nfe/services/CadConsultaCadastro";
+                endWS = Convert.ToString(key.GetValue("CadConsultaCadastroMG"));
             else if (UF == "MT")
-                endWS = "https://nfe.sefaz.mt.gov.br/nfews/v2/services/CadConsultaCadastro2";
+                endWS = Convert.ToString(key.GetValue("CadConsultaCadastroMT"));
             else if (UF == "MS")
-                endWS = "https://nfe.fazenda.ms.gov.br/producao/services2/CadConsultaCadastro2";
+                endWS = Convert.ToString(key.GetValue("CadConsultaCadastroMS"));
             else if (UF == "AM")
-                endWS = "https://nfe.sefaz.am.gov.br/services2/services/cadconsultacadastro2";
+                endWS = Convert.ToString(key.GetValue("CadConsultaCadastroAM"));
             else if (UF == "PR")
-                endWS = "https://nfe2.fazenda.pr.gov.br/nfe/CadConsultaCadastro2?wsdl";
+                endWS = Convert.ToString(key.GetValue("CadConsultaCadastroPR"));
 
             if (endWS == string.Empty) return "Este serviço não está disponível para a UF " + UF;
 
@@ -1172,9 +1173,9 @@ namespace nfec
                 if (nSerie >= 900)
                 {
                     if (key.GetValue("Ambiente").ToString() == "1")
-                        wsWq.Url = "https://www.scan.fazenda.gov.br/NfeStatusServico2/NfeStatusServico2.asmx";
+                        wsWq.Url = key.GetValue("ScanProducao") + "/NfeStatusServico2/NfeStatusServico2.asmx";
                     else
-                        wsWq.Url = "https://hom.nfe.fazenda.gov.br/SCAN/NfeStatusServico2/NfeStatusServico2.asmx";
+                        wsWq.Url = key.GetValue("ScanHomologacao") + "/NfeStatusServico2/NfeStatusServico2.asmx";
                     if (trace) MessageBox.Show("Contingencia SCAN - Serie: " + nSerie.ToString(), "Método: NfeStatusServico", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
                 else wsWq.Url = hostWS;
@@ -1510,9 +1511,9 @@ namespace nfec
             if (nSerie >= 900)
             { 
                 if (key.GetValue("Ambiente").ToString() == "1")
-                    ws.Url = "https://www.scan.fazenda.gov.br/NfeRecepcao2/NfeRecepcao2.asmx";
+                    ws.Url = key.GetValue("ScanProducao") + "/NfeRecepcao2/NfeRecepcao2.asmx";
                 else
-                    ws.Url = "https://hom.nfe.fazenda.gov.br/SCAN/NfeRecepcao2/NfeRecepcao2.asmx";
+                    ws.Url = key.GetValue("ScanHomologacao") + "/NfeRecepcao2/NfeRecepcao2.asmx";
                 if (trace) MessageBox.Show("Contingencia SCAN - Serie: " + nSerie.ToString(), "Método: NfeRecepcao", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             else

@@ -8,6 +8,7 @@ namespace DradaRix.DominioProblema
 {
     [Serializable]
     [Singleton]
+    [SabreFramework.Anotadores.Criacao.InterfaceReferencia(typeof(IAutenticacao))]
     public class Autenticacao : IAutenticacao
     {
         public IEmpresa Empresa { get; set; }

@@ -4,6 +4,7 @@ using DradaRix.PrototipoCriador.Interfaces.DominioProblema;
 namespace DradaRix.DominioProblema
 {
     [Serializable]
+    [SabreFramework.Anotadores.Criacao.InterfaceReferencia(typeof(IBairro))]
     public class Bairro : IBairro
     {
         private long _codigo;

@@ -5,6 +5,7 @@ using DradaRix.PrototipoCriador.Interfaces.DominioProblema;
 namespace DradaRix.DominioProblema
 {
     [Serializable]
+    [SabreFramework.Anotadores.Criacao.InterfaceReferencia(typeof(ICidade))]
     public class Cidade : ICidade
     {
         public Cidade()

@@ -3,6 +3,7 @@ using DradaRix.PrototipoCriador.Interfaces.DominioProblema;
 
 namespace DradaRix.DominioProblema
 {
+    [SabreFramework.Anotadores.Criacao.InterfaceReferencia(typeof(IEmail))]
     public class Email : IEmail
     {
         public string Assunto { get; set; }

@@ -7,6 +7,7 @@ using LandaTo.Adapter.Enumeradores;
 namespace DradaRix.DominioProblema
 {
     [Serializable]
+    [SabreFramework.Anotadores.Criacao.InterfaceReferencia(typeof(IEmpresa))]
     public class Empresa : IEmpresa
     {
         public Empresa()

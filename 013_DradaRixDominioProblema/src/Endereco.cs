@@ -6,6 +6,7 @@ using DradaRix.PrototipoCriador.Uteis.Enumeradores;
 namespace DradaRix.DominioProblema
 {
     [Serializable]
+    [SabreFramework.Anotadores.Criacao.InterfaceReferencia(typeof(IEndereco))]
     public class Endereco : IEndereco
     {
         private long _codigo;

@@ -6,6 +6,7 @@ using DradaRix.PrototipoCriador.Uteis.Enumeradores;
 namespace DradaRix.DominioProblema
 {
     [Serializable]
+    [SabreFramework.Anotadores.Criacao.InterfaceReferencia(typeof(IEstado))]
     public class Estado : IEstado
     {
         public Estado()

@@ -5,6 +5,7 @@ namespace DradaRix.DominioProblema
 {
 
     [Serializable]
+    [SabreFramework.Anotadores.Criacao.InterfaceReferencia(typeof(IMunicipioSetec))]
     public class MunicipioSetec : IMunicipioSetec
     {
         public string CodigoSetec { get; set; }

@@ -5,6 +5,7 @@ using DradaRix.PrototipoCriador.Uteis.Enumeradores;
 namespace DradaRix.DominioProblema
 {
     [Serializable]
+    [SabreFramework.Anotadores.Criacao.InterfaceReferencia(typeof(ITelefone))]
     public class Telefone : ITelefone
     {
         private long _codigo;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using SabreFramework.Apresentacao.Generico.Controlador.Negocio;
 using SabreFramework.Apresentacao.Pesquisa.Interfaces;
 using VelriDor.Atributos;
 using SabreFramework.Apresentacao.Win.Controles.Agrupadores;

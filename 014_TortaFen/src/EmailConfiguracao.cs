@@ -5,11 +5,6 @@ using TortaFen.Interfaces;
 using SabreFramework.Apresentacao.Win;
 using SabreFramework.Apresentacao.Win.Controles;
 using SabreFramework.Apresentacao.Win.Controles.Agrupadores;
-using SabreFramework.Interfaces.Helpers;
-using SabreFramework.Session;
-using SabreFramework.Session.Configuracoes;
-using SabreFramework.Session.Configuracoes.Aplicacao;
-using SabreFramework.Session.Configuracoes.Email;
 
 namespace TortaFen
 {

@@ -17,6 +17,7 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
     /// Maps attributes to the atributo table; codigotipo holds the category code and tipoatributo
     /// the type id stored as text.
     /// </summary>
+    [SabreFramework.Anotadores.Criacao.InterfaceReferencia(typeof(IMapeadorAtributo))]
     public class MapeadorAtributo : MapeadorAbstrato, IMapeadorAtributo
     {
         /// <summary>

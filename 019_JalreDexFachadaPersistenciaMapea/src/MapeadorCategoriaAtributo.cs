@@ -13,6 +13,7 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
     /// Maps attribute categories to the categoriaatributo table; attributes refer to a category
     /// through atributo.codigotipo.
     /// </summary>
+    [SabreFramework.Anotadores.Criacao.InterfaceReferencia(typeof(IMapeadorCategoriaAtributos))]
     public class MapeadorCategoriaAtributo : MapeadorAbstrato, IMapeadorCategoriaAtributos 
     {
         /// <summary>

@@ -15,6 +15,7 @@ using DradaRix.PrototipoCriador.Criadores.Fachada;
 
 namespace JalreDex.FachadaPersistencia.Mapeadores
 {
+    [SabreFramework.Anotadores.Criacao.InterfaceReferencia(typeof(IMapeadorClinica))]
     public class MapeadorClinica : MapeadorAbstrato, IMapeadorClinica
     {
         protected override void iniciar()
@@ -65,6 +66,18 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
             ObtenhaComando(sqlAlterarClinica.ToString()).Execute();
 
             return clinica;
+        }
+
+        public bool Excluir(IClinica clinica)
+        {
+            if (ExisteAssociacao(clinica))
+            {
+                return false;
+            }
+
+            ObtenhaComando("DELETE FROM clinica WHERE codigo = @codigo").AdicioneParametro("codigo", clinica.Codigo).Execute();
+
+            return true;
         }
 
         public IList<IClinica> ObtenhaClinicas(IPrescritor medico)
@@ -128,6 +141,14 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
             clinica.Nome = dr.ObtenhaString("nome");
 
             return clinica;
+        }
+
+        private bool ExisteAssociacao(IClinica clinica)
+        {
+            using (ICursor dr = ObtenhaComando("SELECT COUNT(codigoclinica) AS count FROM clinicamedico WHERE codigoclinica = @codigo").AdicioneParametro("codigo", clinica.Codigo).ObtenhaCursor())
+            {
+                return dr.Proximo() && dr.ObtenhaLongo("count") > 0;
+            }
         }
 
         private long ObtenhaUltimoCodigo()

@@ -17,6 +17,7 @@ using DradaRix.PrototipoCriador.Interfaces.Fachada;
 
 namespace JalreDex.FachadaPersistencia.Mapeadores
 {
+    [SabreFramework.Anotadores.Criacao.InterfaceReferencia(typeof(IMapeadorLaboratorio))]
     public class MapeadorLaboratorio : MapeadorAbstrato, IMapeadorLaboratorio
     {
         protected override void iniciar()

@@ -18,6 +18,7 @@ using JalreDex.PrototipoCriador.Uteis.Enumeradores;
 
 namespace JalreDex.FachadaPersistencia.Mapeadores
 {
+    [SabreFramework.Anotadores.Criacao.InterfaceReferencia(typeof(IMapeadorOrdemServicoPrescricao))]
     public class MapeadorOrdemServicoPrescricao : MapeadorAbstrato, IMapeadorOrdemServicoPrescricao
     {
         #region Overrides de MapeadorAbstrato
@@ -283,7 +284,8 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
             sql.Append("r.tipo AS meiocompensatorio, r.tipolenteoculos, pro.marca AS marcalente, p2.nome AS medico, m.registro, os.dataentrega, rast.codigoproduto as codigoproduto ");
             sql.Append("FROM ordemservico os ");
             sql.Append("INNER JOIN receita r ON r.codigo = os.codigoreceita ");
-            sql.Append("INNER JOIN pessoa p ON p.codigo = r.codigopaciente ");
+            sql.Append("INNER JOIN paciente pac ON pac.codigo = r.codigopaciente ");
+            sql.Append("INNER JOIN pessoa p ON p.codigo = pac.codigopessoa ");
             sql.Append("INNER JOIN medico m ON m.codigo = r.codigomedico ");
             sql.Append("INNER JOIN pessoa p2 ON p2.codigo = m.codigopessoa ");
             sql.Append("INNER JOIN rastreabilidade rast ON rast.numeroos = os.numero ");
@@ -482,7 +484,7 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
         {
             StringBuilder sql = new StringBuilder();
             sql.Append("SELECT os.numero, os.data, os.descricao, os.status, os.empresa, os.sequencia, ");
-            sql.Append("os.dataretorno, os.dataentrega FROM ordemservico os ");
+            sql.Append("os.dataretorno, os.dataentrega, os.codigolaboratorio, os.codigoreceita FROM ordemservico os ");
             sql.Append("LEFT JOIN movimento_cabecalho_orcamento mco ON ");
             sql.Append("(os.empresa = mco.empresa AND os.sequencia = mco.sequencia) ");
             sql.Append("LEFT JOIN movimento_cabecalho_nota_fiscal_saida mnfs ON ");

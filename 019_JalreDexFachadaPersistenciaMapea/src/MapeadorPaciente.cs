@@ -18,6 +18,7 @@ using JalreDex.FachadaPersistencia.Mapeadores.Interfaces;
 
 namespace JalreDex.FachadaPersistencia.Mapeadores
 {
+    [SabreFramework.Anotadores.Criacao.InterfaceReferencia(typeof(IMapeadorPaciente))]
     public class MapeadorPaciente : MapeadorAbstrato, IMapeadorPaciente
     {
         protected override void iniciar()

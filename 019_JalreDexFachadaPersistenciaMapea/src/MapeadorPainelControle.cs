@@ -16,6 +16,7 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
     /// tb_item_reg_painel_controle; SQL text is built by string formatting, so every text value
     /// goes through TextoLiteral first.
     /// </summary>
+    [SabreFramework.Anotadores.Criacao.InterfaceReferencia(typeof(IMapeadorPainelControle))]
     public class MapeadorPainelControle : MapeadorAbstrato, IMapeadorPainelControle
     {
         protected override void iniciar()  { }

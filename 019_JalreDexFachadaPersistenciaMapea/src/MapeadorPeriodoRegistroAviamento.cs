@@ -14,6 +14,7 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
     /// <summary>
     ///     Implementação do mapeador para periodo de emissão dos registros de aviamento.
     /// </summary>
+    [SabreFramework.Anotadores.Criacao.InterfaceReferencia(typeof(IMapeadorPeriodoRegistroAviamento))]
     public class MapeadorPeriodoRegistroAviamento : MapeadorAbstrato, IMapeadorPeriodoRegistroAviamento
     {
         /// <summary>

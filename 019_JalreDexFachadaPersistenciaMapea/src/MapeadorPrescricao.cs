@@ -13,6 +13,7 @@ using JalreDex.FachadaPersistencia.Mapeadores.Criadores;
 
 namespace JalreDex.FachadaPersistencia.Mapeadores
 {
+    [SabreFramework.Anotadores.Criacao.InterfaceReferencia(typeof(IMapeadorPrescricao))]
     public class MapeadorPrescricao : MapeadorAbstrato, IMapeadorPrescricao
     {
         protected override void iniciar()

@@ -18,6 +18,7 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
     /// Maps prescribers to the medico table; person data is kept through the person facade and
     /// clinic links in clinicamedico.
     /// </summary>
+    [SabreFramework.Anotadores.Criacao.InterfaceReferencia(typeof(IMapeadorPrescritor))]
     public class MapeadorPrescritor : MapeadorAbstrato, IMapeadorPrescritor
     {
         /// <summary>

@@ -13,6 +13,7 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
     /// <summary>
     ///     Mapeador para materiais e produtos da <see cref="IOrdemServico" /> considerada.
     /// </summary>
+    [SabreFramework.Anotadores.Criacao.InterfaceReferencia(typeof(IMapeadorRastreabilidade))]
     public class MapeadorRastreabilidade : MapeadorAbstrato, IMapeadorRastreabilidade
     {
         protected override void iniciar()

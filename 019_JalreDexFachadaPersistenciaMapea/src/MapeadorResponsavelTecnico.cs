@@ -7,7 +7,6 @@ using DradaRix.PrototipoCriador.Interfaces.Fachada;
 using DradaRix.PrototipoCriador.Uteis.Enumeradores;
 using SabreFramework.Enumeradores;
 using SabreFramework.Persistencia.ConexaoBancoDados;
-using SabreFramework.Persistencia.FabricaSQLs;
 using SabreFramework.Persistencia.Interfaces;
 using SabreFramework.Seguranca.Interfaces;
 using JalreDex.FachadaPersistencia.Mapeadores.Interfaces;
@@ -17,6 +16,7 @@ using JalreDex.PrototipoCriador.Uteis.Enumeradores;
 
 namespace JalreDex.FachadaPersistencia.Mapeadores
 {
+    [SabreFramework.Anotadores.Criacao.InterfaceReferencia(typeof(IMapeadorResponsavelTecnico))]
     public class MapeadorResponsavelTecnico : MapeadorAbstrato, IMapeadorResponsavelTecnico
     {
         protected override void iniciar()

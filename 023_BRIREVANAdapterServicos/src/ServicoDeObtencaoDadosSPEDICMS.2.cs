@@ -4,29 +4,16 @@ using System.Collections;
 using System.Collections.Generic;
 
 using SabreFramework.Anotadores.Criacao;
-using SabreFramework.Repositorios.Entidades;
-using SabreFramework.Nucleo.Mensageria.Mensagens.Nucleo.Dados;
 
 using SPED.PrototipoCriador.Uteis;
-using SPED.PrototipoCriador.Repositorios.Dados;
-using SPED.PrototipoCriador.Repositorios.Mapeadores;
-using SPED.PrototipoCriador.Repositorios.MapeadoresO;
-using SPED.PrototipoCriador.Interfaces.Repositorios;
-using SPED.PrototipoCriador.Interfaces.Repositorios.Dados;
 
 using BRIREVAN.Adapter.Utilitario;
 
-using BRIREVAN.Utilitarios;
 using BRIREVAN.InterfacesNegocio;
 
-using BRIREVAN.Lib.Entidades;
-using BRIREVAN.Lib.Repositorios.Dados;
-using BRIREVAN.Lib.Repositorios.Mapeadores;
 
-using SabreFramework.FabricaSGBD;
 using SabreFramework.Persistencia.Interfaces;
 
-using SPED.PrototipoCriador.Enumeracoes;
 using SPED.PrototipoCriador.Repositorios.MapeadoresI.Registros.Bloco_C;
 
 namespace BRIREVAN.Adapter.Servicos

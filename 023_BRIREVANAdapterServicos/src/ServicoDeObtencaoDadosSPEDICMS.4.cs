@@ -6,7 +6,6 @@ using SabreFramework.Anotadores.Criacao;
 using SPED.PrototipoCriador.Interfaces.Fachada;
 using SPED.PrototipoCriador.Uteis;
 using SPED.PrototipoCriador.Uteis.Valorados;
-using UtilEscrita = SPED.PrototipoCriador.Uteis.Escrita;
 using BRIREVAN.Adapter.Utilitario;
 
 namespace BRIREVAN.Adapter.Servicos

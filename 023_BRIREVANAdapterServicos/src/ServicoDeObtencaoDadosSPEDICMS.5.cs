@@ -5,7 +5,6 @@ using System.Linq;
 
 using SabreFramework.Persistencia;
 using SabreFramework.Anotadores.Criacao;
-using SabreFramework.Catalogos;
 using SabreFramework.Distribuicao;
 using SabreFramework.Distribuicao.Interfaces;
 using SabreFramework.Persistencia.Interfaces;
@@ -15,15 +14,8 @@ using SPED.PrototipoCriador.Interfaces.Fachada;
 
 using BRIREVAN.InterfacesNegocio;
 using BRIREVAN.Negocios.Documentos;
-using BRIREVAN.Negocios.Documentos.EscrituracaoFiscal;
 
-using BRIREVAN.Entidades.Informacoes;
-using BRIREVAN.Utilidades.AcessoBase;
-using BRIREVAN.Utilidades.Conexoes;
 
-using BRIREVAN.Negocios.Generico;
-using SabreFramework.Catalogos.Tipos;
-using SabreFramework.Iteradores;
 using SPED.PrototipoCriador.Uteis;
 
 namespace BRIREVAN.Adapter.Servicos

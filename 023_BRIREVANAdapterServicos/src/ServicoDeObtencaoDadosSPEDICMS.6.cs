@@ -1,5 +1,4 @@
 using SabreFramework.Persistencia.Interfaces;
-using SabreFramework.Uteis.Util;
 using BRIREVAN.InterfacesNegocio;
 using BRIREVAN.Uteis;
 using SPED.PrototipoCriador.Interfaces.Fachada;

@@ -10,18 +10,11 @@ using SPED.PrototipoCriador.Interfaces.Fachada;
 
 using SabreFramework;
 using SabreFramework.Persistencia.Interfaces;
+using SPED.PrototipoCriador.Uteis;
 using SabreFramework.Distribuicao.Interfaces;
-using SabreFramework.Fabrica;
-using SabreFramework.Fabrica.GerenciadorFabrica;
 
 using BRIREVAN;
 using BRIREVAN.InterfacesNegocio;
-using BRIREVAN.DAL.Interfaces;
-using BRIREVAN.Utilidades.Exceptions;
-using SPEDModel.ModelosSped.SpedIcms;
-using SPEDModel.ServicoPersistencia.Interfaces;
-using SPEDModel.ServicoPersistencia.Sped;
-using SPEDComum.NegocioImpl;
 
 namespace BRIREVAN.Adapter.Servicos
 {

@@ -4,27 +4,12 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using SabreFramework.Anotadores.Criacao;
-using SabreFramework.Excecao;
-using SabreFramework.Persistencia.Implementacoes;
 using SabreFramework.Persistencia.Interfaces;
-using SabreFramework.Persistencia.Sql;
-using SabreFramework.XML;
 using BRIREVAN.InterfacesNegocio;
-using BRIREVAN.Servicos.Sistema.Implementacoes;
-using BRIREVAN.Servicos.Sistema.Integracao;
-using BRIREVAN.Servicos.Sistema.Integracao.Aplicacao;
-using BRIREVAN.Servicos.Sistema.Interfaces;
-using BRIREVAN.Servicos.Sistema.Interfaces.Aplicacao;
-using BRIREVAN.Servicos.Sistema.Interfaces.Fachada;
-using BRIREVAN.Servicos.Sistema.IntgracaoWin.Indate;
-using BRIREVAN.Servicos.Sistema.IntgracaoWin.Service;
 using BRIREVAN.Uteis;
 using SPED.PrototipoCriador.Interfaces;
 using SPED.PrototipoCriador.Uteis;
 using SPED.PrototipoCriador.Uteis.Enumeradores;
-using BRIREVAN.Servicos.Integracao.Tare;
-using SemCadastro = BRIREVAN.Servicos.Sistema.Integracao.Aplicacao.SemCadastro;
-using StatusEmpresa = BRIREVAN.Servicos.Sistema.Integracao.Aplicacao.StatusEmpresa;
 using ThreadState = System.Threading.ThreadState;
 
 namespace BRIREVAN.Adapter.Servicos

@@ -92,7 +92,7 @@ namespace BoletoConector.Utilitarios
         /// <summary>
         /// Builds the slip from one CNAB400 detail. codigoBanco picks the kind-code mapping.
         /// </summary>
-        private static BoletoAdapter ObterBoletoCNAB400Adapter(BoletoNet.DetalheRetorno detalhe, int codigoBanco)
+        internal static BoletoAdapter ObterBoletoCNAB400Adapter(BoletoNet.DetalheRetorno detalhe, int codigoBanco)
         {
             BoletoAdapter boletoAdapter = new BoletoAdapter();
             // The control number is set only when it is non-blank and numeric. Otherwise it keeps
@@ -245,7 +245,7 @@ namespace BoletoConector.Utilitarios
         /// Converts CNAB240 details in order. Occurrence data comes from segment T, and dates and
         /// amounts mostly from segment U.
         /// </summary>
-        private static List<RetornoAdapter> ObterRetornosCNAB240Adapter(List<BoletoNet.DetalheRetornoCNAB240> detalhesRetorno, int codigoBanco)
+        internal static List<RetornoAdapter> ObterRetornosCNAB240Adapter(List<BoletoNet.DetalheRetornoCNAB240> detalhesRetorno, int codigoBanco)
         {
             List<RetornoAdapter> retornosAdapter = new List<RetornoAdapter>();
             foreach (BoletoNet.DetalheRetornoCNAB240 detalhe in detalhesRetorno)

@@ -92,7 +92,7 @@ namespace BoletoConector.Utilitarios
         {
             PagamentoAdapter pagamentoAdapter = new PagamentoAdapter();
             pagamentoAdapter.Pagador = ObterCedenteCNAB400Adapter(detalhe);
-            pagamentoAdapter.Favorecido.Nome = detalhe.NomeSacado;
+            pagamentoAdapter.Favorecido = new FavorecidoAdapter { Nome = detalhe.NomeSacado };
             pagamentoAdapter.CodigoBanco = detalhe.CodigoBanco;
             pagamentoAdapter.DataVencimento = detalhe.DataVencimento;
             // Only bank 1 has its kind code translated before the lookup.
@@ -133,6 +133,8 @@ namespace BoletoConector.Utilitarios
                 retornoAdapter.ValorPago = double.Parse(detalhe.ValorPago.ToString());
                 retornoAdapter.ValorTitulo = double.Parse(detalhe.ValorTitulo.ToString());
                 retornoAdapter.Pagamento = ObterPagamentoCNAB400Adapter(detalhe, codigoBanco);
+                // The record is also given as the slip (with its Beneficiario) that the screens and the conversion read.
+                retornoAdapter.Boleto = UtilitarioRetorno.ObterBoletoCNAB400Adapter(detalhe, codigoBanco);
                 retornosAdapter.Add(retornoAdapter);
             }
             return retornosAdapter;
@@ -207,16 +209,18 @@ namespace BoletoConector.Utilitarios
         }
 
         /// <summary>
-        /// Produces one RetornoAdapter per payment detail, so the count matches the file.
+        /// Produces one RetornoAdapter per payment detail, so the count matches the file: read as a
+        /// slip record (occurrence, dates, values and the Boleto with its Beneficiario, which the
+        /// screens and the conversion read), carrying its payment.
         /// </summary>
         private static List<RetornoAdapter> ObterRetornosCNAB240Adapter(List<PagamentoNet.DetalheRetornoPagamento> detalhesRetorno, int codigoBanco)
         {
             List<RetornoAdapter> retornosAdapter = new List<RetornoAdapter>();
             foreach (PagamentoNet.DetalheRetornoPagamento detalhe in detalhesRetorno)
             {
-                RetornoAdapter retornoAdapter = new RetornoAdapter();
+                RetornoAdapter retornoAdapter = UtilitarioRetorno.ObterRetornosCNAB240Adapter(new List<BoletoNet.DetalheRetornoCNAB240> { detalhe }, codigoBanco)[0];
+                retornoAdapter.Pagamento = ObterPagamentoCNAB240Adapter(detalhe);
                 retornosAdapter.Add(retornoAdapter);
-             
             }
             return retornosAdapter;
         }

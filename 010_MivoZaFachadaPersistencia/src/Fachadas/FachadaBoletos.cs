@@ -3,8 +3,6 @@ using MivoZa.DominioProblema.Movimentações;
 using MivoZa.FachadaPersistencia.Mapeadores.Cadastros;
 using MivoZa.FachadaPersistencia.Mapeadores.Movimentacoes;
 using SabreFramework.DominioProblema;
-using SabreFramework.DominioProblema.Paginacao;
-using SabreFramework.Persistencia.Fachadas;
 using System;
 using System.Collections.Generic;
 

@@ -10,6 +10,7 @@ using SabreFramework.Fachadas.Interfaces;
 
 using DradaRix.PrototipoCriador.Uteis.Enumeradores.Propriedades;
 
+[SabreFramework.Anotadores.Criacao.InterfaceReferencia(typeof(IActPesquisaCidade))]
 public class ActPesquisaCidade : AcaoPesquisaAbstrata, IActPesquisaCidade
 {
     /// <summary>

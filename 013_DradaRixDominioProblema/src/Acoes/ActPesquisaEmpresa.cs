@@ -11,6 +11,7 @@ using SabreFramework.Fachadas.Interfaces;
 
 using DradaRix.PrototipoCriador.Uteis.Enumeradores.Propriedades;
 
+[SabreFramework.Anotadores.Criacao.InterfaceReferencia(typeof(IActPesquisaEmpresa))]
 public class ActPesquisaEmpresa : AcaoPesquisaAbstrata, IActPesquisaEmpresa
 {
     /// <summary>

@@ -5,6 +5,7 @@ using SylaLix.DradaRix.PrototipoCriador.Uteis.Enumeradores.Configuracoes;
 namespace DradaRix.DominioProblema.Configuracoes
 {
     [Serializable]
+    [SabreFramework.Anotadores.Criacao.InterfaceReferencia(typeof(IConfigDanfe))]
     public class ConfigDanfe : IConfigDanfe
     {
         public EPosicaoImpressaoCanhotoDanfe PosicaoImpressaoCanhoto { get; set; }

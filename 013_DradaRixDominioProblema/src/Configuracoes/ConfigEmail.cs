@@ -4,6 +4,7 @@ using DradaRix.PrototipoCriador.Interfaces.DominioProblema.Configuracoes;
 namespace DradaRix.DominioProblema.Configuracoes
 {
     [Serializable]
+    [SabreFramework.Anotadores.Criacao.InterfaceReferencia(typeof(IConfigEmail))]
     public class ConfigEmail : IConfigEmail
     {
         public IConfigProxyEmail ConfigProxyEmail { get; set; }

@@ -4,6 +4,7 @@ using DradaRix.PrototipoCriador.Interfaces.DominioProblema.Configuracoes;
 namespace DradaRix.DominioProblema.Configuracoes
 {
     [Serializable]
+    [SabreFramework.Anotadores.Criacao.InterfaceReferencia(typeof(IConfigEmpresa))]
     public class ConfigEmpresa : IConfigEmpresa
     {
         public string Cnpj { get; set; }

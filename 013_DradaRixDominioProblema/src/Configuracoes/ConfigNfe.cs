@@ -5,6 +5,7 @@ using SylaLix.DradaRix.PrototipoCriador.Uteis.Enumeradores.Configuracoes;
 namespace DradaRix.DominioProblema.Configuracoes
 {
     [Serializable]
+    [SabreFramework.Anotadores.Criacao.InterfaceReferencia(typeof(IConfigNfe))]
     public class ConfigNfe : IConfigNfe
     {
         public IConfigWebServiceNfe ConfigWebServicesNfe { get; set; }

@@ -4,6 +4,7 @@ using DradaRix.PrototipoCriador.Interfaces.DominioProblema.Configuracoes;
 namespace DradaRix.DominioProblema.Configuracoes
 {
     [Serializable]
+    [SabreFramework.Anotadores.Criacao.InterfaceReferencia(typeof(IConfigProxyEmail))]
     public class ConfigProxyEmail : IConfigProxyEmail
     {
         public string Host { get; set; }

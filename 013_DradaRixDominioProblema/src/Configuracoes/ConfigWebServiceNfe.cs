@@ -9,6 +9,7 @@ using DradaRix.PrototipoCriador.Interfaces.DominioProblema.Configuracoes;
 /// invoice web-service operation as a plain string, with no validation, and is null until set.
 /// </summary>
 [Serializable]
+[SabreFramework.Anotadores.Criacao.InterfaceReferencia(typeof(IConfigWebServiceNfe))]
 public class ConfigWebServiceNfe : IConfigWebServiceNfe
 {
     public string Cancelamento { get; set; }

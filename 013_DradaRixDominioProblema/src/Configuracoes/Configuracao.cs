@@ -4,6 +4,7 @@ using DradaRix.PrototipoCriador.Interfaces.DominioProblema.Configuracoes;
 namespace DradaRix.DominioProblema.Configuracoes
 {
     [Serializable]
+    [SabreFramework.Anotadores.Criacao.InterfaceReferencia(typeof(IConfiguracao))]
     public class Configuracao : IConfiguracao
     {
         public IConfigEmpresa ConfigEmpresa { get; set; }

@@ -3,6 +3,7 @@ using DradaRix.PrototipoCriador.Interfaces.DominioProblema.Configuracoes;
 
 namespace DradaRix.DominioProblema.Configuracoes
 {
+    [SabreFramework.Anotadores.Criacao.InterfaceReferencia(typeof(IConfiguracaoDocumentoFiscalEletronico))]
     public class ConfiguracaoDocumentoFiscalEletronico : IConfiguracaoDocumentoFiscalEletronico
     {
         public long Codigo { get; set; }

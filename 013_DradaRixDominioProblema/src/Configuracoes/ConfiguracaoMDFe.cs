@@ -2,6 +2,7 @@ using DradaRix.PrototipoCriador.Interfaces.DominioProblema.Configuracoes;
 
 namespace DradaRix.DominioProblema.Configuracoes
 {
+    [SabreFramework.Anotadores.Criacao.InterfaceReferencia(typeof(IConfiguracaoMDFe))]
     public class ConfiguracaoMDFe : IConfiguracaoMDFe
     {
         public long Codigo { get; set; }

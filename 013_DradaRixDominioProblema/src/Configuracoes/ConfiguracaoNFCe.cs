@@ -3,6 +3,7 @@ using DradaRix.PrototipoCriador.Interfaces.DominioProblema.Configuracoes;
 
 namespace DradaRix.DominioProblema.Configuracoes
 {
+    [SabreFramework.Anotadores.Criacao.InterfaceReferencia(typeof(IConfiguracaoNFCe))]
     public class ConfiguracaoNFCe : IConfiguracaoNFCe
     {
         public long Codigo { get; set; }

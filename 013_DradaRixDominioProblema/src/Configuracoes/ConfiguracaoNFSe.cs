@@ -2,6 +2,7 @@ using DradaRix.PrototipoCriador.Interfaces.DominioProblema.Configuracoes;
 
 namespace DradaRix.DominioProblema.Configuracoes
 {
+    [SabreFramework.Anotadores.Criacao.InterfaceReferencia(typeof(IConfiguracaoNFSe))]
     public class ConfiguracaoNFSe : IConfiguracaoNFSe
     {
         public int ambiente { get; set; } 

@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using DradaRix.PrototipoCriador.Interfaces.DominioProblema.Configuracoes;
 
 [Serializable]
+[SabreFramework.Anotadores.Criacao.InterfaceReferencia(typeof(IConfiguracoesEmpresa))]
 public class ConfiguracoesEmpresa : IConfiguracoesEmpresa
 {
     #region Propriedades Públicas

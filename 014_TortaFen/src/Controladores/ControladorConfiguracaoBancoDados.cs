@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using TortaFen.Interfaces;
-using SabreFramework.DominioProblema.Sistema.ConfiguracaoSistema;
 using SabreFramework.Persistencia.Interfaces;
 using SabreFramework.Persistencia.Entidades;
 using SabreFramework.Persistencia;

@@ -11,6 +11,7 @@ using SabreFramework.Apresentacao;
 using SabreFramework.Apresentacao.Gerenciadores;
 using SabreFramework.Apresentacao.Interfaces;
 using SabreFramework.Distribuicao;
+using SabreFramework.DominioProblema.Interfaces;
 using SabreFramework.DominioProblema.Sistema;
 using SabreFramework.Enumeradores.Apresentacao;
 using SabreFramework.Globalizacao;

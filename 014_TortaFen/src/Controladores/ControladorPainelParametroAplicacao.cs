@@ -15,7 +15,6 @@ using TortaFen.Criadores;
 using SabreFramework.Utilitarios;
 
 
-using SabreFramework.Persistencia.ModeloTransferenciaObjetos;
 
 namespace TortaFen.Controladores
 {

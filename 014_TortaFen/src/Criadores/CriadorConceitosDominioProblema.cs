@@ -1,18 +1,8 @@
 using SabreFramework.DominioProblema.Sistema;
-using SabreFramework.DominioProblema.SistemaOperacional;
 using SabreFramework.Persistencia.Entidades;
-using SabreFramework.Persistencia.ModeloTransferenciaObjetos;
 using SabreFramework.Persistencia.Interfaces;
-using SabreFramework.Enumeradores.Entidades;
-using SabreFramework.Persistencia.Enumeradores;
-using SabreFramework.DominioProblema.Globalizacao;
-using SabreFramework.DominioProblema.Numerario;
-using SabreFramework.DominioProblema.Pessoa;
-using SabreFramework.DominioProblema.Geografico;
 using SabreFramework.Enumeradores.Apresentacao;
-using SabreFramework.Enumeradores.Pessoa;
 using SabreFramework.Enumeradores.DominioProblema;
-using SabreFramework.Enumeradores.SistemaOperacional;
 
 namespace TortaFen.Criadores
 {

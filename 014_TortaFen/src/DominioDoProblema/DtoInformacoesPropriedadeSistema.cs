@@ -5,8 +5,7 @@ using SabreFramework.DominioProblema.Sistema;
 using SabreFramework.Enumeradores.DominioProblema;
 using SabreFramework.Persistencia.Entidades;
 using SabreFramework.Persistencia.Interfaces;
-using SabreFramework.Persistencia.Modelo;
-using SabreFramework.Persistencia.Operacoes.Identificadores;
+using SabreFramework.Persistencia;
 using SabreFramework.Utilitarios.Parametrizacao;
 
 namespace TortaFen.DominioDoProblema

@@ -1,4 +1,3 @@
-using SabreFramework.DominioProblema.Sistema.ConfiguracaoSistema;
 
 namespace TortaFen.Interfaces
 {

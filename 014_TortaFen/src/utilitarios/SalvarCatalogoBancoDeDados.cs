@@ -11,7 +11,6 @@ using SabreFramework.Persistencia.Entidades;
 using SabreFramework.Utilitarios;
 using SabreFramework.Enumeradores.DominioProblema;
 using System.Xml;
-using SabreFramework.Models.Catalogos;
 using SabreFramework.Distribuicao;
 
 namespace TortaFen.utilitarios

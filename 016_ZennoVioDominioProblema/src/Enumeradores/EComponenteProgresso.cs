@@ -15,6 +15,16 @@ namespace ZennoVio.DominioProblema.Enumeradores
         Controle,
         Refugo,
         OrdemManutencao,
-        ProdutoConsumo
+        ProdutoConsumo,
+        SaidaOP,
+
+        // Other names the callers use for the same members.
+        OP = OrdemProducao,
+        CT = CentroTrabalho,
+        Estacao = EstacaoTrabalho,
+        MP = MateriaPrima,
+        PI = ProdutoIntermediario,
+        SaidaPA = ProdutoAcabado,
+        ConsumoItem = ProdutoConsumo
     }
 }

@@ -11,6 +11,15 @@ namespace ZennoVio.DominioProblema.Enumeradores
         Maior,
         Menor,
         Igual,
-        Diferente
+        Diferente,
+        Todos,
+
+        // Other names the callers use for the same members.
+        IgualA = Igual,
+        Diferentes = Diferente,
+        DiferenteA = Diferente,
+        MaiorQue = Maior,
+        MenorQue = Menor,
+        ContemComeco = Inicia
     }
 }

@@ -7,7 +7,10 @@ namespace ZennoVio.DominioProblema.Enumeradores
     public enum EOrigemSolicitacao
     {
         PCP,
-        Vendas
+        Vendas,
+
+        // Other names the callers use for the same members.
+        CarteiraPedido = Vendas
     }
     #endregion
 }

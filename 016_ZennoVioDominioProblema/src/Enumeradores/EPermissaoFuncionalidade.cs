@@ -36,6 +36,24 @@ namespace ZennoVio.DominioProblema.Enumeradores
         RelatoriosMovimentos = 29,
         Permissoes = 30,
         ApontamentoQtdeAutomatica = 31,
-        AbrirMonitorNaInicializacao = 32
+        AbrirMonitorNaInicializacao = 32,
+
+        // Other names the callers use for the same members.
+        ApontamentoMateriaPrima = ApontamentoMP,
+        ApontamentoProdutoIntermediario = ApontamentoProdutoIntermediário,
+        TipoControle = TipoDeControle,
+        EstacaoTrabalho = EstacaoDeTrabalho,
+        CentroTrabalho = CentroDeTrabalho,
+        PlanoProducao = PlanoDeProducao,
+        EngenhariaProdutos = EngenhariaDeProdutos,
+        SolicitacaoProducao = SolicitacaoDeProducao,
+        LoteProducao = LoteDeProducao,
+        OrdemProducao = OrdemDeProducao,
+        MonitorProducao = MonitorDeProducao,
+        MRP = MRPProvisionamento,
+        LancamentoTurno = LançamentoTurno,
+        OrdemManutencao = OrdemDeManutencao,
+        RelatorioCadastros = RelatoriosCadastros,
+        RelatorioMovimentos = RelatoriosMovimentos
     }
 }

@@ -8,5 +8,8 @@ namespace ZennoVio.DominioProblema.Enumeradores
         Inicio = 0,
         Andamento = 1,
         Final = 2,
+
+        // Other names the callers use for the same members.
+        Iniciais = Inicio
     }
 }

@@ -11,6 +11,16 @@ namespace ZennoVio.DominioProblema.Enumeradores
         Fechado,
         Cancelado,
         Pausa,
-        Retomada
+        Retomada,
+
+        // Other names the callers use for the same members.
+        Pendente = Criado,
+        Operando = EmAndamento,
+        INICIADO = EmAndamento,
+        Aberta = EmAndamento,
+        FINALIZADO = Concluido,
+        Produzido = Concluido,
+        Aprovado = Concluido,
+        PAUSADO = Pausa
     }
 }

@@ -7,5 +7,8 @@ namespace ZennoVio.DominioProblema.Enumeradores
     {
         Iniciado,
         Terminado,
+
+        // Other names the callers use for the same members.
+        Concluido = Terminado
     }
 }

@@ -8,6 +8,11 @@ namespace ZennoVio.DominioProblema.Enumeradores
         Entrada,
         SaidaIntervalo,
         RetornoIntervalo,
-        Saida
+        Saida,
+
+        // Other names the callers use for the same members.
+        HorarioSaidaIntervalo = SaidaIntervalo,
+        HorarioRetornoIntervalo = RetornoIntervalo,
+        HorarioSaida = Saida
     }
 }

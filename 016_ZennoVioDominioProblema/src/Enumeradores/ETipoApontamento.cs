@@ -16,6 +16,30 @@ namespace ZennoVio.DominioProblema.Enumeradores
         Maquina,
         MateriaPrima,
         ProdutoIntermediario,
-        ProdutoConsumo
+        ProdutoConsumo,
+        Inicio,
+        Final,
+        Parada,
+        Preparação,
+
+        // Other names the callers use for the same members.
+        PRODUCAO = Producao,
+        OP = Producao,
+        CONTROLE = Controle,
+        CENTRO_TRABALHO = CentroTrabalho,
+        CT = CentroTrabalho,
+        ESTACAO_TRABALHO = EstacaoTrabalho,
+        CTEstacao = EstacaoTrabalho,
+        MAQUINA = Maquina,
+        CTMaquina = Maquina,
+        CTMateriaPrima = MateriaPrima,
+        CTProdutoIntermediario = ProdutoIntermediario,
+        CTSaidaPA = ProdutoAcabado,
+        OPSaidaPA = ProdutoAcabado,
+        CTRefugo = Refugo,
+        MAN = Manutencao,
+        OrdemManutencao = Manutencao,
+        COI = ProdutoConsumo,
+        ApontamentoProdutoConsumo = ProdutoConsumo
     }
 }

@@ -7,6 +7,15 @@ namespace ZennoVio.DominioProblema.Enumeradores
     {
         Criar,
         Alterar,
-        Excluir
+        Excluir,
+        Finalização,
+
+        // Other names the callers use for the same members.
+        Inserir = Criar,
+        CRIAR = Criar,
+        Inclusão = Criar,
+        ALTERAR = Alterar,
+        Alteração = Alterar,
+        EXCLUIR = Excluir
     }
 }

@@ -14,6 +14,16 @@ namespace ZennoVio.DominioProblema.Enumeradores
         MateriaPrima,
         ProdutoAcabado,
         Refugo,
-        MaoDeObra
+        MaoDeObra,
+
+        // Other names the callers use for the same members; "Selecionar" is what a label other
+        // than a station or machine (the work centre's "Centro Trabalho") reads back as.
+        Estacao = EstacaoTrabalho,
+        Estacao_Trabalho = EstacaoTrabalho,
+        eEstacao = EstacaoTrabalho,
+        Estação_de_Trabalho = EstacaoTrabalho,
+        eMaquina = Maquina,
+        Máquina = Maquina,
+        Selecionar = CentroTrabalho
     }
 }

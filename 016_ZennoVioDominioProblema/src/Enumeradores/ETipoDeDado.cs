@@ -6,6 +6,12 @@ namespace ZennoVio.DominioProblema.Enumeradores
     public enum ETipoDeDado
     {
         Numerico,
-        Texto
+        Texto,
+
+        // Other names the callers use for the same members.
+        Integer = Numerico,
+        Inteiro = Numerico,
+        Decimal = Numerico,
+        String = Texto
     }
 }

@@ -7,6 +7,9 @@ namespace ZennoVio.DominioProblema.Enumeradores
     {
         Reutilizavel,
         Utilizavel,
-        Inutilizavel
+        Inutilizavel,
+
+        // Other names the callers use for the same members.
+        Retrabalho = Reutilizavel
     }
 }

@@ -11,6 +11,21 @@ namespace ZennoVio.DominioProblema.Enumeradores
         MateriaPrima = 4,
         ProdutoIntermediario = 5,
         ProdutoAcabado = 6,
-        Refugo = 7
+        Refugo = 7,
+
+        // Other names the callers use for the same members.
+        CentroTrabalho = CentroDeTrabalho,
+        CENTRO_TRABALHO = CentroDeTrabalho,
+        ordemProducaoCT = CentroDeTrabalho,
+        CentroEstacao = EstacaoDeTrabalho,
+        ESTACAO_TRABALHO = EstacaoDeTrabalho,
+        ordemProducaoET = EstacaoDeTrabalho,
+        COMPONENTE = Maquina,
+        ordemProducaoMaquina = Maquina,
+        MP = MateriaPrima,
+        ordemProducaoMP = MateriaPrima,
+        PI = ProdutoIntermediario,
+        ordemProducaoPI = ProdutoIntermediario,
+        ordemProducaoRefugo = Refugo
     }
 }

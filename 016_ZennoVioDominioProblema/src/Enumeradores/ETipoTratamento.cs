@@ -6,6 +6,9 @@ namespace ZennoVio.DominioProblema.Enumeradores
     public enum ETipoTratamento
     {
         Sobra,
-        Perda
+        Perda,
+
+        // Other names the callers use for the same members.
+        Descartar = Perda
     }
 }

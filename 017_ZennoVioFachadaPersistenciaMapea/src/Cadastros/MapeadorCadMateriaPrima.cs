@@ -7,13 +7,10 @@ using SabreFramework.Persistencia.Interfaces;
 using SylaLix.GalraRex.PrototipoCriador.Interfaces.DominioProblema;
 
 using GalraRex.FachadaPersistencia.Mapeadores;
-using GalraRex.DominioProblema.Relatorio;
 
-using ZennoVio.DominioProblema.Enums;
 using ZennoVio.DominioProblema.Relatórios;
 using ZennoVio.DominioProblema.Entidades;
 using ZennoVio.DominioProblema.Interfaces;
-using ZennoVio.FachadaPersistencia.Conectores;
 
 namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
 {

@@ -1,6 +1,5 @@
 using GalraRex.FachadaPersistencia.Mapeadores;
 using SabreFramework.DominioProblema;
-using SabreFramework.DominioProblema.Entidades;
 using SabreFramework.Persistencia.Interfaces;
 using ZennoVio.DominioProblema.Entidades;
 using ZennoVio.DominioProblema.Interfaces;

@@ -1,4 +1,3 @@
-using GalraRex.DominioProblema.FiltrosConsulta;
 using GalraRex.FachadaPersistencia.Mapeadores;
 using SabreFramework.DominioProblema;
 using SabreFramework.Persistencia.Interfaces;

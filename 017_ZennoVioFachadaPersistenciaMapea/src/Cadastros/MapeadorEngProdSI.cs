@@ -4,11 +4,8 @@ using System.Text;
 using SabreFramework.DominioProblema;
 using ZennoVio.DominioProblema.Entidades;
 using ZennoVio.DominioProblema.Enumeradores;
-using ZennoVio.DominioProblema.Extensoes;
 using ZennoVio.DominioProblema.Interfaces;
-using SylaLix.GalraRex.Gui.Extensoes;
 using ZennoVio.Utilitarios;
-using ZennoVio.DominioProblema.Utilitarios;
 using SabreFramework.Persistencia.Interfaces;
 using GalraRex.FachadaPersistencia.Mapeadores;
 

@@ -1,4 +1,3 @@
-using GalraRex.DominioProblema.Interfaces;
 using GalraRex.FachadaPersistencia.Mapeadores;
 using SabreFramework.DominioProblema;
 using SabreFramework.Persistencia.Interfaces;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using SabreFramework.Persistencia.Clausula;
 using SabreFramework.Persistencia.Interfaces;
 using SabreFramework.DominioProblema;
 using System.Text;

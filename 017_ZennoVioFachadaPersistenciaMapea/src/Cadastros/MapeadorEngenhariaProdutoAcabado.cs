@@ -1,5 +1,4 @@
 using System;
-using SabreFramework.Persistencia.Clausula;
 using SabreFramework.Persistencia.Interfaces;
 using SabreFramework.DominioProblema;
 using System.Text;

@@ -16,8 +16,8 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Configuração
     public class MapeadorCatalogoBancoDados
     {
         #region ATRIBUTOS
-        private String arquivoCatalogo = @"C:\SABRE\Configuracoes\CatalogoBancoDados.xml";
-        private String propriedadeSabre = @"C:\SABRE\Configuracoes\Propriedades.SistemaSabre.xml";
+        private String arquivoCatalogo = SabreFramework.Utilitarios.Parametrizacao.GerenteParametrizacao.ObtenhaCaminhoArquivo("CatalogoBancoDados.xml");
+        private String propriedadeSabre = SabreFramework.Utilitarios.Parametrizacao.GerenteParametrizacao.ObtenhaCaminhoArquivo("Propriedades.SistemaSabre.xml");
         #endregion
         #region METODOS COMUNS
         private DefinicaoConexao CriptografarDefinicao(DefinicaoConexao definicao, Boolean encriptografar)

@@ -6,7 +6,6 @@ using System.Text;
 using System.Data;
 using ZennoVio.DominioProblema.Entidades;
 using SabreFramework.DominioProblema;
-using SabreFramework.Utilitarios;
 using ZennoVio.DominioProblema.Enumeradores;
 using ZennoVio.Utilitarios;
 using System.Data.Common;

@@ -27,13 +27,12 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Configuração
                 // here and into a failed Retorno in AbrirConexao.
                 connectionString.Port = int.Parse(definicao.Porta);
                 connectionString.Database = definicao.BaseDados;
-                connectionString.UserName = definicao.Usuario;
+                connectionString.Username = definicao.Usuario;
                 connectionString.Password = definicao.Senha;
-                // PreloadReader, a 15-second timeout and a 300-second connection lifetime match
-                // AbrirConexao; keep the two builders in step.
-                connectionString.PreloadReader = true;
+                // A 15-second timeout and a 300-second idle lifetime match AbrirConexao; keep the
+                // two builders in step.
                 connectionString.Timeout = 15;
-                connectionString.ConnectionLifeTime = 300;
+                connectionString.ConnectionIdleLifetime = 300;
                 Conexao.ConnectionString = connectionString.ToString();
                 Conexao.Open();
 
@@ -62,11 +61,10 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Configuração
                 connectionString.Host = definicao.Servidor;
                 connectionString.Port = int.Parse(definicao.Porta);
                 connectionString.Database = definicao.BaseDados;
-                connectionString.UserName = definicao.Usuario;
+                connectionString.Username = definicao.Usuario;
                 connectionString.Password = definicao.Senha;
-                connectionString.PreloadReader = true;
                 connectionString.Timeout = 15;
-                connectionString.ConnectionLifeTime = 300;
+                connectionString.ConnectionIdleLifetime = 300;
                 ContextoSessao.Conexao.ConnectionString = connectionString.ToString();
                 ContextoSessao.Conexao.Open();
 

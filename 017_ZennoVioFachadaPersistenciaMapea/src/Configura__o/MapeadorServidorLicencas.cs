@@ -37,7 +37,8 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Configuração
                 {
                     ServidorLicencas servidor = new ServidorLicencas();
                     servidor.BaseDados = "sabre_001";
-                    servidor.Servidor = "servidor-licencas.example";
+                    // The licence server is a setting (ServidorLicencas), this machine by default.
+                    servidor.Servidor = System.Configuration.ConfigurationManager.AppSettings["ServidorLicencas"] ?? "127.0.0.1";
                     servidor.Porta = "9058";
                     servidor.Usuario = "ADMIN";
                     servidor.Senha = "<SENHA_SERVIDOR_LICENCAS>";

@@ -1,6 +1,4 @@
-using GalraRex.Contexto;
 using GalraRex.FachadaPersistencia.Mapeadores;
-using GalraRex.ImportacaoERP;
 using SabreFramework.DominioProblema;
 using SabreFramework.Persistencia.Interfaces;
 using ZennoVio.DominioProblema.Movimentos;

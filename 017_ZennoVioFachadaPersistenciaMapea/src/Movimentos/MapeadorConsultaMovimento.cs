@@ -7,7 +7,7 @@ using System.Text;
 
 namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
 {
-    public class MapeadorConsultaMovimento : ConexaoBancoDados.MapeadorAbstrato
+    public class MapeadorConsultaMovimento : SabreFramework.Persistencia.ConexaoBancoDados.MapeadorAbstrato
     {
         public List<RetornoConsulta> Consultar(FiltrosConsulta filtro)
         {

@@ -5,8 +5,6 @@ using SabreFramework.Utilitarios;
 using ZennoVio.DominioProblema.Entidades;
 using ZennoVio.DominioProblema.Enumeradores;
 using ZennoVio.DominioProblema.Interfaces;
-using ZennoVio.FachadaPersistencia.Data;
-using ZennoVio.Utilitarios.Helpers.Consultas;
 using System;
 using System.Collections.Generic;
 using System.Text;

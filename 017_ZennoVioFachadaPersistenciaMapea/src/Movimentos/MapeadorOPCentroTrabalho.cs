@@ -8,8 +8,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using SabreFramework.Utilitarios;
-using ZennoVio.Utilitarios.Helpers.Consultas;
-using ZennoVio.FachadaPersistencia.Data;
 
 namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
 {

@@ -1,5 +1,4 @@
 using SabreFramework.DominioProblema;
-using SabreFramework.Persistencia.Comandos;
 using SabreFramework.Persistencia.Interfaces;
 using ZennoVio.DominioProblema.Entidades;
 using ZennoVio.DominioProblema.Enumeradores;

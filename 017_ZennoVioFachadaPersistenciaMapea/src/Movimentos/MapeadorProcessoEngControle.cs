@@ -1,9 +1,6 @@
 using GalraRex.FachadaPersistencia.Mapeadores;
 using SabreFramework.DominioProblema;
-using SabreFramework.Persistencia.AcessoADados;
 using SabreFramework.Persistencia.Interfaces;
-using ZennoVio.DominioProblema.Engenharia;
-using ZennoVio.DominioProblema.Engenharia.Controles;
 using ZennoVio.DominioProblema.Enumeradores;
 using ZennoVio.DominioProblema.Movimentos;
 using ZennoVio.Utilitarios;

@@ -1,4 +1,3 @@
-using GalraRex.FachadaPersistencia.Interfaces;
 using GalraRex.FachadaPersistencia.Mapeadores;
 using SabreFramework.Persistencia.Interfaces;
 using ZennoVio.DominioProblema.Enumeradores;

@@ -1,7 +1,5 @@
-using GalraRex.DominioProblema.Enums;
 using GalraRex.FachadaPersistencia.Mapeadores;
 using SabreFramework.Persistencia.Interfaces;
-using ZennoVio.DominioProblema.Produtos.Produtos;
 using ZennoVio.DominioProblema.Relatórios;
 using System;
 using System.Collections.Generic;

@@ -1,7 +1,6 @@
 using SabreFramework.Utilitarios.Criadores;
 using JalreDex.FachadaPersistencia.Mapeadores.Interfaces;
 using SabreFramework.Persistencia.Interfaces;
-using JalreDex.PrototipoCriador.Interfaces.DominioProblema.AdministTabelas;
 using GalraRex.PrototipoCriador.Interfaces.DominioProblema;
 
 namespace JalreDex.FachadaPersistencia.Mapeadores.Criadores

@@ -7,9 +7,15 @@ namespace SabreFramework.DominioProblema
     /// </summary>
     public class Retorno
     {
-        public Retorno() : this(true) { }
+        public Retorno() : this(false) { }
 
         public Retorno(bool status) : this(status, string.Empty) { }
+
+        /// <summary>A result carrying a code or count (CodigoRegistro).</summary>
+        public Retorno(bool status, long codigoRegistro) : this(status)
+        {
+            CodigoRegistro = codigoRegistro;
+        }
 
         public Retorno(bool status, string mensagem)
         {

@@ -34,9 +34,9 @@ namespace SabreFramework.Persistencia
                 serializador.Serialize(escritor, lista);
         }
 
-        public static IList<IdentificadorDadosConexao> ObtenhaIdentificadoresConexoes()
+        public static IList<string> ObtenhaIdentificadoresConexoes()
         {
-            return ObtenhaCatalogoBancoDados().Select(b => new IdentificadorDadosConexao(b.Identificador, b.Descricao)).ToList();
+            return ObtenhaCatalogoBancoDados().Select(b => b.Identificador).ToList();
         }
 
         private static BancoDados Copie(IBancoDados b)

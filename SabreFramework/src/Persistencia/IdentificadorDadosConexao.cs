@@ -20,6 +20,7 @@ namespace SabreFramework.Persistencia
         public string Identificador { get; set; }
         public string Descricao { get; set; }
         public bool Ativa { get; set; }
+        public bool EhPadrao { get; set; }
 
         public override string ToString()
         {

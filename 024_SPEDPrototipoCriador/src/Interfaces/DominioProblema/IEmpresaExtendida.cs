@@ -1,5 +1,4 @@
 using DradaRix.PrototipoCriador.Interfaces.DominioProblema;
-using DradaRix.PrototipoCriador.Interfaces.Integracao;
 using SabreFramework.Enumeradores;
 using SPED.PrototipoCriador.Uteis.Enumeradores;
 

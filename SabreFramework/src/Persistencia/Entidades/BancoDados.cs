@@ -5,11 +5,11 @@ using SabreFramework.Persistencia.Interfaces;
 namespace SabreFramework.Persistencia.Entidades
 {
     [Serializable]
-    public class BancoDados : IBancoDados
+    public class BancoDados : IBancoDados, ICloneable
     {
         public string Identificador { get; set; }
         public string Descricao { get; set; }
-        public string Banco { get; set; }
+        public EnumeradorBaseDados Banco { get; set; }
         public EnumeradorProvedorBancoDados Provider { get; set; }
         public string Servidor { get; set; }
         public string Porta { get; set; }
@@ -17,5 +17,10 @@ namespace SabreFramework.Persistencia.Entidades
         public string Usuario { get; set; }
         public string Senha { get; set; }
         public string Metadata { get; set; }
+
+        public object Clone()
+        {
+            return MemberwiseClone();
+        }
     }
 }

@@ -10,7 +10,7 @@ namespace SabreFramework.Persistencia.Interfaces
     {
         string Identificador { get; set; }
         string Descricao { get; set; }
-        string Banco { get; set; }
+        EnumeradorBaseDados Banco { get; set; }
         EnumeradorProvedorBancoDados Provider { get; set; }
         string Servidor { get; set; }
         string Porta { get; set; }

@@ -17,6 +17,8 @@ namespace SabreFramework.Seguranca.Autenticacao
         public long Codigo { get; set; }
         public string Login { get; set; }
         public string Senha { get; set; }
+        public long CodigoEmpresa { get; set; }
+        public string SessaoID { get; set; }
     }
 
     public class Principal : IPrincipal

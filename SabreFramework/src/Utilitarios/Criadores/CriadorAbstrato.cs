@@ -79,16 +79,26 @@ namespace SabreFramework.Utilitarios.Criadores
             return null;
         }
 
+        /// <summary>
+        /// Loads the DLLs that lie beside the program and beside the assemblies it has loaded (a
+        /// host such as a test runner may start from another folder), so that classes no one
+        /// references at compile time can be found.
+        /// </summary>
         private static void CarregueAssembliesDoPrograma()
         {
             if (assembliesCarregados)
                 return;
             assembliesCarregados = true;
 
-            var carregados = new HashSet<string>(AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic).Select(a => a.GetName().Name), StringComparer.OrdinalIgnoreCase);
-            foreach (var arquivo in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll"))
+            var carregados = AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic).ToList();
+            var nomes = new HashSet<string>(carregados.Select(a => a.GetName().Name), StringComparer.OrdinalIgnoreCase);
+            var pastas = new HashSet<string> { AppDomain.CurrentDomain.BaseDirectory };
+            foreach (var assembly in carregados.Where(a => !a.GlobalAssemblyCache && !string.IsNullOrEmpty(a.Location)))
+                pastas.Add(Path.GetDirectoryName(assembly.Location));
+
+            foreach (var arquivo in pastas.Where(Directory.Exists).SelectMany(p => Directory.GetFiles(p, "*.dll")))
             {
-                if (carregados.Contains(Path.GetFileNameWithoutExtension(arquivo)))
+                if (!nomes.Add(Path.GetFileNameWithoutExtension(arquivo)))
                     continue;
                 try { Assembly.LoadFrom(arquivo); }
                 catch (BadImageFormatException) { }

@@ -1,6 +1,9 @@
 using System;
 using System.Configuration;
 using System.IO;
+using SabreFramework.DominioProblema.Interfaces;
+using SabreFramework.DominioProblema.Sistema;
+using SabreFramework.Enumeradores.DominioProblema;
 
 namespace SabreFramework.Utilitarios.Parametrizacao
 {
@@ -28,6 +31,19 @@ namespace SabreFramework.Utilitarios.Parametrizacao
         public static string ObtenhaCaminhoArquivo(string nomeArquivo)
         {
             return Path.Combine(DiretorioConfiguracao, nomeArquivo);
+        }
+
+        public static ParametroAplicacao CrieParametro(string nome, string descricao)
+        {
+            return new ParametroAplicacao(nome, descricao);
+        }
+
+        /// <summary>Adds a value to the parameter (keyed by its identifier) and returns it.</summary>
+        public static IValorParametroAplicacao AdicioneValorParametro(ParametroAplicacao parametro, string identificador, string valor, EnumeradorTipoValorParametro tipo)
+        {
+            var valorParametro = new ValorParametroAplicacao { Identificador = identificador, Valor = valor, TipoParametro = tipo };
+            parametro.Valores.Add(identificador, valorParametro);
+            return valorParametro;
         }
     }
 }

@@ -2,7 +2,6 @@ using GalraRex.PrototipoCriador.Interfaces.DominioProblema;
 using GalraRex.PrototipoCriador.Interfaces.DominioProblema.Papel;
 using SabreFramework.Seguranca.Interfaces;
 using SabreFramework.Utilitarios.Criadores;
-using SabreFramework.Utilitarios.Nucleo.Uteis;
 using DradaRix.PrototipoCriador.Interfaces.DominioProblema;
 
 namespace DradaRix.PrototipoCriador.Criadores.DominioProblema

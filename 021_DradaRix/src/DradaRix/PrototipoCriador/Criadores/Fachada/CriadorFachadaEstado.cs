@@ -1,5 +1,4 @@
 using SabreFramework.Utilitarios.Criadores;
-using SabreFramework.Utilitarios.Nucleo.Uteis;
 using DradaRix.PrototipoCriador.Interfaces.Fachada;
 
 namespace DradaRix.PrototipoCriador.Criadores.Fachada

@@ -1,11 +1,8 @@
 using SabreFramework.Utilitarios.Criadores;
-using SabreFramework.Utilitarios.Nucleo.Uteis;
 using DradaRix.PrototipoCriador.Interfaces.Fachada;
 using DradaRix.PrototipoCriador.Interfaces.DominioProblema;
-using SabreFramework.Facilidades;
 using DradaRix.PrototipoCriador.Fachada.Suporte;
 using DradaRix.PrototipoCriador.Criadores.DominioProblema;
-using SabreFramework.Nucleo;
 
 namespace DradaRix.PrototipoCriador.Criadores.Fachada
 {

@@ -1,0 +1,8 @@
+namespace GalraRex.PrototipoCriador.Interfaces.DominioProblema
+{
+    /// <summary>Item de uma movimentação.</summary>
+    public interface IItemMovimentacao
+    {
+        IProduto Produto { get; set; }
+    }
+}

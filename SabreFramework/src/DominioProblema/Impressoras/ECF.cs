@@ -1,0 +1,28 @@
+using System;
+using SabreFramework.DominioProblema.Interfaces;
+
+namespace SabreFramework.DominioProblema.Impressoras
+{
+    [Serializable]
+    public class ECF : IECF
+    {
+        public string Codigo { get; set; }
+        public string Serie { get; set; }
+        public string MFAdicional { get; set; }
+        public string Tipo { get; set; }
+        public string Marca { get; set; }
+        public string Modelo { get; set; }
+        public string VersaoSB { get; set; }
+        public string DataSB { get; set; }
+        public string HoraSB { get; set; }
+        public string TotalizadorGeral { get; set; }
+        public string MarcaCC { get; set; }
+        public string ModeloCC { get; set; }
+        public string VersaoCC { get; set; }
+
+        public object Clone()
+        {
+            return MemberwiseClone();
+        }
+    }
+}

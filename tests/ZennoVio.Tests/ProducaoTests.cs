@@ -1,0 +1,119 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using GalraRex.DominioProblema.Logistica;
+using ZennoVio.Controladores.Cadastros;
+using ZennoVio.Controladores.Movimentos;
+using ZennoVio.DominioProblema.Entidades;
+using ZennoVio.DominioProblema.Enumeradores;
+using ZennoVio.DominioProblema.Movimentos;
+using ZennoVio.Utilitarios;
+using Xunit;
+
+namespace ZennoVio.Tests
+{
+    /// <summary>Production orders, their entries with stock and traceability, MRP and the production monitor.</summary>
+    public class ProducaoTests
+    {
+        public ProducaoTests()
+        {
+            Ambiente.Prepare();
+        }
+
+        /// <summary>An order of a finished product on a plan with one work centre that uses one raw material.</summary>
+        private static OrdemProducao NovaOrdem(string acabado, string materia, decimal quantidadeMateria)
+        {
+            var centro = new CentroTrabalho { Nome = Ambiente.Nome("Montagem"), CustoOperacao = 30 };
+            Assert.True(new ControladorCadCentroTrabalho().Salvar(centro, ETipoCRUD.Inserir).Status);
+            var plano = new PlanoProducao { Nome = Ambiente.Nome("Plano"), Ciclo = "0001:00:00" };
+            plano.CentrosTrabalho.Add(new CentroTrabalho { Codigo = centro.Codigo, SequenciaPlano = 1 });
+            var r = new ControladorCadPlanoProducao().Salvar(plano, ETipoCRUD.CRIAR);
+            Assert.True(r.Status, r.Mensagem);
+            plano.Codigo = r.CodigoRegistro;
+
+            var ordem = new OrdemProducao { Numero = "", DataCriacao = DateTime.Today, DataEntrega = DateTime.Today.AddDays(3), Quantidade = 10,
+                                            Status = EStatus.Criado };
+            ordem.ProdutoAcabado = new ProdutoAcabado { Codigo = acabado, LoteMinimo = 1 };
+            ordem.Plano = plano;
+            var centroOP = new CentroTrabalho { Codigo = centro.Codigo, CodigoVinculoPlano = plano.Codigo, SequenciaPlano = 1, CustoOperacao = 30,
+                                                TempoProducao = "0001:00:00", Status = EStatus.Criado };
+            centroOP.MateriasPrimas.Add(new MateriaPrima { Codigo = materia, Quantidade = quantidadeMateria, CustoUnitario = 2,
+                                                           UnidadeProducao = new UnidadeMedida { Codigo = Ambiente.Unidade() } });
+            plano.CentrosTrabalho = new List<ZennoVio.DominioProblema.Interfaces.ICentroTrabalho> { centroOP };
+            r = new ControladorOrdemProducao().Salvar(ordem, ETipoCRUD.Criar);
+            Assert.True(r.Status, r.Mensagem);
+            ordem.Codigo = r.CodigoRegistro;
+            return ordem;
+        }
+
+        [Fact]
+        public void OrdemECriadaLidaProvisionadaNoMrpAcompanhadaCanceladaEReaberta()
+        {
+            var acabado = Ambiente.Produto("I", 0);
+            var materia = Ambiente.Produto("R", 4);
+            var ordem = NovaOrdem(acabado, materia, 7);
+            var controlador = new ControladorOrdemProducao();
+
+            var lida = controlador.ObterOrdemProducao(ordem.Codigo);
+            Assert.Equal(ordem.Codigo.ToString(), lida.Numero);
+            Assert.Equal(acabado, lida.ProdutoAcabado.Codigo);
+            var centro = lida.Plano.CentrosTrabalho.Single();
+            Assert.Equal(materia, centro.MateriasPrimas.Single().Codigo);
+
+            var mrp = new ControladorMRP().ObterProvisionamentoMP(new List<FiltrosConsulta>()).Single(m => m.MP.Codigo == materia);
+            Assert.Equal(7, mrp.QuantidadeDemanda);
+            Assert.Equal(3, mrp.QuantidadeProvisionamento);
+
+            Assert.True(controlador.AtualizarStatusOrdemProducao(EStatus.EmAndamento, ordem.Codigo).Status);
+            Assert.Contains(new CtrlPainelMonitorProducao().ObterOrdensProducaoEmAndamento(), o => o.Codigo == ordem.Codigo);
+
+            var r = controlador.CancelarOP(lida);
+            Assert.True(r.Status, r.Mensagem);
+            Assert.Equal(EStatus.Cancelado, controlador.ObterOrdemProducao(ordem.Codigo).Status);
+            Assert.True(controlador.ReabrirOP(controlador.ObterOrdemProducao(ordem.Codigo)).Status);
+            Assert.Equal(EStatus.EmAndamento, controlador.ObterOrdemProducao(ordem.Codigo).Status);
+        }
+
+        [Fact]
+        public void ApontamentoDeProdutoAcabadoEntraNoEstoqueENaRastreabilidadeEOCancelamentoDesfaz()
+        {
+            Ambiente.Valor("INSERT INTO empresas (codigo, nome) VALUES (1, 'Empresa de Teste') ON CONFLICT (codigo) DO NOTHING");
+            var acabado = Ambiente.Produto("I", 2);
+            var ordem = NovaOrdem(acabado, Ambiente.Produto("R", 50), 1);
+            var lote = Convert.ToInt64(Ambiente.Valor("INSERT INTO tb_rastreabilidade (identificador, fk_produto, quantidade_inicial, saldo, data_entrada) " +
+                                                      "VALUES (@p0, @p1, 5, 0, current_date) RETURNING pk_rastreabilidade", Ambiente.Nome("LOTE"), acabado));
+
+            var produto = new ApontamentoProduto { Quantidade = 5, Status = (int)EStatus.Concluido, CodigoUnidade = Ambiente.Unidade(),
+                                                   TipoProduto = new ApontamentoProdutoAcabado { CodigoVinculoProdutoAcabado = acabado } };
+            produto.Produto.Codigo = acabado;
+            produto.Produto.Rastreabilidades.Add(new Rastreabilidade { Codigo = lote, QuantidadeAtual = 5 });
+            var apontamento = new Apontamento { Numero = Ambiente.Nome("APT"), OrdemProducao = ordem.Codigo, Responsavel = 1, Observacao = "",
+                                                DataCriacao = DateTime.Today, DataApontamento = DateTime.Today, HoraApontamento = new TimeSpan(9, 30, 0),
+                                                TipoApontamento = ETipoApontamento.ProdutoAcabado };
+            apontamento.ApontamentoProdutos.Add(produto);
+            var controlador = new CtrlApontamentoProducao();
+            var r = controlador.Salvar(apontamento, ETipoCRUD.Criar);
+            Assert.True(r.Status, r.Mensagem);
+            Assert.Equal(7m, Convert.ToDecimal(Ambiente.Valor("SELECT deposito FROM estoque WHERE codigo_do_produto = @p0", acabado)));
+            Assert.Equal(5m, Convert.ToDecimal(Ambiente.Valor("SELECT saldo FROM tb_rastreabilidade WHERE pk_rastreabilidade = @p0", lote)));
+
+            var lido = controlador.ObterApontamento(r.CodigoRegistro);
+            Assert.Equal(new TimeSpan(9, 30, 0), lido.HoraApontamento);
+            Assert.Equal(lote, lido.ApontamentoProdutos.Single().Produto.Rastreabilidades.Single().Codigo);
+            Assert.Equal(acabado, controlador.ObterDadosParaEtiqueta(apontamento.Numero, 1).CodBarras);
+
+            r = controlador.CancelarApontamento(lido);
+            Assert.True(r.Status, r.Mensagem);
+            Assert.Equal(2m, Convert.ToDecimal(Ambiente.Valor("SELECT deposito FROM estoque WHERE codigo_do_produto = @p0", acabado)));
+            Assert.Equal(0m, Convert.ToDecimal(Ambiente.Valor("SELECT saldo FROM tb_rastreabilidade WHERE pk_rastreabilidade = @p0", lote)));
+        }
+
+        [Fact]
+        public void SemResponsavelOApontamentoERecusado()
+        {
+            var r = new CtrlApontamentoProducao().Salvar(new Apontamento { HoraApontamento = new TimeSpan(8, 0, 0) }, ETipoCRUD.Criar);
+            Assert.False(r.Status);
+            Assert.Equal("Um responsável deve ser informado!", r.Mensagem);
+        }
+    }
+}
