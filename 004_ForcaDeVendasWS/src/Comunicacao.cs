@@ -8,7 +8,7 @@ using ForcaDeVendasWS.DominioProblema.DTO;
 using ForcaDeVendasWS.DominioProblema.Uteis;
 using ForcaDeVendasWS.DominioProblema.Uteis.Servicos;
 using ForcaDeVendasWS.Servicos.Uteis;
-using SabreFramework.Persistencia.ConexaoBancoDados;
+using SabreFramework.Persistencia;
 
 namespace ForcaDeVendasWS
 {

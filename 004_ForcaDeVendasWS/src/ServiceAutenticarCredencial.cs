@@ -5,7 +5,6 @@ using System.Web;
 using System.Web.Services;
 using System.Web.Services.Protocols;
 using ForcaDeVendas.Controle.Cadastros;
-using ForcaDeVendas.DominioProblema.Apresentacao;
 using ForcaDeVendas.DominioProblema.Mobilidade;
 using ForcaDeVendasWS.DominioProblema.Apresentacao;
 using ForcaDeVendasWS.DominioProblema.DTO;
@@ -20,6 +19,7 @@ namespace ForcaDeVendasWS
     [AspNetCompatibilityRequirements(RequirementsMode = AspNetCompatibilityRequirementsMode.Allowed)]
     public class ServiceAutenticarCredencial : WebService, IServiceAutenticarCredencial
     {
+        [WebMethod(EnableSession = true)]
         public string PostAutenticarCredencial(string jsonObjetoComunicacao)
         {
             // Status starts false, so every early return or exception reports failure unless

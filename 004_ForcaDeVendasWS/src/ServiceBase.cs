@@ -14,7 +14,7 @@ using ForcaDeVendasWS.DominioProblema.Uteis;
 using ForcaDeVendasWS.DominioProblema.Uteis.Servicos;
 using ForcaDeVendasWS.Servicos.Uteis;
 using Newtonsoft.Json;
-using SabreFramework.Persistencia.ConexaoBancoDados;
+using SabreFramework.Persistencia;
 
 namespace ForcaDeVendasWS
 {

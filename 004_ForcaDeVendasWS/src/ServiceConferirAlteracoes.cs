@@ -2,7 +2,6 @@ using System;
 using System.ServiceModel.Activation;
 using System.Web.Services;
 using System.Web.Services.Protocols;
-using ForcaDeVendas.DominioProblema.Apresentacao;
 using ForcaDeVendas.DominioProblema.Entidades;
 using ForcaDeVendas.DominioProblema.Mobilidade;
 using ForcaDeVendas.FachadaPersistencia.Fachadas;

@@ -103,8 +103,8 @@ namespace ForcaDeVendasWS
             //Diretórios onde serão salvos os arquivos:
             //-> Xml pendentes de envio para Central
             //-> Xml finalizados
-            string diretorioPendentes = "C:\\EmpresaExemplo\\ForcaDeVendas\\ArquivosPendentes";
-            string diretorioFinalizados = "C:\\EmpresaExemplo\\ForcaDeVendas\\ArquivosConcluidos";
+            string diretorioPendentes = Path.Combine(HttpRuntime.AppDomainAppPath, System.Configuration.ConfigurationManager.AppSettings["DiretorioArquivosPendentes"]);
+            string diretorioFinalizados = Path.Combine(HttpRuntime.AppDomainAppPath, System.Configuration.ConfigurationManager.AppSettings["DiretorioArquivosConcluidos"]);
 
             if(!Directory.Exists(diretorioPendentes))
             {

@@ -10,7 +10,7 @@ using ForcaDeVendasWS.DominioProblema.Uteis.Servicos;
 using ForcaDeVendasWS.Servicos;
 using ForcaDeVendasWS.Servicos.Uteis;
 using Newtonsoft.Json;
-using SabreFramework.Persistencia.ConexaoBancoDados;
+using SabreFramework.Persistencia;
 using SabreFramework.Utilitarios;
 using SabreFramework.Utilitarios.Logger;
 using SabreMiddlewareMbl.PrototipoCriador.DominioProblema;

@@ -1,11 +1,9 @@
-using SabreFramework.Internos.EntityFramework;
 using SabreFramework.Utilitarios;
 using ForcaDeVendasWS.DominioProblema.Uteis;
 using System;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using SabreFramework.Integracoes;
 
 namespace ForcaDeVendasWS
 {
@@ -38,7 +36,7 @@ namespace ForcaDeVendasWS
             {
                 lock (objSocketLock)
                 {
-                    IPEndPoint ie = new IPEndPoint(IPAddress.Any, 56571);
+                    IPEndPoint ie = new IPEndPoint(IPAddress.Parse(System.Configuration.ConfigurationManager.AppSettings["EnderecoSocket"]), int.Parse(System.Configuration.ConfigurationManager.AppSettings["PortaSocket"]));
                     _sock = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.IP);
                     _sock.Bind(ie);
                     _sock.Listen(100);

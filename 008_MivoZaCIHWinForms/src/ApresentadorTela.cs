@@ -2,11 +2,6 @@ using GalraRex.CIH_WinForms.Cadastros;
 using MivoZa.CIH_WinForms.Cadastros;
 using MivoZa.CIH_WinForms.Consultas;
 using MivoZa.CIH_WinForms.Movimentações;
-using MivoZa.Controle.Dependencias;
-using MivoZa.Controle.Regras.AcessaDados;
-using MivoZa.DominioProblema.Constantes;
-using SabreFramework.ComunicacaoGateways;
-using SabreFramework.ComunicacaoGateways.Interfaces;
 
 namespace MivoZa.CIH_WinForms
 {

@@ -608,6 +608,7 @@ namespace DradaRix.CIH_WinForms
             // 
             // gclNumero
             // 
+            this.gclNumero.FieldName = "Numero";
             this.gclNumero.Caption = "Número";
             this.gclNumero.Name = "gclNumero";
             this.gclNumero.Visible = true;
@@ -616,6 +617,7 @@ namespace DradaRix.CIH_WinForms
             // 
             // gclLogradouro
             // 
+            this.gclLogradouro.FieldName = "Logradouro";
             this.gclLogradouro.Caption = "Logradouro";
             this.gclLogradouro.Name = "gclLogradouro";
             this.gclLogradouro.Visible = true;
@@ -624,6 +626,7 @@ namespace DradaRix.CIH_WinForms
             // 
             // gclCEP
             // 
+            this.gclCEP.FieldName = "CEP";
             this.gclCEP.Caption = "CEP";
             this.gclCEP.Name = "gclCEP";
             this.gclCEP.Visible = true;

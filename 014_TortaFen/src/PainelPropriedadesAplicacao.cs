@@ -58,9 +58,9 @@ namespace TortaFen
                     cbxModulos.Items.Clear();
                     foreach (var item in value)
                         cbxModulos.Items.Add(item);
-                    // After refilling the combo, the first module is made current. An empty list
-                    // throws here, since Items[0] does not exist.
-                    cbxModulos.SelectedValue = cbxModulos.Items[0];
+                    // After refilling the combo, the first module (when there is one) is made current.
+                    if (cbxModulos.Items.Count > 0)
+                        cbxModulos.SelectedValue = cbxModulos.Items[0];
                 }
             }
         }

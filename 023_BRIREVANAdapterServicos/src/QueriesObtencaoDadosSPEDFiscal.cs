@@ -15,17 +15,17 @@ namespace BRIREVAN.Adapter.Servicos
         /// <summary>Each kind of invoice: operation, header and item tables, participant and date columns.</summary>
         private static readonly string[][] notas =
         {
-            new[] { "S", "movimento_cabecalho_nota_fiscal_saida", "movimento_nota_fiscal_saida", "'C' || N.codigo_cliente", "N.data_de_emissao", "'1'", "'0'" },
+            new[] { "S", "movimento_cabecalho_nota_fiscal_saida", "movimento_nota_fiscal_saida", "'C' || N.codigo_do_cliente", "N.data_de_emissao", "'1'", "'0'" },
             new[] { "DV", "movimento_cabecalho_nota_fiscal_devolvida", "movimento_nota_fiscal_devolvida", "'F' || N.codigo_fornecedor", "N.data_emissao_devolvida", "'1'", "'0'" },
             new[] { "E", "movimento_cabecalho_nota_fiscal_entrada", "movimento_nota_fiscal_entrada", "'F' || N.codigo_fornecedor", "N.data_de_entrada", "'0'", "CASE WHEN N.impresso_nf = 1 THEN '0' ELSE '1' END" },
-            new[] { "C", "movimento_cabecalho_nota_fiscal_cancelada", "movimento_nota_fiscal_cancelada", "'C' || N.codigo_cliente", "N.data_de_emissao", "'1'", "'0'" }
+            new[] { "C", "movimento_cabecalho_nota_fiscal_cancelada", "movimento_nota_fiscal_cancelada", "'C' || N.codigo_do_cliente", "N.data_de_emissao", "'1'", "'0'" }
         };
 
         private const string ModelosC100 = "('1','1B','4','55','65','01','04')";
 
         static QueriesObtencaoDadosSPEDFiscal()
         {
-            Queries["empresa"] = @"SELECT E.nome, E.fantasia, E.cgc, E.uf AS estado, E.inscricao_estadual, C.codigomunicipioibge AS CodMun,
+            Queries["empresa"] = @"SELECT E.nome, E.fantasia, E.cgc, E.uf AS estado, E.inscricao_estadual, C.codigo_municipio AS CodMun,
                 E.inscricao_municipal, E.cep, E.endereco AS logradouro, E.numero, E.complemento, E.bairro, E.telefone, E.fax
                 FROM empresas E LEFT JOIN cadastro_cidades C ON C.codigo = E.codigocidade WHERE E.codigo = {0}";
             Queries["cadastroestabelecimentofilial"] = "SELECT codigo AS CodEst FROM empresas ORDER BY codigo";
@@ -35,7 +35,7 @@ namespace BRIREVAN.Adapter.Servicos
             foreach (var n in notas)
                 participantes += (participantes == "" ? "" : " UNION ") + "SELECT DISTINCT " + n[3] + " AS codigo, N.empresa FROM " + n[1] + " N WHERE N.empresa = {2} AND " + n[4] + " BETWEEN '{0}' AND '{1}' AND LPAD(N.modelo_nf, 2, '0') <> '65'";
             const string dadosParticipante = @"SELECT P.codigo, P.razao_social AS Nome, COALESCE(P.codigo_pais, '01058') AS Cod_pais, P.cgc, COALESCE(P.inscricao_estadual, '') AS IE,
-                C.codigomunicipioibge AS Codmunicipio, P.suframa, P.endereco, P.bairro FROM (
+                C.codigo_municipio AS Codmunicipio, P.suframa, P.endereco, P.bairro FROM (
                 SELECT 'C' || codigo AS codigo, razao_social, codigo_pais, cpf_cnpj AS cgc, inscricao_estadual, codigocidade, suframa, endereco, bairro FROM cliente
                 UNION ALL SELECT 'F' || codigo, razao_social, codigo_pais, cgc, inscricao_estadual, codigocidade, suframa, endereco, bairro FROM fornecedor) P
                 LEFT JOIN cadastro_cidades C ON C.codigo = P.codigocidade WHERE P.codigo IN ";
@@ -143,7 +143,7 @@ namespace BRIREVAN.Adapter.Servicos
             Queries["operacoesimportacao"] = @"SELECT numero_di AS NroDocumento, valor_pis_importacao AS VlrPIS, valor_cofins_importacao AS VlrCOFINS
                 FROM movimento_cabecalho_nota_fiscal_entrada WHERE empresa = {0} AND sequencia = {1} AND COALESCE(numero_di, '') <> ''";
             // C140 / C141: the bills of the note (titles to receive or to pay with the note's number).
-            foreach (var conta in new[] { new[] { "saida", "contas_receber", "0", "CR.numero_do_documento = N.numero_nf AND CR.codigo = N.codigo_cliente" },
+            foreach (var conta in new[] { new[] { "saida", "contas_receber", "0", "CR.numero_do_documento = N.numero_nf AND CR.codigo = N.codigo_do_cliente" },
                                           new[] { "entrada", "contas_apagar", "1", "CR.numero_do_documento = CAST(N.numero_nf AS varchar) AND CR.codigo = N.codigo_fornecedor" } })
             {
                 string titulos = " FROM " + conta[1] + " CR INNER JOIN movimento_cabecalho_nota_fiscal_" + conta[0] + " N ON N.empresa = CR.empresa AND " + conta[3] + " WHERE N.empresa = {0} AND N.sequencia = {1}";
@@ -238,21 +238,21 @@ namespace BRIREVAN.Adapter.Servicos
 
             // Block B (ISS, Federal District): exits with service tax.
             const string iss = "FROM movimento_cabecalho_nota_fiscal_saida N LEFT JOIN empresas E ON E.codigo = N.empresa LEFT JOIN cadastro_cidades C ON C.codigo = E.codigocidade WHERE N.empresa = {0} AND N.valor_do_iss > 0 ";
-            Queries["registroB020"] = @"SELECT '1' AS Operacao, '0' AS IndEmitente, 'C' || N.codigo_cliente AS CodigoParticipante, LPAD(N.modelo_nf, 2, '0') AS Modelo, COALESCE(N.codigo_situacao_sped, '00') AS CodSituacao,
-                N.serie, N.numero_nf AS NumeroDocFiscal, N.chave_acesso_nfe AS ChaveNFE, N.data_de_emissao AS DataEmissao, C.codigomunicipioibge AS CodigoCidade, N.total_da_nota AS VlrTotalNota,
+            Queries["registroB020"] = @"SELECT '1' AS Operacao, '0' AS IndEmitente, 'C' || N.codigo_do_cliente AS CodigoParticipante, LPAD(N.modelo_nf, 2, '0') AS Modelo, COALESCE(N.codigo_situacao_sped, '00') AS CodSituacao,
+                N.serie, N.numero_nf AS NumeroDocFiscal, N.chave_acesso_nfe AS ChaveNFE, N.data_de_emissao AS DataEmissao, C.codigo_municipio AS CodigoCidade, N.total_da_nota AS VlrTotalNota,
                 0 AS VL_MAT_TERC, 0 AS VL_SUB, 0 AS VL_ISNT_ISS, N.percentual_iss, N.base_calculo_iss AS bc_iss, 0 AS VL_BC_ISS_RT, 0 AS VL_ISS_RT, N.valor_do_iss AS valor_iss "
                 + iss + "AND N.data_de_emissao BETWEEN '{1}' AND '{2}' ORDER BY N.numero_nf";
             Queries["registrob025"] = @"SELECT SUM(N.total_da_nota) AS VlrTotalNota, SUM(N.base_calculo_iss) AS bc_iss, N.percentual_iss, SUM(N.valor_do_iss) AS valor_iss, 0 AS VL_ISNT_ISS_P, N.codigo_servico AS COD_SERV "
                 + iss + "AND N.numero_nf = {1} GROUP BY N.percentual_iss, N.codigo_servico";
             Queries["registrob420"] = @"SELECT SUM(N.total_da_nota) AS VL_CONT, SUM(N.base_calculo_iss) AS VL_BC_ISS, N.percentual_iss AS ALIQ_ISS, 0 AS VL_ISNT_ISS, SUM(N.valor_do_iss) AS VL_ISS, N.codigo_servico AS COD_SERV "
                 + iss + "AND N.data_de_emissao BETWEEN '{1}' AND '{2}' GROUP BY N.percentual_iss, N.codigo_servico";
-            Queries["registrob440"] = "SELECT '1' AS Operacao, 'C' || N.codigo_cliente AS CodigoParticipante, SUM(N.total_da_nota) AS VL_CONT " + iss + "AND N.data_de_emissao BETWEEN '{1}' AND '{2}' AND N.iss_retido = 1 GROUP BY N.codigo_cliente";
+            Queries["registrob440"] = "SELECT '1' AS Operacao, 'C' || N.codigo_do_cliente AS CodigoParticipante, SUM(N.total_da_nota) AS VL_CONT " + iss + "AND N.data_de_emissao BETWEEN '{1}' AND '{2}' AND N.iss_retido = 1 GROUP BY N.codigo_do_cliente";
             Queries["apuracaoISS"] = @"SELECT SUM(N.total_da_nota) AS VL_CONT, 0 AS VL_MAT_TERC, 0 AS VL_MAT_PROP, 0 AS VL_SUB, 0 AS VL_ISNT_ISS, 0 AS VL_DED_BC, SUM(N.base_calculo_iss) AS VL_BC_ISS, 0 AS VL_BC_ISS_RT,
                 SUM(N.valor_do_iss) AS VL_ISS, 0 AS VL_ISS_RT, 0 AS VL_DED, SUM(N.valor_do_iss) AS VL_ISS_REC, 0 AS VL_ISS_ST, 0 AS VL_ISS_REC_UNI "
                 + iss + "AND N.data_de_emissao BETWEEN '{1}' AND '{2}' HAVING COUNT(*) > 0";
 
             // Block E: ICMS withheld by substitution and the rate difference (DIFAL/FCP), by state of the customer.
-            const string porUF = "FROM movimento_nota_fiscal_saida I INNER JOIN movimento_cabecalho_nota_fiscal_saida N ON N.empresa = I.empresa AND N.sequencia = I.sequencia INNER JOIN cliente CL ON CL.codigo = N.codigo_cliente WHERE I.empresa = {0} AND I.data_de_emissao BETWEEN '{1}' AND '{2}' ";
+            const string porUF = "FROM movimento_nota_fiscal_saida I INNER JOIN movimento_cabecalho_nota_fiscal_saida N ON N.empresa = I.empresa AND N.sequencia = I.sequencia INNER JOIN cliente CL ON CL.codigo = N.codigo_do_cliente WHERE I.empresa = {0} AND I.data_de_emissao BETWEEN '{1}' AND '{2}' ";
             Queries["UFSubstituicao"] = "SELECT DISTINCT CL.uf AS uf " + porUF + "AND I.valor_icms_st > 0 ORDER BY 1";
             Queries["ApuracaoSubstituicao"] = @"SELECT CASE WHEN COUNT(*) > 0 THEN '1' ELSE '0' END AS IndicadorMovimento, 0 AS ValorSubstDevolvido, 0 AS ValorRessarcimento, 0 AS ValorCredSubstituicao,
                 COALESCE(SUM(I.valor_icms_st), 0) AS ValorRetencao " + porUF + "AND I.valor_icms_st > 0 AND CL.uf = '{3}'";

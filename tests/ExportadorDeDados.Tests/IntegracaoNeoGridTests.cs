@@ -81,7 +81,7 @@ namespace ExportadorDeDados.Tests
                         "INSERT INTO funcionario (codigo, nome, vendedor) VALUES (71002, 'Gerente', 0);" +
                         "INSERT INTO funcionario (codigo, nome, vendedor, codigo_gerente) VALUES (71001, 'Vendedor Um', 1, 71002);" +
                         "INSERT INTO movimento_cabecalho_nota_fiscal_saida (empresa, sequencia, numero_nf, serie, data_de_emissao, codigo_do_cliente, codigo_do_vendedor, condicao_entrega, dias_pagamento) " +
-                        "VALUES (71, 1, '123', '1', '2026-03-10 09:30', 71001, 71001, 'CIF', 28);" +
+                        "VALUES (71, 1, '123', '1', '2026-03-10', 71001, 71001, 'CIF', 28);" +
                         "INSERT INTO movimento_nota_fiscal_saida (empresa, sequencia, codigo_do_produto, quantidade, valor_unitario, valor_total, valor_desconto, cfop) VALUES " +
                         "(71, 1, 'NG-1', 2, 3.5, 7, 1, '5102'), (71, 1, 'NG-2', 1, 2.25, 2.25, 0, '5910');");
 
@@ -111,7 +111,7 @@ namespace ExportadorDeDados.Tests
 
             var vendas = linhas("VENDAS");
             Assert.Equal(4, vendas.Length);
-            Assert.StartsWith("02|01|123|1|01|202603100930|71001|71001|SP|1001000|SP|1310100|CIF|28|", vendas[1].Replace(" ", ""));
+            Assert.StartsWith("02|01|123|1|01|202603100000|71001|71001|SP|1001000|SP|1310100|CIF|28|", vendas[1].Replace(" ", ""));
             Assert.StartsWith("03|123|1|01|NG-1|2.00000|3.50|N|7.00|6.00|", vendas[2].Replace(" ", ""));
             Assert.Contains("|NG-2|1.00000|2.25|S|", vendas[3].Replace(" ", ""));
 

@@ -1,5 +1,4 @@
 using System;
-using SabreFramework.ObjectBuilder;
 
 namespace GalraRex.NFSe.DominioProblema
 {

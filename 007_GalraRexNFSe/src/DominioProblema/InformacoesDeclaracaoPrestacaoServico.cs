@@ -1,5 +1,6 @@
 using System;
 using GalraRex.NFSe.Enumeradores;
+using LandaTo.Adapter.Enumeradores;
 
 namespace GalraRex.NFSe.DominioProblema
 {

@@ -8,7 +8,6 @@ using NFe.Service;
 using NFe.Service.NFSe;
 using System.Xml;
 using System.Security.Cryptography.X509Certificates;
-using GalraRex.NFSe.DominioProblema.Extensao;
 using DradaRix.PrototipoCriador.Interfaces.DominioProblema;
 
 namespace GalraRex.NFSe.Service

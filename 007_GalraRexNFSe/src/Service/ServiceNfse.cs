@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using GalraRex.NFSe.DominioProblema;
 using GalraRex.NFSe.Enumeradores;
+using LandaTo.Adapter.Enumeradores;
 using GalraRex.PrototipoCriador.Interfaces.DominioProblema;
 using DradaRix.PrototipoCriador.Interfaces.DominioProblema;
 using DradaRix.PrototipoCriador.Uteis.Enumeradores;

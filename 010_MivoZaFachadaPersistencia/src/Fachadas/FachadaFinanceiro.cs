@@ -165,6 +165,14 @@ namespace MivoZa.FachadaPersistencia.Fachadas
         }
 
         /// <summary>
+        /// Títulos a receber em aberto com vencimento no período e ainda sem boleto.
+        /// </summary>
+        public System.Collections.Generic.List<TituloFinanceiro> ObterTitulosSemBoleto(System.DateTime dataInicial, System.DateTime dataFinal)
+        {
+            return Mapeador.ObterTitulosSemBoleto(dataInicial, dataFinal);
+        }
+
+        /// <summary>
         /// Reads the bills eligible for the given notice setting and one of its items.
         /// </summary>
         public System.Collections.Generic.List<TituloFinanceiro> ObtenhaTitulosParaEnvioNotificacao(NotificacaoCobranca configuracaoNotificacao, NotificacaoCobrancaItem itemNotificacaoCobranca)

@@ -61,7 +61,7 @@ namespace TortaFen.Controladores
                 // lines copy onto the screen.
                 utilitarioXML.Carregue(_tela.DialogoCaminho.SafeFileName);
                 _tela.ArquivoConfServidor = PropriedadesAplicacao.Instancia.Configuracoes.ArquivoConfigServidor;
-                _tela.CaminhoAplicacao = PropriedadesAplicacao.Instancia.Configuracoes.UrlAplicacao;
+                _tela.CaminhoAplicacao = PropriedadesAplicacao.Instancia.Configuracoes.CaminhoAplicacao;
                 _tela.NomeAplicacao = PropriedadesAplicacao.Instancia.Configuracoes.Nome;
                 // Throws if the loaded file has no connection identifiers.
                 _tela.ComboConexao.SelectedItem = PropriedadesAplicacao.Instancia.Configuracoes.ListaIdentificadores[0];

@@ -22,5 +22,11 @@ namespace SabreFramework.Utilitarios
                     resultado.Append(c);
             return resultado.ToString().Normalize(NormalizationForm.FormC);
         }
+
+        /// <summary>Takes the line breaks (CR and LF) out of the text. Nulo dá nulo.</summary>
+        public static string RemoverCrLf(string texto)
+        {
+            return texto == null ? null : texto.Replace("\r", string.Empty).Replace("\n", string.Empty);
+        }
     }
 }

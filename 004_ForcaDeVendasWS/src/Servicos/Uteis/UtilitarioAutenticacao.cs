@@ -7,8 +7,6 @@ using ForcaDeVendas.FachadaPersistencia.Persistencia;
 using ForcaDeVendasWS.DominioProblema.DTO;
 using ForcaDeVendasWS.DominioProblema.Uteis;
 using ForcaDeVendasWS.DominioProblema.Uteis.Servicos;
-using SabreFramework.Integracoes;
-using SabreFramework.Internos.EntityFramework;
 using SabreFramework.Seguranca.Autenticacao;
 using SabreFramework.Seguranca.Contexto;
 using SabreFramework.Seguranca.Interfaces;

@@ -7,7 +7,7 @@ namespace ForcaDeVendasWS.DominioProblema.Uteis.Servicos
 {
     public static class ConvertJson
     {
-        public static string ConvertaObjetoComunicacaoEmObjetoJson(ObjetoComunicacao objetoComunicacao)
+        public static string ConvertaObjetoComunicacaoEmObjetoJson(this ObjetoComunicacao objetoComunicacao)
         {
             // Sets a static value shared by every request, which also changes the loop handling
             // later used by SabreCustomResult.
@@ -24,7 +24,7 @@ namespace ForcaDeVendasWS.DominioProblema.Uteis.Servicos
         /// Two-stage parse. The outer message comes first, then its authentication and return
         /// payloads are parsed again into typed objects.
         /// </summary>
-        public static ObjetoComunicacao ConvertaObjetoJsonEmObjetoComunicacao<T>(string objetoComunicacao)
+        public static ObjetoComunicacao ConvertaObjetoJsonEmObjetoComunicacao<T>(this string objetoComunicacao)
         {
             var configuration = new JsonSerializerSettings();
             configuration.ReferenceLoopHandling = ReferenceLoopHandling.Error;

@@ -138,6 +138,23 @@ namespace MivoZa.FachadaPersistencia.Mapeadores.Movimentações
         }
 
         /// <summary>
+        /// Títulos a receber em aberto com vencimento no período e ainda sem boleto.
+        /// </summary>
+        public List<TituloFinanceiro> ObterTitulosSemBoleto(DateTime dataInicial, DateTime dataFinal)
+        {
+            List<TituloFinanceiro> titulos = new List<TituloFinanceiro>();
+            using (IComando comando = this.ComandoParametrizado("SELECT * FROM contas_receber cr WHERE status = 'A' AND data_do_vencimento BETWEEN @inicio AND @fim" +
+                                                                " AND NOT EXISTS (SELECT 1 FROM tb_boleto b WHERE b.fk_titulo_receber = cr.sequencia) ORDER BY data_do_vencimento, sequencia",
+                                                                "inicio", dataInicial.Date, "fim", dataFinal.Date))
+            {
+                ICursor cursor = comando.ObtenhaCursor();
+                while (cursor.Proximo())
+                    titulos.Add(this.PreencherDominioProblema(cursor));
+            }
+            return titulos;
+        }
+
+        /// <summary>
         /// O tipo de documento dos boletos (o primeiro cuja descrição começa por BOLETO); null quando não há.
         /// </summary>
         public TipoDocumento ObterTipoDocumentoBoleto()

@@ -157,7 +157,7 @@ namespace BRIREVAN.Negocios.Documentos
             }
         }
 
-        private static readonly string[] formatosData = { "dd/MM/yyyy", "yyyy-MM-dd", "ddMMyyyy", "dd/MM/yyyy HH:mm:ss", "yyyy-MM-dd HH:mm:ss" };
+        private static readonly string[] formatosData = { "dd/MM/yyyy", "yyyy-MM-dd", "dd-MM-yyyy", "ddMMyyyy", "dd/MM/yyyy HH:mm:ss", "yyyy-MM-dd HH:mm:ss" };
 
         private static string Formate(ICampo campo, string valor)
         {

@@ -8,5 +8,6 @@ namespace GalraRex.DominioProblema.Logistica
     {
         public string Codigo { get; set; }
         public string Descricao { get; set; }
+        public string CodificacaoFiscal { get; set; }
     }
 }

@@ -1,6 +1,8 @@
 using DradaRix.PrototipoCriador.Criadores.DominioProblema;
 using DradaRix.PrototipoCriador.Interfaces.DominioProblema;
 using GalraRex.DominioProblema.Cadastros;
+using GalraRex.PrototipoCriador.Interfaces.DominioProblema;
+using SabreFramework.Anotadores.Criacao;
 
 namespace GalraRex.DominioProblema.Papel
 {
@@ -8,7 +10,8 @@ namespace GalraRex.DominioProblema.Papel
     /// Cliente do ERP (tabela cliente): o pagador dos boletos, com a pessoa (tipo e e-mail) e o
     /// endereço de cobrança.
     /// </summary>
-    public class Cliente
+    [InterfaceReferencia(typeof(ICliente))]
+    public class Cliente : ICliente
     {
         private IPessoa pessoa;
 
@@ -21,6 +24,8 @@ namespace GalraRex.DominioProblema.Papel
         public string Nome { get; set; }
         public string RazaoSocial { get; set; }
         public string CpfCnpj { get; set; }
+        public string InscricaoMunicipal { get; set; }
+        public ICidade Cidade { get; set; }
         public Endereco Endereco { get; set; }
 
         /// <summary>A pessoa do cliente; criada (jurídica) no primeiro uso.</summary>

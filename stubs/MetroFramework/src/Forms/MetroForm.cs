@@ -4,10 +4,14 @@ using System.Windows.Forms;
 
 namespace MetroFramework.Forms
 {
-    public enum MetroFormBorderStyle
+    /// <summary>
+    /// The form border styles; values of the WinForms BorderStyle, so that inside a MetroForm the
+    /// name BorderStyle still reaches the WinForms type (BorderStyle.None, BorderStyle.FixedSingle).
+    /// </summary>
+    public static class MetroFormBorderStyle
     {
-        None,
-        FixedSingle
+        public const BorderStyle None = System.Windows.Forms.BorderStyle.None;
+        public const BorderStyle FixedSingle = System.Windows.Forms.BorderStyle.FixedSingle;
     }
 
     public enum MetroFormShadowType
@@ -21,7 +25,7 @@ namespace MetroFramework.Forms
 
     public class MetroForm : Form
     {
-        private MetroFormBorderStyle borderStyle = MetroFormBorderStyle.None;
+        private BorderStyle borderStyle = MetroFormBorderStyle.None;
         private bool resizable = true;
 
         public MetroForm()
@@ -29,7 +33,7 @@ namespace MetroFramework.Forms
             AtualizarBorda();
         }
 
-        public MetroFormBorderStyle BorderStyle
+        public BorderStyle BorderStyle
         {
             get { return borderStyle; }
             set { borderStyle = value; AtualizarBorda(); }

@@ -4,5 +4,7 @@ namespace GalraRex.PrototipoCriador.Interfaces.DominioProblema
     public interface IItemMovimentacao
     {
         IProduto Produto { get; set; }
+        /// <summary>Alíquota (em %) do ISS ou do ICMS do item.</summary>
+        double PorcentagemIssIcms { get; set; }
     }
 }

@@ -4,5 +4,7 @@ namespace GalraRex.PrototipoCriador.Interfaces.DominioProblema
     {
         string Codigo { get; set; }
         string Descricao { get; set; }
+        /// <summary>Código fiscal do produto (para um serviço, o código de tributação do município).</summary>
+        string CodificacaoFiscal { get; set; }
     }
 }
