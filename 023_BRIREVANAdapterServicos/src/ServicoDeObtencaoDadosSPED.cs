@@ -217,7 +217,7 @@ namespace BRIREVAN.Adapter.Servicos
         #region Registro 0175
         public IList<ArrayList> ObtenhaRegistro0175(IDocumento documento, IBloco bloco, IRegistro registro, IDadosInformacaoDigital dadoPai)
         {
-            strSQL = String.Format(QueriesObtencaoDadosSPEDFiscal.Queries["alteracaocliente"],_dataInicial, _dataFinal,dadoPai.Valor.ObtenhaValor(1));
+            strSQL = String.Format(QueriesObtencaoDadosSPEDFiscal.Queries["alteracaocliente"],_dataInicial, _dataFinal,dadoPai.Valor.ObtenhaValor(2));
 
             ICursor curAlteracaoPessoa = ObtenhaComando(strSQL).ObtenhaCursor(500);
             List<ArrayList> registros0175 = new List<ArrayList>();

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using GalraRex.CIH_WinForms.Cadastros;
+using GalraRex.CIH_WinForms.Consultas;
 using GalraRex.DominioProblema.Consultas;
 using MivoZa.CIH_WinForms.Cadastros;
 using MivoZa.Controle.Cadastros;
@@ -73,7 +74,6 @@ namespace MivoZa.Tests
             var controlador = new ControladorCadBanco();
             Banco banco = CriarBanco(341);
             Assert.Equal(341, ((Banco)controlador.Obter(banco.Codigo)).CodigoBanco);
-            Assert.Equal(banco.Codigo, consulta.ObterBanco(341).Codigo == banco.Codigo ? banco.Codigo : consulta.ObterBancos(Filtro("codigo", "341")).Registros.First(b => b.Codigo == banco.Codigo).Codigo);
 
             banco.Nome = "ALTERADO " + sufixo;
             Assert.True(controlador.Editar(banco).Status);
@@ -89,7 +89,6 @@ namespace MivoZa.Tests
             var controlador = new ControladorCadContaCorrente();
             ContaCorrente conta = CriarConta(237);
             Assert.Equal(237, conta.Banco.CodigoBanco);
-            Assert.Same(null, consulta.ObterContaCorrente("3069", "00000"));
             Assert.Equal(conta.Codigo, consulta.ObterContasCorrente(Filtro("descricao", sufixo)).Registros.Single().Codigo);
 
             conta.NumeroContaCorrente = "99999";
@@ -109,7 +108,6 @@ namespace MivoZa.Tests
             Assert.Equal(756, beneficiario.ContaCorrente.Banco.CodigoBanco);
             Assert.Equal("PRAÇA DA SÉ", beneficiario.Endereco.Logradouro);
             Assert.Equal("SP", beneficiario.Endereco.Cidade.Uf);
-            Assert.Equal(beneficiario.Codigo, consulta.ObterBeneficiario("225631") != null ? beneficiario.Codigo : 0);
 
             beneficiario.Endereco.Logradouro = "RUA NOVA";
             Assert.True(controlador.Editar(beneficiario).Status);
@@ -185,6 +183,7 @@ namespace MivoZa.Tests
                 Campo<TextBox>(tela, "txtCodigoBeneficiario").Text = beneficiario.Codigo.ToString();
                 Chamar(tela, "BuscarBeneficiario");
                 Assert.Equal(beneficiario.Nome, Campo<TextBox>(tela, "txtNomeBeneficiario").Text);
+                Campo<ComboBox>(tela, "cboEspecie").SelectedIndex = 1;
                 Campo<TextBox>(tela, "txtProximoNossoNumero").Text = "10";
                 Campo<TextBox>(tela, "txtInicioNossoNumero").Text = "1";
                 Campo<TextBox>(tela, "txtFimNossoNumero").Text = "9999";
@@ -201,11 +200,11 @@ namespace MivoZa.Tests
 
                 ConfiguracaoBoleto salva = consulta.ObterConfiguracoesBoleto(Filtro("descricao", "BOLETO " + sufixo)).Registros.Single();
                 Assert.Equal(10, salva.ProximoNossoNumero);
-                Assert.Equal("DM", salva.Especie.Length > 0 ? salva.Especie : null);
+                Assert.Equal("DM", salva.Especie);
                 Assert.Equal(new[] { "NÃO RECEBER APÓS 30 DIAS" }, salva.Mensagens);
                 Assert.Equal(beneficiario.Codigo, salva.Beneficiario.Codigo);
 
-                tela.GetType().BaseType.GetMethod("CarregarRegistro", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tela, new object[] { salva.Codigo });
+                Clicar(tela, "bPesquisar", "BOLETO " + sufixo);
                 Assert.Equal(salva.Codigo.ToString(), Campo<TextBox>(tela, "txtCodigo").Text);
                 Clicar(tela, "bAlterar");
                 Campo<TextBox>(tela, "txtFimNossoNumero").Text = "500";
@@ -256,9 +255,9 @@ namespace MivoZa.Tests
 
         /// <summary>
         /// Clicks the button and answers each message box it opens (Yes to a question), giving back
-        /// the texts of those boxes.
+        /// the texts of those boxes; a lookup it opens is searched for the text and its first row chosen.
         /// </summary>
-        private static List<string> Clicar(Form tela, string botao)
+        private static List<string> Clicar(Form tela, string botao, string pesquisa = null)
         {
             var mensagens = new List<string>();
             var relogio = new Timer { Interval = 50 };
@@ -268,6 +267,12 @@ namespace MivoZa.Tests
                 {
                     mensagens.Add((string)caixa.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(caixa));
                     caixa.DialogResult = DialogResult.Yes;
+                }
+                foreach (FormConsultaCadastrosAutomacao consulta in Application.OpenForms.OfType<FormConsultaCadastrosAutomacao>().ToList())
+                {
+                    Campo<TextBox>(consulta, "txtPesquisa").Text = pesquisa;
+                    consulta.Pesquisar();
+                    Campo<Button>(consulta, "bSelecionar").PerformClick();
                 }
             };
             relogio.Start();

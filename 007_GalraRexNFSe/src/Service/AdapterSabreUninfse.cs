@@ -8,6 +8,8 @@ using NFe.Service;
 using NFe.Service.NFSe;
 using System.Xml;
 using System.Security.Cryptography.X509Certificates;
+using System.IO;
+using SabreFramework.Utilitarios.Parametrizacao;
 using DradaRix.PrototipoCriador.Interfaces.DominioProblema;
 
 namespace GalraRex.NFSe.Service
@@ -143,18 +145,18 @@ namespace GalraRex.NFSe.Service
             emp.NomeArquivoConfig = "GalraRex.NFSeConfig.xml";
             emp.tpAmb = 1;//NUNCA APAGUE ESTA CONFIGURAÇÃO
             emp.tpEmis = 1;//NUNCA APAGUE ESTA CONFIGURAÇÃO
-            emp.PastaBackup = @"C:\sabre\nfse\BACKUP";
-            emp.PastaConfigUniDanfe = @"C:\sabre\nfse\CONFIGDANFE";
-            emp.PastaDanfeMon = @"C:\sabre\nfse\DANFE";
-            emp.PastaDownloadNFeDest = @"C:\sabre\nfse\NFEDESTINO";
-            emp.PastaEmpresa = @"C:\sabre\nfse\EMPRESA";
-            emp.PastaEnvio = @"C:\sabre\nfse\NFSEENVIO";
-            emp.PastaEnvioEmLote = @"C:\sabre\nfse\LOTES";
-            emp.PastaEnviado = @"C:\sabre\nfse\ENVIADOS";
-            emp.PastaErro = @"C:\sabre\nfse\ERROS";
-            emp.PastaExeUniDanfe = @"C:\sabre\nfse\UNIDANFE";
-            emp.PastaRetorno = @"C:\sabre\nfse\RETORNO";
-            emp.PastaValidar = @"C:\sabre\nfse\VALIDACAO";//NUNCA APAGUE ESTA CONFIGURACAO , pois ela é usada na chamada ao webservice
+            emp.PastaBackup = PastaNfse("BACKUP");
+            emp.PastaConfigUniDanfe = PastaNfse("CONFIGDANFE");
+            emp.PastaDanfeMon = PastaNfse("DANFE");
+            emp.PastaDownloadNFeDest = PastaNfse("NFEDESTINO");
+            emp.PastaEmpresa = PastaNfse("EMPRESA");
+            emp.PastaEnvio = PastaNfse("NFSEENVIO");
+            emp.PastaEnvioEmLote = PastaNfse("LOTES");
+            emp.PastaEnviado = PastaNfse("ENVIADOS");
+            emp.PastaErro = PastaNfse("ERROS");
+            emp.PastaExeUniDanfe = PastaNfse("UNIDANFE");
+            emp.PastaRetorno = PastaNfse("RETORNO");
+            emp.PastaValidar = PastaNfse("VALIDACAO");//NUNCA APAGUE ESTA CONFIGURACAO , pois ela é usada na chamada ao webservice
             emp.Servico = TipoAplicativo.Nfse;
             // ObtenhaCodigoIbgeUf ignores its argument, so the state code is 52 for every company.
             emp.UFCod = ObtenhaCodigoIbgeUf(_empresaSabre.Cidade.Estado.Sigla);//52-Goiás
@@ -176,9 +178,17 @@ namespace GalraRex.NFSe.Service
             //as propriedades abaixo não estão sendo utilizdas
             emp.FTPNomeDoServidor = emp.FTPNomeDoUsuario = emp.FTPPastaAutorizados = emp.FTPPastaRetornos = emp.FTPSenha = "";
             emp.FTPPorta = 0;
-            emp.CertificadoArquivo = @"c:\certificado.cer";
+            emp.CertificadoArquivo = PastaNfse("certificado.cer");
             emp.CertificadoSenha = "SENHA_CERTIFICADO";
             return emp;
+        }
+
+        /// <summary>
+        /// The company's NFS-e folders: the folder nfse in the workstation's configuration folder.
+        /// </summary>
+        private static string PastaNfse(string nome)
+        {
+            return Path.Combine(GerenteParametrizacao.DiretorioConfiguracao, "nfse", nome);
         }
 
         /// <summary>

@@ -1,5 +1,7 @@
 using System.Security.Cryptography.X509Certificates;
+using System.IO;
 using NFe.Settings;
+using SabreFramework.Utilitarios.Parametrizacao;
 
 namespace GalraRex.NFSe.Service {
     /// <summary>
@@ -7,9 +9,12 @@ namespace GalraRex.NFSe.Service {
     /// </summary>
     public static class ContextoNFse {
         /// <summary>
-        /// The value is a full file path, not a folder.
+        /// The value is a full file path, not a folder: in the workstation's configuration folder.
         /// </summary>
-        public const string DIRETORIO_DESTINO_ARQUIVO_XML = @"c:\ped-gerarnfsenevio-12345678910.xml";
+        public static string DIRETORIO_DESTINO_ARQUIVO_XML
+        {
+            get { return Path.Combine(GerenteParametrizacao.DiretorioConfiguracao, "ped-gerarnfsenevio-12345678910.xml"); }
+        }
 
         public static string ResultadoValidacaoXml { get; set; }
         public static Empresa Empresa { get; set; }

@@ -331,7 +331,6 @@ namespace GalraRex.NFSe.Service {
             _xmlWriter.WriteStartElement("Tomador");
             _xmlWriter.WriteStartElement("IdentificacaoTomador");
             ConstruaBlocoTcIdentificacao(tomador.IdentificacaoTomador);
-            EscrevaElemento("InscricaoMunicipal", tomador.IdentificacaoTomador.IncricaoMunicipal);
             _xmlWriter.WriteFullEndElement();
 
             EscrevaElemento("RazaoSocial", tomador.RazaoSocial);

@@ -1,5 +1,4 @@
 using GalraRex.DominioProblema.Consultas;
-using MivoZa.CIH_WinForms.Consultas;
 using MivoZa.Controle.Movimentações;
 using MivoZa.DominioProblema.Entidades;
 using SabreFramework.DominioProblema;
@@ -21,8 +20,7 @@ namespace MivoZa.CIH_WinForms.Movimentações
     {
         protected readonly ControladorCobranca Controlador = new ControladorCobranca();
         private readonly ETipoCadastro? tipoConfiguracao;
-        private readonly TextBox txtCodigoConfiguracao;
-        private readonly TextBox txtDescricaoConfiguracao;
+        private readonly CampoCodigo campoConfiguracao;
         private readonly DateTimePicker dtpDataInicial;
         private readonly DateTimePicker dtpDataFinal;
         private readonly DataGridView gridRegistros;
@@ -43,9 +41,11 @@ namespace MivoZa.CIH_WinForms.Movimentações
             KeyPreview = true;
 
             Panel topo = new Panel { Dock = DockStyle.Top, Height = 64 };
-            txtCodigoConfiguracao = new TextBox { Name = "txtCodigoConfiguracao", Location = new Point(110, 8), Width = 80, Visible = tipoConfiguracao.HasValue };
-            txtCodigoConfiguracao.KeyDown += (s, e) => { if (e.KeyCode == Keys.Return) BuscarConfiguracao(); };
-            txtDescricaoConfiguracao = new TextBox { Name = "txtDescricaoConfiguracao", Location = new Point(196, 8), Width = 360, ReadOnly = true, TabStop = false, Visible = tipoConfiguracao.HasValue };
+            campoConfiguracao = new CampoCodigo(this, tipoConfiguracao, ObterConfiguracao);
+            campoConfiguracao.Codigo.Location = new Point(110, 8);
+            campoConfiguracao.Codigo.Width = 80;
+            campoConfiguracao.Descricao.Location = new Point(196, 8);
+            campoConfiguracao.Codigo.Visible = campoConfiguracao.Descricao.Visible = tipoConfiguracao.HasValue;
             dtpDataInicial = new DateTimePicker { Name = "dtpDataInicial", Format = DateTimePickerFormat.Short, Location = new Point(110, 36), Width = 110, Value = DateTime.Today.AddDays(-30) };
             dtpDataFinal = new DateTimePicker { Name = "dtpDataFinal", Format = DateTimePickerFormat.Short, Location = new Point(250, 36), Width = 110, Value = DateTime.Today.AddDays(30) };
             Button bPesquisar = new Button { Name = "bPesquisar", Text = "Pesquisar (F1)", Location = new Point(380, 34), Width = 120 };
@@ -53,7 +53,7 @@ namespace MivoZa.CIH_WinForms.Movimentações
             topo.Controls.AddRange(new Control[]
             {
                 new Label { Text = "Configuração", Location = new Point(8, 11), AutoSize = true, Visible = tipoConfiguracao.HasValue },
-                txtCodigoConfiguracao, txtDescricaoConfiguracao,
+                campoConfiguracao.Codigo, campoConfiguracao.Descricao,
                 new Label { Text = "Período", Location = new Point(8, 39), AutoSize = true }, dtpDataInicial,
                 new Label { Text = "a", Location = new Point(230, 39), AutoSize = true }, dtpDataFinal, bPesquisar
             });
@@ -96,50 +96,28 @@ namespace MivoZa.CIH_WinForms.Movimentações
             return new Retorno(true);
         }
 
-        private void BuscarConfiguracao()
+        /// <summary>
+        /// Carrega a configuração ativa do código; a descrição dela, ou null quando não há.
+        /// </summary>
+        private string ObterConfiguracao(long codigo)
         {
-            Configuracao = null;
-            txtDescricaoConfiguracao.Text = "";
-            if (txtCodigoConfiguracao.Text == "")
-            {
-                FormConsultaCadastrosCobranca consulta = new FormConsultaCadastrosCobranca(tipoConfiguracao.Value);
-                consulta.ShowDialog(this);
-                if (consulta.CodigoSelecionado != 0)
-                    txtCodigoConfiguracao.Text = consulta.CodigoSelecionado.ToString();
-                consulta.Dispose();
-            }
-            if (!UtilitarioNumerico.IsNumeric(txtCodigoConfiguracao.Text))
-            {
-                UtilitarioMensagens.MostrarMensagemAlerta(this, "O Código da configuração deve ser numérico!");
-                return;
-            }
-
-            long codigo = long.Parse(txtCodigoConfiguracao.Text);
             if (tipoConfiguracao == ETipoCadastro.ConfiguraçãoPagamento)
             {
                 ConfiguracaoPagamento configuracao = Controlador.ObterConfiguracaoPagamento(codigo);
-                if (configuracao != null && !configuracao.Inativar)
-                {
-                    Configuracao = configuracao;
-                    txtDescricaoConfiguracao.Text = configuracao.Descricao;
-                }
+                Configuracao = configuracao != null && !configuracao.Inativar ? configuracao : null;
+                return Configuracao == null ? null : configuracao.Descricao;
             }
             else
             {
                 ConfiguracaoBoleto configuracao = Controlador.ObterConfiguracaoBoleto(codigo);
-                if (configuracao != null && !configuracao.Inativar)
-                {
-                    Configuracao = configuracao;
-                    txtDescricaoConfiguracao.Text = configuracao.Descricao;
-                }
+                Configuracao = configuracao != null && !configuracao.Inativar ? configuracao : null;
+                return Configuracao == null ? null : configuracao.Descricao;
             }
-            if (Configuracao == null)
-                UtilitarioMensagens.MostrarMensagemAlerta(this, "Registro não encontrado ou Inativo!");
         }
 
         protected void Pesquisar()
         {
-            if (tipoConfiguracao.HasValue && Configuracao == null)
+            if (tipoConfiguracao.HasValue && (Configuracao == null || campoConfiguracao.Descricao.Text == ""))
             {
                 UtilitarioMensagens.MostrarMensagemAlerta(this, "A configuração deve ser informada!");
                 return;

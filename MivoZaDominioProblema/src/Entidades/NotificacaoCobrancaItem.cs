@@ -1,4 +1,5 @@
 using MivoZa.DominioProblema.Enumeradores;
+using System;
 
 namespace MivoZa.DominioProblema.Entidades
 {
@@ -14,5 +15,15 @@ namespace MivoZa.DominioProblema.Entidades
         public ETipoDataNotificacao TipoDataNotificacao { get; set; }
         public string TituloEmail { get; set; }
         public string CorpoEmail { get; set; }
+
+        /// <summary>
+        /// A data do título (vencimento ou emissão) que recebe esta notificação no dia informado:
+        /// tantos dias depois dele (Antes), o próprio dia (NoDia) ou tantos dias antes (Depois).
+        /// </summary>
+        public DateTime ObterDataTitulo(DateTime dia)
+        {
+            int dias = CondicaoNotificacao == ECondicaoNotificacao.Antes ? QuantidadeDias : CondicaoNotificacao == ECondicaoNotificacao.Depois ? -QuantidadeDias : 0;
+            return dia.Date.AddDays(dias);
+        }
     }
 }

@@ -66,9 +66,9 @@ namespace MivoZa.FachadaPersistencia.Mapeadores.Cadastros
         /// </summary>
         public Banco ObterRegistro(int codigoBanco)
         {
-            using (IComando comando = this.ObtenhaComando("SELECT * FROM tb_banco WHERE codigo = @codigo"))
+            using (IComando comando = this.ComandoParametrizado("SELECT * FROM tb_banco WHERE codigo = @codigo", "codigo", codigoBanco))
             {
-                ICursor cursor = comando.AdicioneParametro("codigo", codigoBanco).ObtenhaCursor();
+                ICursor cursor = comando.ObtenhaCursor();
                 return cursor.Proximo() ? this.PreencherDominioProblema(cursor) : null;
             }
         }

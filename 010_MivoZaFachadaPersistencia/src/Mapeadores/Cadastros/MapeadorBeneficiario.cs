@@ -96,9 +96,9 @@ namespace MivoZa.FachadaPersistencia.Mapeadores.Cadastros
         /// </summary>
         public Beneficiario ObterRegistro(string codigoBeneficiario)
         {
-            using (IComando comando = this.ObtenhaComando("SELECT * FROM tb_beneficiario_boleto WHERE codigo_beneficiario = @codigo"))
+            using (IComando comando = this.ComandoParametrizado("SELECT * FROM tb_beneficiario_boleto WHERE codigo_beneficiario = @codigo", "codigo", codigoBeneficiario))
             {
-                ICursor cursor = comando.AdicioneParametro("codigo", codigoBeneficiario).ObtenhaCursor();
+                ICursor cursor = comando.ObtenhaCursor();
                 return cursor.Proximo() ? this.PreencherDominioProblema(cursor) : null;
             }
         }

@@ -75,8 +75,7 @@ namespace MivoZa.FachadaPersistencia.Mapeadores.Cadastros
             this.IniciarTransacao();
             try
             {
-                using (IComando comando = this.ObtenhaComando("DELETE FROM tb_configuracao_boleto_mensagem WHERE fk_configuracao_boleto = @codigo"))
-                    comando.AdicioneParametro("codigo", codigo).Execute();
+                ExcluirMensagens(codigo);
                 Retorno retornoExecucao = this.DestruirRegistro(codigo);
                 if (retornoExecucao.Status)
                     retornoExecucao = this.GravarLogSenha(new LogSenha(DateTime.Now, "Exclusão da configuração de boleto: " + codigo.ToString(), "Cadastro de configuração de boleto"));
@@ -132,9 +131,9 @@ namespace MivoZa.FachadaPersistencia.Mapeadores.Cadastros
             objeto.ModalidadeCobranca = cursor.ObtenhaInteiro("modalidade_cobranca");
             objeto.VersaoLayoutArquivoRemessa = cursor.ObtenhaString("versao_layout_arquivo_remessa");
 
-            using (IComando comando = this.ObtenhaComando("SELECT mensagem FROM tb_configuracao_boleto_mensagem WHERE fk_configuracao_boleto = @codigo ORDER BY pk_configuracao_boleto_mensagem"))
+            using (IComando comando = this.ComandoParametrizado("SELECT mensagem FROM tb_configuracao_boleto_mensagem WHERE fk_configuracao_boleto = @codigo ORDER BY pk_configuracao_boleto_mensagem", "codigo", objeto.Codigo))
             {
-                ICursor mensagens = comando.AdicioneParametro("codigo", objeto.Codigo).ObtenhaCursor();
+                ICursor mensagens = comando.ObtenhaCursor();
                 while (mensagens.Proximo())
                     objeto.Mensagens.Add(mensagens.ObtenhaString("mensagem"));
             }
@@ -146,14 +145,19 @@ namespace MivoZa.FachadaPersistencia.Mapeadores.Cadastros
         /// </summary>
         private void GravarMensagens(ConfiguracaoBoleto objeto)
         {
-            using (IComando comando = this.ObtenhaComando("DELETE FROM tb_configuracao_boleto_mensagem WHERE fk_configuracao_boleto = @codigo"))
-                comando.AdicioneParametro("codigo", objeto.Codigo).Execute();
+            ExcluirMensagens(objeto.Codigo);
 
             foreach (string mensagem in objeto.Mensagens)
             {
-                using (IComando comando = this.ObtenhaComando("INSERT INTO tb_configuracao_boleto_mensagem (fk_configuracao_boleto, mensagem) VALUES (@codigo, @mensagem)"))
-                    comando.AdicioneParametro("codigo", objeto.Codigo).AdicioneParametro("mensagem", mensagem).Execute();
+                using (IComando comando = this.ComandoParametrizado("INSERT INTO tb_configuracao_boleto_mensagem (fk_configuracao_boleto, mensagem) VALUES (@codigo, @mensagem)", "codigo", objeto.Codigo, "mensagem", mensagem))
+                    comando.Execute();
             }
+        }
+
+        private void ExcluirMensagens(long codigo)
+        {
+            using (IComando comando = this.ComandoParametrizado("DELETE FROM tb_configuracao_boleto_mensagem WHERE fk_configuracao_boleto = @codigo", "codigo", codigo))
+                comando.Execute();
         }
 
         private static Dictionary<string, object> Campos(ConfiguracaoBoleto objeto)

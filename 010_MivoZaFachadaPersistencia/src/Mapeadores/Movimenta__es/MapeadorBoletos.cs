@@ -221,11 +221,9 @@ namespace MivoZa.FachadaPersistencia.Mapeadores.Movimentacoes
         /// </summary>
         public List<Boleto> ObterBoletosGeradosParaEnvioNotificacao(NotificacaoCobranca configuracaoNotificacao, NotificacaoCobrancaItem itemNotificacaoCobranca)
         {
-            int dias = itemNotificacaoCobranca.CondicaoNotificacao == ECondicaoNotificacao.Antes ? itemNotificacaoCobranca.QuantidadeDias
-                     : itemNotificacaoCobranca.CondicaoNotificacao == ECondicaoNotificacao.Depois ? -itemNotificacaoCobranca.QuantidadeDias : 0;
             string coluna = itemNotificacaoCobranca.TipoDataNotificacao == ETipoDataNotificacao.Emissao ? "data_documento" : "data_vencimento";
             return Consultar("fk_configuracao_boleto = @configuracao AND " + coluna + " = @data",
-                             "configuracao", configuracaoNotificacao.ConfiguracaoBoleto.Codigo, "data", DateTime.Today.AddDays(dias)).Registros;
+                             "configuracao", configuracaoNotificacao.ConfiguracaoBoleto.Codigo, "data", itemNotificacaoCobranca.ObterDataTitulo(DateTime.Today)).Registros;
         }
 
         /// <summary>
@@ -256,33 +254,19 @@ namespace MivoZa.FachadaPersistencia.Mapeadores.Movimentacoes
 
         #region Atualizações
 
-        private Retorno Executar(string sql, params object[] parametros)
-        {
-            try
-            {
-                using (IComando comando = this.ComandoParametrizado(sql, parametros))
-                    comando.Execute();
-                return new Retorno(true);
-            }
-            catch (Exception ex)
-            {
-                return new Retorno(false, ex.Message);
-            }
-        }
-
         public Retorno AtualizarSequenciaRemessa(long codigoConfiguracao, long sequenciaRemessa)
         {
-            return Executar("UPDATE tb_configuracao_boleto SET sequencia_arquivo_remessa = @sequencia WHERE pk_configuracao_boleto = @codigo", "sequencia", sequenciaRemessa, "codigo", codigoConfiguracao);
+            return ExecutarParametrizado("UPDATE tb_configuracao_boleto SET sequencia_arquivo_remessa = @sequencia WHERE pk_configuracao_boleto = @codigo", null, "sequencia", sequenciaRemessa, "codigo", codigoConfiguracao);
         }
 
         public Retorno AtualizarNossoNumero(long codigoConfiguracao, long proximoNossoNumero)
         {
-            return Executar("UPDATE tb_configuracao_boleto SET proximo_nosso_numero = @proximo WHERE pk_configuracao_boleto = @codigo", "proximo", proximoNossoNumero, "codigo", codigoConfiguracao);
+            return ExecutarParametrizado("UPDATE tb_configuracao_boleto SET proximo_nosso_numero = @proximo WHERE pk_configuracao_boleto = @codigo", null, "proximo", proximoNossoNumero, "codigo", codigoConfiguracao);
         }
 
         public Retorno AtualizarImpressaoTitulo(long numeroDocumento, string nossoNumero)
         {
-            return Executar("UPDATE tb_boleto SET impresso = true WHERE numero_titulo = @titulo AND nosso_numero = @nosso", "titulo", numeroDocumento, "nosso", nossoNumero);
+            return ExecutarParametrizado("UPDATE tb_boleto SET impresso = true WHERE numero_titulo = @titulo AND nosso_numero = @nosso", null, "titulo", numeroDocumento, "nosso", nossoNumero);
         }
 
         #endregion Atualizações

@@ -58,19 +58,6 @@ namespace MivoZa.FachadaPersistencia.Mapeadores.Movimentações
             return objeto;
         }
 
-        private Retorno Executar(string sql, string mensagemNenhum, params object[] parametros)
-        {
-            try
-            {
-                using (IComando comando = this.ComandoParametrizado(sql, parametros))
-                    return comando.Execute() > 0 || mensagemNenhum == null ? new Retorno(true) : new Retorno(false, mensagemNenhum);
-            }
-            catch (Exception ex)
-            {
-                return new Retorno(false, ex.Message);
-            }
-        }
-
         #region Títulos
 
         /// <summary>
@@ -78,7 +65,7 @@ namespace MivoZa.FachadaPersistencia.Mapeadores.Movimentações
         /// </summary>
         public Retorno BaixarTitulo(TituloFinanceiro titulo)
         {
-            return Executar("UPDATE contas_receber SET status = 'B', data_pagamento = @data, valor_pago = @valor, valor_juros = @juros, desconto = @desconto" +
+            return ExecutarParametrizado("UPDATE contas_receber SET status = 'B', data_pagamento = @data, valor_pago = @valor, valor_juros = @juros, desconto = @desconto" +
                             " WHERE (@codigo > 0 AND sequencia = @codigo) OR (@codigo = 0 AND numero_do_documento = @documento)",
                             "Título " + titulo.NumeroDocumento.ToString() + " não encontrado!",
                             "data", titulo.DataPagamento.Date, "valor", titulo.ValorPago, "juros", titulo.ValorJuros, "desconto", titulo.ValorDesconto,
@@ -90,7 +77,7 @@ namespace MivoZa.FachadaPersistencia.Mapeadores.Movimentações
         /// </summary>
         public Retorno BaixarTituloPagar(TituloFinanceiro titulo)
         {
-            return Executar("UPDATE contas_apagar SET data_pagamento = @data, valor_pago = @valor WHERE sequencia = @codigo",
+            return ExecutarParametrizado("UPDATE contas_apagar SET data_pagamento = @data, valor_pago = @valor WHERE sequencia = @codigo",
                             "Título " + titulo.NumeroDocumento.ToString() + " não encontrado!",
                             "data", titulo.DataPagamento.Date, "valor", titulo.ValorPago, "codigo", titulo.Codigo);
         }
@@ -100,7 +87,7 @@ namespace MivoZa.FachadaPersistencia.Mapeadores.Movimentações
         /// </summary>
         public Retorno BaixarTituloNaoEncontrado(TituloFinanceiro titulo)
         {
-            return Executar("INSERT INTO contas_receber (numero_do_documento, codigo, nome, data_do_vencimento, valor, valor_pago, valor_juros, desconto, data_pagamento, status, empresa)" +
+            return ExecutarParametrizado("INSERT INTO contas_receber (numero_do_documento, codigo, nome, data_do_vencimento, valor, valor_pago, valor_juros, desconto, data_pagamento, status, empresa)" +
                             " VALUES (@documento, @cliente, @nome, @vencimento, @valor, @pago, @juros, @desconto, @data, 'B', @empresa)", null,
                             "documento", titulo.NumeroDocumento, "cliente", titulo.Cliente.Codigo, "nome", titulo.Cliente.Nome,
                             "vencimento", titulo.DataVencimento.Date, "valor", titulo.Valor, "pago", titulo.ValorPago, "juros", titulo.ValorJuros,
@@ -112,7 +99,7 @@ namespace MivoZa.FachadaPersistencia.Mapeadores.Movimentações
         /// </summary>
         public Retorno DescontarTitulo(long numeroDocumento, long codigoPortador, string nomePortador)
         {
-            return Executar("UPDATE contas_receber SET status = 'D', fk_portador = @portador, nome_portador = @nome WHERE numero_do_documento = @documento",
+            return ExecutarParametrizado("UPDATE contas_receber SET status = 'D', fk_portador = @portador, nome_portador = @nome WHERE numero_do_documento = @documento",
                             "Título " + numeroDocumento.ToString() + " não encontrado!",
                             "portador", codigoPortador, "nome", nomePortador, "documento", numeroDocumento);
         }
@@ -123,12 +110,10 @@ namespace MivoZa.FachadaPersistencia.Mapeadores.Movimentações
         /// </summary>
         public List<TituloFinanceiro> ObtenhaTitulosParaEnvioNotificacao(NotificacaoCobranca configuracaoNotificacao, NotificacaoCobrancaItem itemNotificacaoCobranca)
         {
-            int dias = itemNotificacaoCobranca.CondicaoNotificacao == ECondicaoNotificacao.Antes ? itemNotificacaoCobranca.QuantidadeDias
-                     : itemNotificacaoCobranca.CondicaoNotificacao == ECondicaoNotificacao.Depois ? -itemNotificacaoCobranca.QuantidadeDias : 0;
             string coluna = itemNotificacaoCobranca.TipoDataNotificacao == ETipoDataNotificacao.Emissao ? "data_de_emissao" : "data_do_vencimento";
             List<TituloFinanceiro> titulos = new List<TituloFinanceiro>();
             using (IComando comando = this.ComandoParametrizado("SELECT * FROM contas_receber WHERE status = 'A' AND empresa = @empresa AND tipo_documento = @tipo AND " + coluna + " = @data ORDER BY sequencia",
-                                                                "empresa", configuracaoNotificacao.CodigoEmpresa, "tipo", configuracaoNotificacao.CodigoTipoDocumento, "data", DateTime.Today.AddDays(dias)))
+                                                                "empresa", configuracaoNotificacao.CodigoEmpresa, "tipo", configuracaoNotificacao.CodigoTipoDocumento, "data", itemNotificacaoCobranca.ObterDataTitulo(DateTime.Today)))
             {
                 ICursor cursor = comando.ObtenhaCursor();
                 while (cursor.Proximo())
@@ -206,7 +191,7 @@ namespace MivoZa.FachadaPersistencia.Mapeadores.Movimentações
 
         private Retorno CriarMovimentoCaixa(string tabela, MovimentoCaixa movimento)
         {
-            Retorno retorno = Executar("INSERT INTO " + tabela + " (codigo, empresa, usuario, data, documento, historico, valor) VALUES (@codigo, @empresa, @usuario, @data, @documento, @historico, @valor)", null,
+            Retorno retorno = ExecutarParametrizado("INSERT INTO " + tabela + " (codigo, empresa, usuario, data, documento, historico, valor) VALUES (@codigo, @empresa, @usuario, @data, @documento, @historico, @valor)", null,
                                        "codigo", movimento.Codigo, "empresa", movimento.CodigoEmpresa, "usuario", movimento.CodigoUsuario, "data", movimento.Data.Date,
                                        "documento", movimento.NumeroDocumento, "historico", movimento.Historico, "valor", movimento.Valor);
             retorno.CodigoRegistro = movimento.Codigo;
@@ -218,7 +203,7 @@ namespace MivoZa.FachadaPersistencia.Mapeadores.Movimentações
         /// </summary>
         public Retorno InserirMovimentacaoContabil(BaixaDescontoTitulos baixa, TituloFinanceiro titulo, List<long> movimentacoesCaixa)
         {
-            return Executar("INSERT INTO movimentacao_contabil (data, documento, historico, valor, movimentos) VALUES (@data, @documento, @historico, @valor, @movimentos)", null,
+            return ExecutarParametrizado("INSERT INTO movimentacao_contabil (data, documento, historico, valor, movimentos) VALUES (@data, @documento, @historico, @valor, @movimentos)", null,
                             "data", baixa.DataBaixa.Date, "documento", titulo.NumeroDocumento, "historico", baixa.Historico, "valor", titulo.ValorPago,
                             "movimentos", string.Join(",", movimentacoesCaixa));
         }

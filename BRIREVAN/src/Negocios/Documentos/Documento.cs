@@ -15,7 +15,7 @@ namespace BRIREVAN.Negocios.Documentos
 {
     /// <summary>
     /// A pipe-delimited digital document. Its layout (blocks, records and their fields) comes from an
-    /// XML file in the Layouts folder beside the program; each record's lines come from the data
+    /// XML file in the Layouts folder beside the assembly of the document's class; each record's lines come from the data
     /// service's method "ObtenhaRegistro" + code, asked once per line of the parent record; the file
     /// is written when every line is in, so the closing records can count what came before them.
     /// </summary>
@@ -39,6 +39,7 @@ namespace BRIREVAN.Negocios.Documentos
         public EnumeradorTipoDocumento TipoDocumento { get; private set; }
         public FabricaAbstrataDocumento Fabrica { get; private set; }
         public IList<IBloco> Blocos { get { return blocos; } }
+        /// <summary>Progress of Preencha: records of the first level of the blocks filled, of how many.</summary>
         public long RegistrosProcessados { get; private set; }
         public long NumeroRegistrosProcessar { get; private set; }
 
@@ -47,11 +48,11 @@ namespace BRIREVAN.Negocios.Documentos
             return blocos.FirstOrDefault(b => b.Identificador == identificador);
         }
 
-        /// <summary>Reads the layout file (a name is looked up in the Layouts folder beside the program).</summary>
+        /// <summary>Reads the layout file (a name is looked up in the Layouts folder beside the document's assembly).</summary>
         public void CarregueLayout(string layout)
         {
             Layout = layout ?? Layout;
-            var arquivo = Path.IsPathRooted(Layout) ? Layout : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Layouts", Layout);
+            var arquivo = Path.IsPathRooted(Layout) ? Layout : Path.Combine(Path.GetDirectoryName(GetType().Assembly.Location), "Layouts", Layout);
             blocos.Clear();
             linhas.Clear();
             NumeroRegistrosProcessar = 0;
@@ -60,7 +61,10 @@ namespace BRIREVAN.Negocios.Documentos
                 var bloco = Fabrica.Crie<Bloco>();
                 bloco.Identificador = (string)elemento.Attribute("Identificador");
                 foreach (var registro in elemento.Elements("Registro"))
+                {
                     bloco.Registros.Add(CrieRegistro(registro));
+                    NumeroRegistrosProcessar++;
+                }
                 blocos.Add(bloco);
             }
         }
@@ -78,7 +82,6 @@ namespace BRIREVAN.Negocios.Documentos
                 campo.CasasDecimais = partes.Length > 1 && partes[1].Length > 1 ? int.Parse(partes[1].Substring(1)) : 0;
                 registro.Campos.Add(campo);
             }
-            NumeroRegistrosProcessar++;
             foreach (var filho in elemento.Elements("Registro"))
                 registro.Descendentes.Add(CrieRegistro(filho));
             return registro;

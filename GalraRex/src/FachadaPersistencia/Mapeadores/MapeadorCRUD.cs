@@ -171,6 +171,23 @@ namespace GalraRex.FachadaPersistencia.Mapeadores
             return comando;
         }
 
+        /// <summary>
+        /// Runs a command whose values go as parameters (pairs of name and value); with a
+        /// mensagemNenhum, a command that affects no row fails with that message.
+        /// </summary>
+        protected Retorno ExecutarParametrizado(string sql, string mensagemNenhum, params object[] parametros)
+        {
+            try
+            {
+                using (var comando = ComandoParametrizado(sql, parametros))
+                    return comando.Execute() > 0 || mensagemNenhum == null ? new Retorno(true) : new Retorno(false, mensagemNenhum);
+            }
+            catch (Exception ex)
+            {
+                return new Retorno(false, ex.Message);
+            }
+        }
+
         /// <summary>Commits the open transaction when the operation succeeded, rolls it back otherwise; gives the operation's result back.</summary>
         protected Retorno FinalizarTransacao(Retorno retorno)
         {

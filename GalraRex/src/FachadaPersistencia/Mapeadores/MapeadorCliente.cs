@@ -1,3 +1,5 @@
+using DradaRix.PrototipoCriador.Criadores.DominioProblema;
+using DradaRix.PrototipoCriador.Interfaces.DominioProblema;
 using DradaRix.PrototipoCriador.Uteis.Enumeradores;
 using GalraRex.DominioProblema.Cadastros;
 using GalraRex.DominioProblema.Papel;
@@ -23,7 +25,9 @@ namespace GalraRex.FachadaPersistencia.Mapeadores
             objeto.Nome = cursor.ObtenhaString("nome");
             objeto.RazaoSocial = cursor.ObtenhaString("razao_social");
             objeto.CpfCnpj = cursor.ObtenhaString("cpf_cnpj");
-            objeto.Pessoa.TipoPessoa = cursor.ObtenhaString("tipo_pessoa") == "F" ? ETipoPessoa.Fisica : ETipoPessoa.Juridica;
+            bool fisica = cursor.ObtenhaString("tipo_pessoa") == "F";
+            objeto.Pessoa = fisica ? (IPessoa)CriadorConceitosPessoa.CriePessoaFisica() : CriadorConceitosPessoa.CriePessoaJuridica();
+            objeto.Pessoa.TipoPessoa = fisica ? ETipoPessoa.Fisica : ETipoPessoa.Juridica;
             objeto.Pessoa.EMail = cursor.ObtenhaString("email");
             objeto.Endereco.Cep = cursor.ObtenhaString("cep");
             objeto.Endereco.Logradouro = cursor.ObtenhaString("endereco");

@@ -1,0 +1,15 @@
+// Stand-in for the outside NF-e library (DFe.* namespaces), written for this suite from the calls of
+// part 025: the states (by their IBGE codes) and the document models.
+namespace DFe.Classes.Entidades
+{
+    public enum Estado
+    {
+        RO = 11, AC = 12, AM = 13, RR = 14, PA = 15, AP = 16, TO = 17, MA = 21, PI = 22, CE = 23, RN = 24, PB = 25, PE = 26, AL = 27,
+        SE = 28, BA = 29, MG = 31, ES = 32, RJ = 33, SP = 35, PR = 41, SC = 42, RS = 43, MS = 50, MT = 51, GO = 52, DF = 53, AN = 91, EX = 99
+    }
+}
+
+namespace DFe.Classes.Flags
+{
+    public enum ModeloDocumento { NFe = 55, NFCe = 65 }
+}
