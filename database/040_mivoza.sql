@@ -198,7 +198,9 @@ CREATE TABLE IF NOT EXISTS tb_boleto (
     codigo_modalidade smallint,
     linha_digitavel varchar(60),
     nome_arquivo varchar(255),
-    impresso boolean DEFAULT false
+    impresso boolean DEFAULT false,
+    numero_registro_online varchar(30),
+    data_registro_online timestamp
 );
 
 CREATE TABLE IF NOT EXISTS tb_mensagem_boleto (
@@ -304,4 +306,45 @@ CREATE TABLE IF NOT EXISTS movimentacao_contabil (
     historico varchar(255),
     valor double precision,
     movimentos varchar(255)
+);
+
+-- Supplier payments: the payees (suppliers, carriers) and their bank details, a payable's slip
+-- data, and the payment remittances with their titles
+CREATE TABLE IF NOT EXISTS fornecedor (codigo bigserial PRIMARY KEY);
+ALTER TABLE fornecedor ADD COLUMN IF NOT EXISTS razao_social varchar(150), ADD COLUMN IF NOT EXISTS cgc varchar(14),
+    ADD COLUMN IF NOT EXISTS endereco varchar(150), ADD COLUMN IF NOT EXISTS bairro varchar(100), ADD COLUMN IF NOT EXISTS uf varchar(2),
+    ADD COLUMN IF NOT EXISTS cep varchar(10), ADD COLUMN IF NOT EXISTS cidade varchar(100);
+CREATE TABLE IF NOT EXISTS transportadora (codigo bigserial PRIMARY KEY, razao_social varchar(150), inativo integer DEFAULT 0);
+ALTER TABLE transportadora ADD COLUMN IF NOT EXISTS nome varchar(150), ADD COLUMN IF NOT EXISTS cgc varchar(14),
+    ADD COLUMN IF NOT EXISTS endereco varchar(150), ADD COLUMN IF NOT EXISTS bairro varchar(100), ADD COLUMN IF NOT EXISTS uf varchar(2),
+    ADD COLUMN IF NOT EXISTS cep varchar(10), ADD COLUMN IF NOT EXISTS cidade varchar(100);
+
+CREATE TABLE IF NOT EXISTS tb_dados_bancarios (
+    pk_id bigserial PRIMARY KEY,
+    codigo_banco varchar(5),
+    agencia varchar(10),
+    agencia_dv varchar(2),
+    conta varchar(20),
+    conta_dv varchar(2)
+);
+CREATE TABLE IF NOT EXISTS tb_dados_bancarios_fornecedor (fk_fornecedor bigint, fk_dados_bancarios bigint);
+CREATE TABLE IF NOT EXISTS tb_dados_bancarios_transportadora (fk_transportadora bigint, fk_dados_bancarios bigint);
+
+CREATE TABLE IF NOT EXISTS tb_dados_pagamento_automatico (
+    pk_id bigserial PRIMARY KEY,
+    nosso_numero varchar(30),
+    linha_digitavel varchar(60)
+);
+CREATE TABLE IF NOT EXISTS tb_dados_pagamento_automatico_pagar (fk_titulo_pagar bigint, fk_dados_pagamento bigint);
+
+CREATE TABLE IF NOT EXISTS tb_remessa_pagamento (
+    pk_id bigserial PRIMARY KEY,
+    data_geracao date,
+    descricao varchar(150),
+    nome_arquivo varchar(100)
+);
+CREATE TABLE IF NOT EXISTS tb_remessa_pagamento_item (
+    fk_remessa_pagamento bigint,
+    fk_titulo_pagar bigint,
+    empresa bigint
 );

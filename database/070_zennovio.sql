@@ -24,6 +24,10 @@ ALTER TABLE produto ADD COLUMN IF NOT EXISTS custo_medio_anterior numeric(15,4) 
 ALTER TABLE produto ADD COLUMN IF NOT EXISTS data_custo date;
 ALTER TABLE produto ADD COLUMN IF NOT EXISTS data_custo_medio date;
 ALTER TABLE produto ADD COLUMN IF NOT EXISTS controla_rastreabilidade boolean DEFAULT false;
+-- The ERP's production unit and unit text of a product (read by the production request items
+-- and by the production-per-product report).
+ALTER TABLE produto ADD COLUMN IF NOT EXISTS fk_unidade_producao bigint;
+ALTER TABLE produto ADD COLUMN IF NOT EXISTS unidade varchar(6);
 
 -- Price history: one row copied from produto (positional insert of MapeadorApontamentoProducao).
 CREATE TABLE IF NOT EXISTS variacao_preco (
@@ -312,6 +316,7 @@ CREATE TABLE IF NOT EXISTS tb_chf_apontamento_turno_maquina (
     status integer
 );
 CREATE TABLE IF NOT EXISTS tb_chf_apontamento_turno_operador (
+    pk_id bigserial PRIMARY KEY,
     fk_apontamento bigint,
     fk_operador bigint,
     status integer

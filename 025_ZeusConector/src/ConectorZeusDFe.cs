@@ -200,6 +200,7 @@ namespace ZeusConector
                     retornoDocumentoFiscal.SitCodigo = retornoNFeAutorizacao.Retorno.cStat.ToString();
                     retornoDocumentoFiscal.SitDescricao = retornoNFeAutorizacao.Retorno.xMotivo;
                     infProt = retornoNFeAutorizacao.Retorno.protNFe.infProt;
+                    protNFe = retornoNFeAutorizacao.Retorno.protNFe;
                 }
 
                 if (!protocoloAutorizadoAnteriormente & _configuracoes.CfgServico.ModeloDocumento == ModeloDocumento.NFe)
@@ -1168,10 +1169,10 @@ namespace ZeusConector
                 retorno.CfgServico.cUF = (Estado)_configuracaoDfe.CodigoUF;
                 retorno.CfgServico.Certificado.ManterDadosEmCache = true;
                 retorno.CfgServico.Certificado.Serial = _configuracaoDfe.ConfiguracaoNFe.NumeroSerieCertificado.Replace(" ", "");
-                retorno.CfgServico.DiretorioSchemas = @"C:\sabre\nfe\schemas\";
+                retorno.CfgServico.DiretorioSchemas = Constantes.pathSchemas;
 
                 if (!String.IsNullOrEmpty(_configuracaoDfe.RTCNPJ))
-                    retorno.CfgServico.DiretorioSchemas = @"C:\sabre\nfe\schemas\1.20\";
+                    retorno.CfgServico.DiretorioSchemas = Constantes.pathSchemas + @"1.20\";
 
                 if (_configuracaoDfe.ConfiguracaoNFe.ProtocoloSeguranca == "TLS")
                     retorno.CfgServico.ProtocoloDeSeguranca = SecurityProtocolType.Tls12;

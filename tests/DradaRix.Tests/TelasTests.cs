@@ -123,11 +123,12 @@ namespace DradaRix.Tests
             pessoa.Nome = "MORADOR DE PALMAS";
             pessoa.TipoPessoa = ETipoPessoa.Fisica;
             var cadastro = new CadastroEndereco();
+            var controlador = new ControladorCadastroEndereco(cadastro);
             cadastro.Logradouro = "Quadra 104 Norte";
             cadastro.Bairro = "Plano Diretor Norte";
             cadastro.Cidade = CriadorFachadaCidade.CrieFachadaCidade().ObtenhaCidade(9002);
             cadastro.TipoEndereco = ETipoEndereco.Residencial;
-            new ControladorCadastroEndereco(cadastro).Adicionar();
+            controlador.Adicionar();
             pessoa.Enderecos = cadastro.ObtenhaEnderecos();
             CriadorFachadaPessoa.CrieFachadaPessoa().SalvarPessoa(pessoa);
 
@@ -135,11 +136,14 @@ namespace DradaRix.Tests
             var estado = (ComboBox)Campo(tela, "cboEstado");
             estado.SelectedItem = estado.Items.Cast<IEstado>().Single(e => e.Sigla == "TO");
             Assert.Equal("Palmas", Campo(tela, "cboCidade").Text);
-            Assert.Equal("Plano Diretor Norte", Campo(tela, "cboBairro").Text);
+            Assert.Equal("Plano Diretor Norte", tela.ObtenhaBairro().Descricao);
+            Assert.Equal(9002, tela.ObtenhaBairro().Cidade.Codigo);
             Campo(tela, "txtCriterio").Text = "quadra 1";
             tela.ExecutaConsulta();
 
-            Assert.Contains(tela.ObtenhaGrade().Cast<IEndereco>(), e => e.Logradouro == "Quadra 104 Norte");
+            var achados = tela.ObtenhaGrade().Cast<IEndereco>().ToList();
+            Assert.Contains(achados, e => e.Logradouro == "Quadra 104 Norte");
+            Assert.All(achados, e => Assert.Equal(9002, e.Bairro.Cidade.Codigo));
             Assert.Equal(new[] { "Numero", "Logradouro", "CEP" }, ((DataGridView)Campo(tela, "grdEnderecos")).Columns.Cast<DataGridViewColumn>().Select(c => c.DataPropertyName));
         }
 

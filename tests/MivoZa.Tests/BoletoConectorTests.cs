@@ -6,6 +6,7 @@ using System.Text;
 using BoletoConector.Adapters;
 using BoletoConector.Utilitarios;
 using Xunit;
+using static MivoZa.Tests.Apoio;
 
 namespace MivoZa.Tests
 {
@@ -58,18 +59,6 @@ namespace MivoZa.Tests
                 CodigoBanco = banco, Beneficiario = Beneficiario(), Carteira = 1, LeiauteRemessa = leiaute, LeiauteRetorno = leiaute, SequenciaArquivoRemessa = 7,
                 DiretorioArquivoRemessa = diretorio, DiretorioArquivoBoleto = diretorio, ComprovanteEntregaComum = true, ReciboPagadorComum = true
             };
-        }
-
-        /// <summary>A line of the bank's file: blanks with the given fields at their 1-based positions.</summary>
-        private static string Linha(int tamanho, params object[] posicaoValor)
-        {
-            var linha = new StringBuilder(new string(' ', tamanho));
-            for (int i = 0; i < posicaoValor.Length; i += 2)
-            {
-                string valor = (string)posicaoValor[i + 1];
-                linha.Remove((int)posicaoValor[i] - 1, valor.Length).Insert((int)posicaoValor[i] - 1, valor);
-            }
-            return linha.ToString();
         }
 
         private string Arquivo(string nome, IEnumerable<string> linhas)

@@ -15,6 +15,7 @@ using MivoZa.FachadaPersistencia.Fachadas;
 using SabreFramework.Persistencia.ConexaoBancoDados;
 using Testes.Comum;
 using Xunit;
+using static MivoZa.Tests.Apoio;
 
 namespace MivoZa.Tests
 {
@@ -39,33 +40,17 @@ namespace MivoZa.Tests
 
         private Banco CriarBanco(int codigoBanco)
         {
-            Assert.True(new ControladorCadBanco().Criar(new Banco { CodigoBanco = codigoBanco, Nome = "BANCO " + sufixo }).Status);
-            return consulta.ObterBancos(Filtro("nome", "BANCO " + sufixo)).Registros.Single();
+            return Apoio.CriarBanco(sufixo, codigoBanco);
         }
 
         private ContaCorrente CriarConta(int codigoBanco)
         {
-            var conta = new ContaCorrente { Descricao = "CONTA " + sufixo, NumeroAgencia = "3069", DvAgencia = "1", NumeroContaCorrente = "84725", DvContaCorrente = "0" };
-            conta.Banco = CriarBanco(codigoBanco);
-            Assert.True(new ControladorCadContaCorrente().Criar(conta).Status);
-            return consulta.ObterContasCorrente(Filtro("descricao", "CONTA " + sufixo)).Registros.Single();
+            return Apoio.CriarConta(sufixo, codigoBanco);
         }
 
         private Beneficiario CriarBeneficiario(int codigoBanco = 756)
         {
-            long cidade;
-            using (var comando = new MapeadorAuxiliar().ObtenhaComando("INSERT INTO cadastro_cidades (cidade, estado) VALUES ('SÃO PAULO', 'SP') RETURNING codigo"))
-                cidade = Convert.ToInt64(comando.ObtenhaValorUnico());
-            var beneficiario = new Beneficiario { Nome = "BENEFICIARIO " + sufixo, CpfCnpj = "11222333000181", TipoPessoa = 2, CodigoBeneficiario = "225631", DvBeneficiario = "4" };
-            beneficiario.ContaCorrente = CriarConta(codigoBanco);
-            beneficiario.Endereco.Logradouro = "PRAÇA DA SÉ";
-            beneficiario.Endereco.Cidade.Codigo = cidade;
-            Assert.True(new ControladorCadBeneficiario().Criar(beneficiario).Status);
-            return consulta.ObterBeneficiarios(Filtro("nome", "BENEFICIARIO " + sufixo)).Registros.Single();
-        }
-
-        private class MapeadorAuxiliar : MapeadorAbstrato
-        {
+            return Apoio.CriarBeneficiario(sufixo, codigoBanco);
         }
 
         [Fact]
@@ -146,9 +131,7 @@ namespace MivoZa.Tests
         public void NotificacaoCobrancaGravaItensEPortadorOuConfiguracao()
         {
             var controlador = new ControladorCadNotificacaoCobranca();
-            long smtp;
-            using (var comando = new MapeadorAuxiliar().ObtenhaComando("INSERT INTO tb_configuracao_smtp (descricao) VALUES ('SMTP " + sufixo + "') RETURNING pk_configuracao_smtp"))
-                smtp = Convert.ToInt64(comando.ObtenhaValorUnico());
+            long smtp = Convert.ToInt64(Apoio.Valor("INSERT INTO tb_configuracao_smtp (descricao) VALUES (@p0) RETURNING pk_configuracao_smtp", "SMTP " + sufixo));
             var notificacao = new NotificacaoCobranca { Descricao = "NOTIFICACAO " + sufixo, CodigoEmpresa = 1, CodigoTipoDocumento = 3, CodigoPortador = 7 };
             notificacao.ConfiguracaoSMTP.Codigo = smtp;
             notificacao.ItensNotificacaoCobranca.Add(new NotificacaoCobrancaItem { TipoNotificacao = ETipoNotificacao.Lembrete, QuantidadeDias = 3, CondicaoNotificacao = ECondicaoNotificacao.Antes, TipoDataNotificacao = ETipoDataNotificacao.Vencimento, TituloEmail = "Vence em breve" });
@@ -241,45 +224,6 @@ namespace MivoZa.Tests
             {
                 tela.Dispose();
             }
-        }
-
-        private static T Campo<T>(Form tela, string nome) where T : Control
-        {
-            return (T)tela.Controls.Find(nome, true).First();
-        }
-
-        private static void Chamar(Form tela, string metodo)
-        {
-            tela.GetType().GetMethod(metodo, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tela, null);
-        }
-
-        /// <summary>
-        /// Clicks the button and answers each message box it opens (Yes to a question), giving back
-        /// the texts of those boxes; a lookup it opens is searched for the text and its first row chosen.
-        /// </summary>
-        private static List<string> Clicar(Form tela, string botao, string pesquisa = null)
-        {
-            var mensagens = new List<string>();
-            var relogio = new Timer { Interval = 50 };
-            relogio.Tick += (s, e) =>
-            {
-                foreach (Form caixa in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
-                {
-                    mensagens.Add((string)caixa.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(caixa));
-                    caixa.DialogResult = DialogResult.Yes;
-                }
-                foreach (FormConsultaCadastrosAutomacao consulta in Application.OpenForms.OfType<FormConsultaCadastrosAutomacao>().ToList())
-                {
-                    Campo<TextBox>(consulta, "txtPesquisa").Text = pesquisa;
-                    consulta.Pesquisar();
-                    Campo<Button>(consulta, "bSelecionar").PerformClick();
-                }
-            };
-            relogio.Start();
-            Application.DoEvents();
-            Campo<Button>(tela, botao).PerformClick();
-            relogio.Dispose();
-            return mensagens;
         }
     }
 }

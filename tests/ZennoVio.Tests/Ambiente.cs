@@ -44,9 +44,9 @@ namespace ZennoVio.Tests
         }
 
         /// <summary>A product of the ERP with its stock row; tipo is industria_revenda ('I' finished, 'R'/'M' raw material).</summary>
-        public static string Produto(string tipo, decimal estoque, decimal custo = 10)
+        public static string Produto(string tipo, decimal estoque, decimal custo = 10, string codigo = null)
         {
-            var codigo = "T" + Guid.NewGuid().ToString("N").Substring(0, 12).ToUpperInvariant();
+            codigo = codigo ?? "T" + Guid.NewGuid().ToString("N").Substring(0, 12).ToUpperInvariant();
             Valor("INSERT INTO produto (codigo, descricao, codigo_unidade, industria_revenda, custo, custo_medio, inativo) VALUES (@p0, @p1, @p2, @p3, @p4, @p4, 0)",
                   codigo, "Produto " + codigo, Unidade(), tipo, custo);
             Valor("INSERT INTO estoque (codigo_do_produto, quantidade, deposito) VALUES (@p0, @p1, @p1)", codigo, estoque);

@@ -5,6 +5,7 @@ using ZennoVio.Controladores.Cadastros;
 using ZennoVio.DominioProblema.Entidades;
 using ZennoVio.DominioProblema.Enumeradores;
 using ZennoVio.DominioProblema.Interfaces;
+using ZennoVio.DominioProblema.Relatórios;
 using Xunit;
 
 namespace ZennoVio.Tests
@@ -106,6 +107,42 @@ namespace ZennoVio.Tests
             Assert.Equal(maquina.Codigo, operadorLido.Maquinas.Single().Codigo);
             Assert.False(new ControladorCadMaquina().Excluir(maquina).Status);
             Assert.False(controlador.Salvar(new Operador { Nome = "" }, ETipoCRUD.CRIAR).Status);
+        }
+
+        [Fact]
+        public void MateriaPrimaVemDoProdutoDoERPENomeEmBrancoERecusado()
+        {
+            var codigo = Ambiente.Produto("R", 5, 3.5m);
+            var controlador = new ControladorCadMateriaPrima();
+            var lida = controlador.ObterMateriaPrima(codigo);
+            Assert.Equal("Produto " + codigo, lida.Nome);
+            Assert.Equal(3.5m, lida.CustoUnitario);
+            Assert.Equal(1, lida.UnidadeProducao.FatorConversao);
+            Assert.Equal(codigo, controlador.ObtenhaListaMateriaPrima(new FiltroRelatorio { Valores = { codigo } }).Single().Codigo);
+            Assert.Equal("O nome não pode estar em branco!", controlador.Salvar(new MateriaPrima { Nome = "" }, ETipoCRUD.CRIAR).Mensagem);
+        }
+
+        [Fact]
+        public void ProdutoAcabadoVemDoProdutoDoERPENomeEmBrancoERecusado()
+        {
+            var codigo = Ambiente.Produto("I", 0, 7);
+            var controlador = new ControladorCadProdutoAcabado();
+            Assert.Equal(7, controlador.ObterProdutoAcabado(codigo).CustoUnitario);
+            var listado = controlador.ObterListaProdutoAcabado(new FiltroRelatorio { Valores = { codigo } }).Single();
+            Assert.Equal("Unidade", listado.UnidadeProducao.Nome);
+            Assert.Equal("O nome não pode estar em branco!", controlador.ValidarDados(new ProdutoAcabado { Nome = "" }, ETipoCRUD.CRIAR).Mensagem);
+        }
+
+        [Fact]
+        public void RefugoVemDoProdutoDoERPPeloCodigoNumericoENomeEmBrancoERecusado()
+        {
+            var codigo = Math.Abs(Guid.NewGuid().GetHashCode()) + 800000000000L;
+            Ambiente.Produto("R", 0, 2, codigo.ToString());
+            var controlador = new ControladorCadRefugo();
+            var refugo = controlador.ObterRefugoPorCodgio(codigo);
+            Assert.Equal("UN", refugo.Unidade.Sigla);
+            Assert.Equal(2, controlador.ObterListaRefugo(new FiltroRelatorio { Valores = { codigo.ToString() } }).Single().CustoUnitario);
+            Assert.Equal("O nome não pode estar em branco!", controlador.Salvar(new Refugo { Nome = "" }, ETipoCRUD.CRIAR).Mensagem);
         }
     }
 }

@@ -15,12 +15,10 @@ namespace ZennoVio.Tests
             Ambiente.Prepare();
         }
 
-        [Fact]
-        public void EngenhariaESalvaEAAlteracaoEmMassaTrocaAMateriaPrima()
+        /// <summary>The engineering of a new finished product: a plan whose one work centre uses quantidade of materia.</summary>
+        internal static string NovaEngenharia(string materia, decimal quantidade)
         {
             var acabado = Ambiente.Produto("I", 0);
-            var materia = Ambiente.Produto("R", 10);
-            var outra = Ambiente.Produto("R", 10);
             var unidade = Ambiente.Unidade();
             var centro = new CentroTrabalho { Nome = Ambiente.Nome("Corte"), CustoOperacao = 10 };
             Assert.True(new ControladorCadCentroTrabalho().Salvar(centro, ETipoCRUD.Inserir).Status);
@@ -28,13 +26,22 @@ namespace ZennoVio.Tests
             plano.Codigo = new ControladorCadPlanoProducao().Salvar(plano, ETipoCRUD.CRIAR).CodigoRegistro;
 
             var centroEng = new CentroTrabalho { Codigo = centro.Codigo, CodigoVinculoPlano = plano.Codigo, SequenciaPlano = 1, TempoProducao = "0000:30:00" };
-            centroEng.MateriasPrimas.Add(new MateriaPrima { Codigo = materia, Quantidade = 2, UnidadeProducao = new UnidadeMedida { Codigo = unidade } });
+            centroEng.MateriasPrimas.Add(new MateriaPrima { Codigo = materia, Quantidade = quantidade, UnidadeProducao = new UnidadeMedida { Codigo = unidade } });
             plano.CentrosTrabalho = new List<ICentroTrabalho> { centroEng };
             var engenharia = new EngenhariaProduto { ProdutoAcabado = new ProdutoAcabado { Codigo = acabado, UnidadeProducao = new UnidadeMedida { Codigo = unidade } },
                                                      Plano = plano, LoteMinimo = 1, TempoProducao = "0000:30:00" };
-            var controlador = new ControladorCadEngenhariaProduto();
-            var r = controlador.Salvar(engenharia, ETipoCRUD.Inserir);
+            var r = new ControladorCadEngenhariaProduto().Salvar(engenharia, ETipoCRUD.Inserir);
             Assert.True(r.Status, r.Mensagem);
+            return acabado;
+        }
+
+        [Fact]
+        public void EngenhariaESalvaEAAlteracaoEmMassaTrocaAMateriaPrima()
+        {
+            var materia = Ambiente.Produto("R", 10);
+            var outra = Ambiente.Produto("R", 10);
+            NovaEngenharia(materia, 2);
+            var controlador = new ControladorCadEngenhariaProduto();
             Assert.Equal("O nome não pode estar em branco!", controlador.Salvar(new EngenhariaProduto { Nome = "" }, ETipoCRUD.Inserir).Mensagem);
 
             var alteracao = new ControladorAlteracaoEngenharia();
@@ -43,7 +50,7 @@ namespace ZennoVio.Tests
             Assert.Equal(2, item.Quantidade);
             item.CodigoComponene = outra;
             item.Quantidade = 3;
-            r = alteracao.Salvar(itens);
+            var r = alteracao.Salvar(itens);
             Assert.True(r.Status, r.Mensagem);
             Assert.Empty(alteracao.ObterItensParaAlteracaoEngenharia(ETipoComponente.MateriaPrima, materia));
             Assert.Equal(3, alteracao.ObterItensParaAlteracaoEngenharia(ETipoComponente.MateriaPrima, outra).Single().Quantidade);

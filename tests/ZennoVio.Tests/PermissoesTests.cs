@@ -33,6 +33,7 @@ namespace ZennoVio.Tests
             Assert.All(maquina.PermissaoLiberacoes, l => Assert.False(l.Status));
             maquina.PermissaoLiberacoes.Single(l => l.eLiberacao == EPermissaoLiberacao.Criar).Status = true;
             Assert.True(controlador.SalvarDefinicaoUsuario(definicao));
+            Assert.True(controlador.SalvarDefinicaoUsuario(definicao));
 
             Assert.True(controlador.ObterPermissaoUsuario(usuario, EPermissaoFuncionalidade.Maquina, EPermissaoLiberacao.Criar));
             UtlPermissao.Liberacoes = controlador.ObterDefinicaoUsuario(usuario);

@@ -440,6 +440,8 @@ namespace MivoZa.CIH_WinForms.Movimentações {
             this.gridBoletos.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this.gridBoletos.Size = new System.Drawing.Size(801, 297);
             this.gridBoletos.TabIndex = 155;
+            this.gridBoletos.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.gridBoletos_CellContentClick);
+            this.gridBoletos.CellContentDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.gridBoletos_CellContentDoubleClick);
             // 
             // Objeto
             // 
@@ -551,8 +553,10 @@ namespace MivoZa.CIH_WinForms.Movimentações {
             this.Controls.Add(this.metroLabel3);
             this.Controls.Add(this.txtCodigoConfiguracao);
             this.Controls.Add(this.gridBoletos);
+            this.KeyPreview = true;
             this.Name = "FormBaixaRetornoPagamento";
             this.Text = "Baixa Retorno Pagamento";
+            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.FormBaixaRetorno_KeyDown);
             this.panel1.ResumeLayout(false);
             this.panel2.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.gridBoletos)).EndInit();

@@ -173,9 +173,9 @@ namespace MivoZa.CIH_WinForms.Movimentações {
         private Retorno PreencherConfiguracao(long codigo) {
             ConfiguracaoPagamento configuracao = Controlador.ObterConfiguracaoPagamento(codigo);
 
-            // Accepts only a configuration whose Inativar flag is true; any other result is
-            // reported as not found or inactive.
-            if (configuracao != null && (configuracao.Inativar)) {
+            // Accepts only an active configuration (Inativar false); any other result is reported
+            // as not found or inactive.
+            if (configuracao != null && !configuracao.Inativar) {
                 txtCodigoConfiguracao.Text = configuracao.Codigo.ToString();
                 txtDescricaoConfiguracao.Text = configuracao.Descricao;
                 txtDiretorioArquivo.Text = configuracao.DiretorioArquivoRetorno;
@@ -331,9 +331,7 @@ namespace MivoZa.CIH_WinForms.Movimentações {
             if (txtCodigoConfiguracao.Text == "") return new Retorno(false, "O Código da configuração deve ser informado!");
             if (!UtilitarioNumerico.IsNumeric(txtCodigoConfiguracao.Text)) return new Retorno(false, "O Código da configuração deve ser numérico!");
 
-            // Validation loads the boleto configuration by the same code, while the file was read
-            // with the payment configuration.
-            ConfiguracaoBoleto configuracao = Controlador.ObterConfiguracaoBoleto(long.Parse(txtCodigoConfiguracao.Text));
+            ConfiguracaoPagamento configuracao = Controlador.ObterConfiguracaoPagamento(long.Parse(txtCodigoConfiguracao.Text));
 
             if (configuracao == null) return new Retorno(false, "Configuração não encontrada!");
 

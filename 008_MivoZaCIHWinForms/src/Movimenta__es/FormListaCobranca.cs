@@ -42,6 +42,7 @@ namespace MivoZa.CIH_WinForms.Movimentações
 
             Panel topo = new Panel { Dock = DockStyle.Top, Height = 64 };
             campoConfiguracao = new CampoCodigo(this, tipoConfiguracao, ObterConfiguracao);
+            campoConfiguracao.Codigo.Name = "txtCodigoConfiguracao";
             campoConfiguracao.Codigo.Location = new Point(110, 8);
             campoConfiguracao.Codigo.Width = 80;
             campoConfiguracao.Descricao.Location = new Point(196, 8);

@@ -90,13 +90,18 @@ namespace MivoZa.CIH_WinForms.Movimentações
     }
 
     /// <summary>
-    /// Boletos gerados de uma configuração para o registro online.
+    /// Registro online, no banco, dos boletos marcados.
     /// </summary>
     public class FormGeradorBoletosOnline : FormListaBoletos
     {
         public FormGeradorBoletosOnline()
-            : base("Geração de Boletos Online", null)
+            : base("Geração de Boletos Online", "Registrar Boletos")
         {
+        }
+
+        protected override Retorno Executar(List<object> selecionados)
+        {
+            return Controlador.RegistrarBoletosOnline((ConfiguracaoBoleto)Configuracao, selecionados.Cast<Boleto>().ToList());
         }
     }
 

@@ -164,6 +164,22 @@ namespace MivoZa.Controle.Movimentações
         }
 
         /// <summary>
+        /// Registra no banco, online, cada boleto da configuração; para no primeiro que o banco
+        /// recusa, com a mensagem do banco.
+        /// </summary>
+        public Retorno RegistrarBoletosOnline(ConfiguracaoBoleto configuracao, List<Boleto> boletos)
+        {
+            foreach (Boleto boleto in boletos)
+            {
+                boleto.Configuracao = configuracao;
+                Retorno retorno = ProcessoRegistroOnline.RegistrarBoleto(boleto);
+                if (!retorno.Status)
+                    return new Retorno(false, "Boleto " + boleto.NumeroDocumento + " não registrado: " + retorno.Mensagem);
+            }
+            return new Retorno(true);
+        }
+
+        /// <summary>
         /// Títulos a pagar do período (pela data escolhida), com ou sem remessa.
         /// </summary>
         public List<Pagamento> ObterPagamentos(string tipoData, DateTime dataInicial, DateTime dataFinal, string filtroRemessa)

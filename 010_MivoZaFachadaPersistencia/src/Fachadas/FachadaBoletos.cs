@@ -162,6 +162,14 @@ namespace MivoZa.FachadaPersistencia.Fachadas
         }
 
         /// <summary>
+        /// Grava o número com que o banco registrou o boleto online.
+        /// </summary>
+        public Retorno AtualizarRegistroOnline(long codigoBoleto, string numeroRegistro)
+        {
+            return this.Mapeador.AtualizarRegistroOnline(codigoBoleto, numeroRegistro);
+        }
+
+        /// <summary>
         /// Saves the next nosso número to use for the given configuration.
         /// </summary>
         public Retorno AtualizarNossoNumero(long codigoConfiguracao, long proximoNossoNumero)

@@ -88,8 +88,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
             StringBuilder sql = new StringBuilder();
             List<ProdutoAcabado> lista = new List<ProdutoAcabado>();
             sql.Append("select pd.codigo, pd.descricao as nome, pd.custo, pd.custo_medio, 0 as lote_minimo, ");
-            // This query omits the sigla column read by PreencherDominioProblema.
-            sql.Append(" un.codigo as codigo_unidade, un.descricao as nome_unidade, coalesce(US.fator_conversao, 1) as fator_conversao  ");
+            sql.Append(" un.codigo as codigo_unidade, un.descricao as nome_unidade, un.unidade as sigla, coalesce(US.fator_conversao, 1) as fator_conversao  ");
             sql.Append(" FROM  produto pd ");
             sql.Append(" LEFT JOIN tb_unidadesecundaria_codigobarras RUC ON RUC.fk_produto = pd.codigo ");
             sql.Append(" LEFT JOIN tb_unidade_secundaria US ON US.pk_codigo = RUC.fk_unidade_secundaria ");

@@ -335,7 +335,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
 
             cmd.AppendLine("select op.pk_id, op.numero, op.data_criacao, op.data_entrega, op.status, op.quantidade, op.lote_minimo, ");
             cmd.AppendLine(" op.fk_pcp_produtoacabado, p.descricao as nome_produto, op.fk_pcp_planoproducao, pp.nome as nome_plano, op.fk_loteproducao, ");
-            cmd.AppendLine(" pa.fk_produto as fk_produtoerp, op.fk_engenharia, op.tempo_producao, op.producao_sequenciada, op.quantidade_carga, ");
+            cmd.AppendLine(" p.codigo as fk_produtoerp, op.fk_engenharia, op.tempo_producao, op.producao_sequenciada, op.quantidade_carga, ");
             cmd.AppendLine(" u.codigo as codigo_unidade, u.descricao as nome_unidade, u.unidade as sigla_unidade ");
             cmd.AppendLine(" from tb_chf_ordem_producao op ");
             cmd.AppendLine(" inner join tb_pcp_plano_producao pp on pp.pk_id = op.fk_pcp_planoproducao ");

@@ -72,7 +72,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
                     break;
             }
 
-            Campos.Append("status = " + ((int)objeto.Status).ToString());
+            Campos.Append(", status = " + ((int)objeto.Status).ToString());
             try
             {
                 Ret = EditarRegistro(Campos.ToString(), objeto.Codigo);

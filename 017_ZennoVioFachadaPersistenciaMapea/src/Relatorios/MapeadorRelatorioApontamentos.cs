@@ -225,7 +225,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Relatorios
             SQL.Append("select fk_funcionario, f.nome, data_apontamento, hora_apontamento, observacao, quantidade, status_operacao ");
             SQL.Append("from tb_chf_apontamento apt right join tb_chf_apontamento_produto aptP on apt.pk_id = aptP.fk_apontamento ");
             SQL.Append("right join tb_chf_apontamento_produto_acabado aptPA on aptP.pk_id = aptPA.fk_apontamentoproduto ");
-            SQL.Append("left join funcionario f on apt.fk_funcionario = f.codigo where fk_produto_acabado = " + codigoP.ToString() +
+            SQL.Append("left join funcionario f on apt.fk_funcionario = f.codigo where fk_produto_acabado = '" + codigoP.ToString() + "'" +
     " and fk_ordemproducao = " + codigoOP.ToString());
 
             ICursor cursor = this.ObtenhaComando(SQL.ToString()).ObtenhaCursor();

@@ -47,11 +47,12 @@ namespace DradaRixTelas.Exemplo
                 Roteiro();
                 return;
             }
-            var menu = new Form { Name = "frmTelasDradaRix", Text = "DradaRix", ClientSize = new Size(320, 170) };
+            var menu = new Form { Name = "frmTelasDradaRix", Text = "DradaRix", ClientSize = new Size(320, 210) };
             var lista = new FlowLayoutPanel { Dock = DockStyle.Fill, FlowDirection = FlowDirection.TopDown };
-            Opcao(lista, "Cadastro de pessoas", () => JanelaPessoa().Show());
+            Opcao(lista, "Cadastro de pessoas", () => JanelaPessoa(m => MessageBox.Show(m, "Cadastro de Pessoas", MessageBoxButtons.OK, MessageBoxIcon.Warning)).Show());
             Opcao(lista, "Pesquisa de endereços", () => new PesquisaEndereco().Apresentar());
             Opcao(lista, "Configurações", () => TelaConfiguracoes().Apresentar());
+            Opcao(lista, "Configurações NF-e", () => new TelaConfiguracoesNfe().Show());
             Opcao(lista, "Códigos de municípios Setec", () => CriadorTela.CrieTelaCodigosMunicipiosSetec().Apresentar());
             menu.Controls.Add(lista);
             Application.Run(menu);
@@ -65,7 +66,7 @@ namespace DradaRixTelas.Exemplo
         }
 
         /// <summary>The person register is a control: its window gives it the operations and shows what it refuses.</summary>
-        private static Form JanelaPessoa()
+        private static Form JanelaPessoa(Action<string> avise)
         {
             var cadastro = new CadastroPessoa { Dock = DockStyle.Fill };
             var janela = new Form { Name = "frmCadastroPessoa", Text = "Cadastro de Pessoas", ClientSize = new Size(612, 465) };
@@ -75,8 +76,8 @@ namespace DradaRixTelas.Exemplo
                 {
                     operacao.Acao();
                     if (cadastro.Inconsistencias.Count > 0)
-                        MessageBox.Show(string.Join(Environment.NewLine, cadastro.Inconsistencias), "Cadastro de Pessoas", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                }) { Name = "btn" + operacao.Nome });
+                        avise(string.Join(Environment.NewLine, cadastro.Inconsistencias));
+                }) { Name = "btnPessoa" + operacao.Nome });
             janela.Controls.Add(cadastro);
             janela.Controls.Add(barra);
             janela.Load += (s, e) => cadastro.ExibaTelaInicial();
@@ -94,11 +95,13 @@ namespace DradaRixTelas.Exemplo
 
         private static void Roteiro()
         {
-            var janela = JanelaPessoa();
-            janela.Show();
+            var janela = JanelaPessoa(m => Console.WriteLine("Recusada com a mensagem: " + m));
             var cadastro = janela.Controls.OfType<CadastroPessoa>().Single();
-            Clique(janela, "btnSalvar");
-            Console.WriteLine("Pessoa sem nome: " + string.Join(" ", cadastro.Inconsistencias));
+            // Leaving the code box empty opens the person search: the script starts in the phones instead.
+            janela.ActiveControl = (Control)cadastro.ControleTelefone;
+            janela.Show();
+            Console.Write("Pessoa sem nome: ");
+            Clique(janela, "btnPessoaSalvar");
 
             var juridica = Pessoa(janela, cadastro, ETipoPessoa.Juridica, "DRADARIX EXEMPLO LTDA");
             Remova(janela, cadastro, juridica);
@@ -117,6 +120,10 @@ namespace DradaRixTelas.Exemplo
             configuracoes = TelaConfiguracoes();
             Console.WriteLine("Configurações gravadas e relidas: Recepção " + Campo(configuracoes, "txtWsNfeRecepcao").Text + ", ambiente " + configuracoes.TiposDeAmbienteSelecionado);
 
+            var nfe = new TelaConfiguracoesNfe();
+            nfe.Show();
+            Console.WriteLine("Tela " + nfe.Text + " aberta");
+
             var municipios = (Form)CriadorTela.CrieTelaCodigosMunicipiosSetec();
             municipios.Show();
             var grade = (DataGridView)Campo(municipios, "dgvMunicipios");
@@ -127,7 +134,7 @@ namespace DradaRixTelas.Exemplo
         /// <summary>Registers a person with two phones and an address, finds it by name and changes its name; gives its code.</summary>
         private static string Pessoa(Form janela, CadastroPessoa cadastro, ETipoPessoa tipo, string nome)
         {
-            Clique(janela, "btnLimpar");
+            Clique(janela, "btnPessoaLimpar");
             cadastro.TipoPessoa = tipo;
             cadastro.Nome = nome;
             cadastro.CPF = "12345678909";
@@ -152,11 +159,11 @@ namespace DradaRixTelas.Exemplo
             cadastro.ControleEndereco.Cidade = (ICidade)((ComboBox)Campo(enderecos, "cboCidade")).Items[0];
             cadastro.ControleEndereco.TipoEndereco = ETipoEndereco.Comercial;
             Clique(enderecos, "btnSalvar");
-            Clique(janela, "btnSalvar");
-            Console.WriteLine("Pessoa " + tipo + " incluída: código " + cadastro.Id + (cadastro.Inconsistencias.Count > 0 ? " " + string.Join(" ", cadastro.Inconsistencias) : ""));
+            Clique(janela, "btnPessoaSalvar");
+            Console.WriteLine("Pessoa " + tipo + " incluída: código " + cadastro.Id);
 
             var codigo = cadastro.Id;
-            Clique(janela, "btnLimpar");
+            Clique(janela, "btnPessoaLimpar");
             var pesquisa = new PesquisaPessoa();
             pesquisa.Show();
             Campo(pesquisa, "txtCriterio").Text = nome;
@@ -169,7 +176,7 @@ namespace DradaRixTelas.Exemplo
                 string.Join(" ", cadastro.ObtenhaTelefones().Select(t => t.ToString())) + ", endereço " + cadastro.ObtenhaEnderecos().Single());
 
             cadastro.Nome = nome + " ALTERADA";
-            Clique(janela, "btnAlterar");
+            Clique(janela, "btnPessoaAlterar");
             Console.WriteLine("Alterada: " + CriadorFachadaPessoa.CrieFachadaPessoa().ObtenhaPessoa(long.Parse(codigo)).Nome);
             return codigo;
         }
@@ -178,7 +185,7 @@ namespace DradaRixTelas.Exemplo
         {
             cadastro.Id = codigo;
             Clique(cadastro, "btnPesquisaPessoa");
-            Clique(janela, "btnRemover");
+            Clique(janela, "btnPessoaRemover");
             Console.WriteLine("Removida: código " + codigo + (CriadorFachadaPessoa.CrieFachadaPessoa().ObtenhaPessoa(long.Parse(codigo)) == null ? " já não existe" : " ainda existe"));
         }
 

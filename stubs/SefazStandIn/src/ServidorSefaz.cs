@@ -15,7 +15,7 @@ using System.Xml;
 
 namespace SefazStandIn
 {
-    public class ServidorSefaz : IDisposable
+    public partial class ServidorSefaz : IDisposable
     {
         const string NsNfe = "http://www.portalfiscal.inf.br/nfe";
         const string VerAplic = "SEFAZ-STANDIN";
@@ -68,7 +68,7 @@ namespace SefazStandIn
                 foreach (XmlNode n in dados.ChildNodes)
                     if (n is XmlElement) { msg = (XmlElement)n; break; }
                 string metodo = acao.Substring(acao.LastIndexOf('/') + 1);
-                corpo = "<" + metodo + "Result xmlns=\"" + acao.Substring(0, acao.LastIndexOf('/')) + "\">" + Processar(msg) + "</" + metodo + "Result>";
+                corpo = "<" + metodo + "Result xmlns=\"" + acao.Substring(0, acao.LastIndexOf('/')) + "\">" + (Processar400(msg) ?? Processar(msg)) + "</" + metodo + "Result>";
                 ctx.Response.StatusCode = 200;
             }
             catch (Exception e)

@@ -269,6 +269,12 @@ namespace MivoZa.FachadaPersistencia.Mapeadores.Movimentacoes
             return ExecutarParametrizado("UPDATE tb_boleto SET impresso = true WHERE numero_titulo = @titulo AND nosso_numero = @nosso", null, "titulo", numeroDocumento, "nosso", nossoNumero);
         }
 
+        public Retorno AtualizarRegistroOnline(long codigoBoleto, string numeroRegistro)
+        {
+            return ExecutarParametrizado("UPDATE tb_boleto SET numero_registro_online = @numero, data_registro_online = now() WHERE pk_boleto = @codigo",
+                                         "Boleto " + codigoBoleto.ToString() + " não encontrado!", "numero", numeroRegistro, "codigo", codigoBoleto);
+        }
+
         #endregion Atualizações
 
         #region Remessas

@@ -614,11 +614,13 @@ namespace MivoZa.FachadaPersistencia.Mapeadores.Movimentações
             sql.Append(" FROM contas_apagar cp LEFT JOIN tb_dados_pagamento_automatico_pagar tdpp on tdpp.fk_titulo_pagar = cp.sequencia ");
             sql.Append(" LEFT JOIN tb_dados_pagamento_automatico tdp on tdpp.fk_dados_pagamento = tdp.pk_id ");
 
-            // A positive numeroTitulo always takes priority and nossoNumero is ignored. With 0 or
-            // a negative value, the search is by nosso_numero, and the quotes in it are doubled.
+            // A positive numeroTitulo (the title's document number, which the remittance sends as
+            // the company's number and the return gives back) always takes priority and
+            // nossoNumero is ignored. With 0 or a negative value, the search is by nosso_numero,
+            // and the quotes in it are doubled.
             if (numeroTitulo > 0)
             {
-                sql.Append(" WHERE CP.sequencia = " + numeroTitulo.ToString());
+                sql.Append(" WHERE CP.numero_do_documento = '" + numeroTitulo.ToString() + "'");
             }
             else
             {

@@ -40,11 +40,17 @@ namespace GalraRex.FachadaPersistencia.Mapeadores.Movimentacao
             }
         }
 
-        /// <summary>Changes a line's quantity and moves the grade stock by the difference.</summary>
+        /// <summary>
+        /// Changes a line's quantity and moves the grade stock by the difference; a line not yet
+        /// stored under this movement code (e.g. an entry's code) is included.
+        /// </summary>
         public Retorno Alterar(MovimentoCaracteristicaProduto movimento)
         {
             try
             {
+                using (var comando = ObtenhaComando("SELECT count(*) FROM tb_movimento_caracteristica_produto WHERE codigo = @codigo AND fk_caracteristica = @caracteristica"))
+                    if (Convert.ToInt64(comando.AdicioneParametro("codigo", movimento.Codigo).AdicioneParametro("caracteristica", movimento.CodigoCaracteristica).ObtenhaValorUnico()) == 0)
+                        return Incluir(movimento);
                 decimal anterior;
                 using (var comando = ObtenhaComando("SELECT coalesce(sum(quantidade), 0) FROM tb_movimento_caracteristica_produto WHERE codigo = @codigo AND fk_caracteristica = @caracteristica"))
                     anterior = Convert.ToDecimal(comando.AdicioneParametro("codigo", movimento.Codigo).AdicioneParametro("caracteristica", movimento.CodigoCaracteristica).ObtenhaValorUnico());
