@@ -113,7 +113,7 @@ CREATE TABLE IF NOT EXISTS estoque (codigo_do_produto varchar(20) PRIMARY KEY);
 ALTER TABLE estoque ADD COLUMN IF NOT EXISTS quantidade numeric(15,4) DEFAULT 0;
 
 CREATE TABLE IF NOT EXISTS cadastro_cidades (codigo bigserial PRIMARY KEY);
-ALTER TABLE cadastro_cidades ADD COLUMN IF NOT EXISTS nome varchar(100);
+ALTER TABLE cadastro_cidades ADD COLUMN IF NOT EXISTS cidade varchar(100);
 
 CREATE TABLE IF NOT EXISTS cadastro_unidades (codigo bigserial PRIMARY KEY);
 ALTER TABLE cadastro_unidades ADD COLUMN IF NOT EXISTS unidade varchar(6);

@@ -30,9 +30,12 @@ ALTER TABLE produto ADD COLUMN IF NOT EXISTS descricao varchar(120);
 ALTER TABLE produto ADD COLUMN IF NOT EXISTS inativo integer DEFAULT 0;
 ALTER TABLE produto ADD COLUMN IF NOT EXISTS preco_varejo numeric(15,4) DEFAULT 0;
 ALTER TABLE produto ADD COLUMN IF NOT EXISTS codigo_fornecedor bigint;
-ALTER TABLE produto ADD COLUMN IF NOT EXISTS codigo_barras varchar(14);
 ALTER TABLE produto ADD COLUMN IF NOT EXISTS tipo_item varchar(2);
 ALTER TABLE produto ADD COLUMN IF NOT EXISTS quantidade_embalagem numeric(15,5) DEFAULT 1;
+
+-- The products' bar codes, by product code (as the SPED records read them).
+CREATE TABLE IF NOT EXISTS codigo_barras (codigo_barras varchar(20));
+ALTER TABLE codigo_barras ADD COLUMN IF NOT EXISTS codigo varchar(20);
 
 CREATE TABLE IF NOT EXISTS estoque (codigo_do_produto varchar(20) PRIMARY KEY);
 ALTER TABLE estoque ADD COLUMN IF NOT EXISTS quantidade numeric(15,4) DEFAULT 0;
@@ -60,6 +63,6 @@ ALTER TABLE movimento_nota_fiscal_saida ADD COLUMN IF NOT EXISTS valor_desconto 
 ALTER TABLE movimento_nota_fiscal_saida ADD COLUMN IF NOT EXISTS valor_ipi numeric(15,2) DEFAULT 0;
 ALTER TABLE movimento_nota_fiscal_saida ADD COLUMN IF NOT EXISTS valor_pis numeric(15,2) DEFAULT 0;
 ALTER TABLE movimento_nota_fiscal_saida ADD COLUMN IF NOT EXISTS valor_cofins numeric(15,2) DEFAULT 0;
-ALTER TABLE movimento_nota_fiscal_saida ADD COLUMN IF NOT EXISTS valor_substituicao numeric(15,2) DEFAULT 0;
+ALTER TABLE movimento_nota_fiscal_saida ADD COLUMN IF NOT EXISTS valor_icms_st numeric(15,2) DEFAULT 0;
 ALTER TABLE movimento_nota_fiscal_saida ADD COLUMN IF NOT EXISTS valor_icms numeric(15,2) DEFAULT 0;
-ALTER TABLE movimento_nota_fiscal_saida ADD COLUMN IF NOT EXISTS cfop varchar(5);
+ALTER TABLE movimento_nota_fiscal_saida ADD COLUMN IF NOT EXISTS codificacao_fiscal varchar(4);

@@ -15,7 +15,7 @@ falha=0
 for p in tests/*/*.csproj; do
     nome="$(basename "$p" .csproj)"
     dll="$(dirname "$p")/bin/Debug/net48/$nome.dll"
-    xvfb-run -a mono "$runner" "$dll" -noshadow -noappdomain -xml "$resultados/$nome.xml" || falha=1
+    xvfb-run -a mono "$runner" "$dll" -noshadow -noappdomain -parallel none -xml "$resultados/$nome.xml" || falha=1
 done
 
 python3 - "$resultados" <<'PY'

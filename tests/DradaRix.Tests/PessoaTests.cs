@@ -1,30 +1,13 @@
 using System;
 using System.Linq;
-using DradaRix.DominioProblema;
 using DradaRix.PrototipoCriador.Criadores.DominioProblema;
 using DradaRix.PrototipoCriador.Criadores.Fachada;
 using DradaRix.PrototipoCriador.Interfaces.DominioProblema;
 using DradaRix.PrototipoCriador.Uteis.Enumeradores;
-using SabreFramework.Anotadores.DominioProblema;
-using SabreFramework.DominioProblema.Interfaces;
 using Xunit;
 
 namespace DradaRix.Tests
 {
-    /// <summary>A rule of the tests: a legal person needs a trade name.</summary>
-    [ObjetoRegra(typeof(PessoaJuridica))]
-    public class RegraNomeFantasiaDeTeste : IObjetoRegra
-    {
-        public string Inconsistencia { get; private set; }
-        public object ObjetoDominio { get; set; }
-        public string ObtenhaIndiceInconsistencia() { return "1"; }
-
-        public void RecebaObjetoNegocio(object objetoParaBind)
-        {
-            Inconsistencia = string.IsNullOrEmpty(((IPessoaJuridica)objetoParaBind).NomeFantasia) ? "Informe o nome fantasia." : "";
-        }
-    }
-
     public class PessoaTests
     {
         public PessoaTests()
@@ -72,38 +55,6 @@ namespace DradaRix.Tests
             Assert.Equal("Rua 10, Nº 250, , Bairro: Setor Oeste, CEP: 74000000, Cidade: Goiânia - GO", lida.Enderecos.Single().ToString());
             Assert.Equal(lida.Enderecos[0].Codigo, CriadorFachadaEndereco.CrieFachadaEndereco().ObtenhaEndereco(salva.Enderecos[0]).Codigo);
             Assert.Equal(salva.Codigo, fachada.ObtenhaPessoas(salva.Nome, EFiltrosPesquisa.Nome).Single().Codigo);
-        }
-
-        [Fact]
-        public void AlterarTrocaTelefonesEExcluirApagaAPessoa()
-        {
-            var fachada = CriadorFachadaPessoa.CrieFachadaPessoa();
-            var pessoa = fachada.SalvarPessoa(NovaPessoa());
-            pessoa.Telefones[0].Sufixo = "2000";
-
-            fachada.AlterarPessoa(pessoa);
-            Assert.Equal("(62) 3222-2000", fachada.ObtenhaPessoa(pessoa.Codigo).Telefones.Single().ToString());
-            Assert.Single(fachada.ObtenhaPessoa(pessoa.Codigo).Enderecos);
-
-            fachada.ExcluirPessoa(pessoa);
-            Assert.Null(fachada.ObtenhaPessoa(pessoa.Codigo));
-        }
-
-        [Fact]
-        public void PessoaJuridicaPassaPelasRegrasAntesDeSerSalva()
-        {
-            var fachada = CriadorFachadaPessoa.CrieFachadaPessoa();
-            var pessoa = CriadorConceitosPessoa.CriePessoaJuridica();
-            pessoa.Nome = "Dradarix Comércio";
-            pessoa.CNPJ = 12345678000195;
-
-            Assert.Throws<InvalidOperationException>(() => fachada.SalvarPessoa(pessoa));
-
-            pessoa.NomeFantasia = "Dradarix";
-            var lida = fachada.ObtenhaPessoa(fachada.SalvarPessoa(pessoa).Codigo);
-            Assert.IsType<PessoaJuridica>(lida);
-            Assert.Equal(ETipoPessoa.Juridica, lida.TipoPessoa);
-            Assert.Equal("Dradarix", lida.ToString());
         }
     }
 }

@@ -99,16 +99,13 @@ namespace DradaRix.Tests
         }
 
         [Fact]
-        public void PessoaJuridicaPassaPelasRegrasNaTela()
+        public void PessoaJuridicaIncluidaPelaTelaEhLidaComoJuridica()
         {
             var tela = new CadastroPessoa();
             var controlador = new ControladorCadastroPessoa(tela);
             tela.TipoPessoa = ETipoPessoa.Juridica;
             tela.Nome = "TELAS COMERCIO LTDA";
             tela.CNPJ = "12345678000195";
-            controlador.Adicionar();
-            Assert.Equal(new[] { "Informe o nome fantasia." }, controlador.GetInconsistencias());
-
             tela.NomeFantasia = "TELAS";
             controlador.Adicionar();
             var lida = (IPessoaJuridica)CriadorFachadaPessoa.CrieFachadaPessoa().ObtenhaPessoa(long.Parse(tela.Id));

@@ -68,13 +68,14 @@ namespace ExportadorDeDados.Tests
         {
             var sql = new Sql();
             sql.Execute("DELETE FROM movimento_nota_fiscal_saida WHERE empresa = 71; DELETE FROM movimento_cabecalho_nota_fiscal_saida WHERE empresa = 71;" +
-                        "DELETE FROM estoque WHERE codigo_do_produto IN ('NG-1','NG-2'); DELETE FROM produto WHERE codigo IN ('NG-1','NG-2');" +
+                        "DELETE FROM codigo_barras WHERE codigo IN ('NG-1','NG-2'); DELETE FROM estoque WHERE codigo_do_produto IN ('NG-1','NG-2'); DELETE FROM produto WHERE codigo IN ('NG-1','NG-2');" +
                         "DELETE FROM fornecedor WHERE codigo = 7101; DELETE FROM cliente WHERE codigo = 71001; DELETE FROM funcionario WHERE codigo IN (71001, 71002);" +
                         "DELETE FROM empresas WHERE codigo = 71;" +
                         "INSERT INTO empresas (codigo, nome, cgc, uf, cep) VALUES (71, 'Distribuidora', '11222333000181', 'SP', '01001000');" +
                         "INSERT INTO fornecedor (codigo, razao_social, cgc) VALUES (7101, 'Industria', '44555666000199');" +
-                        "INSERT INTO produto (codigo, descricao, codigo_fornecedor, codigo_barras, tipo_item, quantidade_embalagem, preco_varejo) VALUES " +
-                        "('NG-1', 'Biscoito', 7101, '7890000000017', 'PA', 12, 3.5), ('NG-2', 'Bolacha', 7101, '7890000000024', 'PA', 6, 2.25);" +
+                        "INSERT INTO produto (codigo, descricao, codigo_fornecedor, tipo_item, quantidade_embalagem, preco_varejo) VALUES " +
+                        "('NG-1', 'Biscoito', 7101, 'PA', 12, 3.5), ('NG-2', 'Bolacha', 7101, 'PA', 6, 2.25);" +
+                        "INSERT INTO codigo_barras (codigo, codigo_barras) VALUES ('NG-1', '7890000000017'), ('NG-2', '7890000000024');" +
                         "INSERT INTO estoque (codigo_do_produto, quantidade, quantidade_transito) VALUES ('NG-1', 40, 5), ('NG-2', 10, 0);" +
                         "INSERT INTO cliente (codigo, razao_social, cep, uf, cidade, endereco, bairro, codigo_segmento, frequencia_visita, telefone, contato) VALUES " +
                         "(71001, 'Mercado Bom', '1310100', 'SP', 'Sao Paulo', 'Av Paulista 1', 'Bela Vista', '001', '7', '1133334444', 'Ana');" +
@@ -82,7 +83,7 @@ namespace ExportadorDeDados.Tests
                         "INSERT INTO funcionario (codigo, nome, vendedor, codigo_gerente) VALUES (71001, 'Vendedor Um', 1, 71002);" +
                         "INSERT INTO movimento_cabecalho_nota_fiscal_saida (empresa, sequencia, numero_nf, serie, data_de_emissao, codigo_do_cliente, codigo_do_vendedor, condicao_entrega, dias_pagamento) " +
                         "VALUES (71, 1, '123', '1', '2026-03-10', 71001, 71001, 'CIF', 28);" +
-                        "INSERT INTO movimento_nota_fiscal_saida (empresa, sequencia, codigo_do_produto, quantidade, valor_unitario, valor_total, valor_desconto, cfop) VALUES " +
+                        "INSERT INTO movimento_nota_fiscal_saida (empresa, sequencia, codigo_do_produto, quantidade, valor_unitario, valor_total, valor_desconto, codificacao_fiscal) VALUES " +
                         "(71, 1, 'NG-1', 2, 3.5, 7, 1, '5102'), (71, 1, 'NG-2', 1, 2.25, 2.25, 0, '5910');");
 
             var diretorio = Path.Combine(Path.GetTempPath(), "neogrid-" + Guid.NewGuid().ToString("N"));
@@ -102,7 +103,7 @@ namespace ExportadorDeDados.Tests
 
             var produtos = linhas("RELPRO");
             Assert.Equal(3, produtos.Length);
-            Assert.Equal("02|44555666000199|NG-1", string.Join("|", produtos[1].Split('|').Take(3).Select(c => c.Trim())));
+            Assert.Equal("02|44555666000199|NG-1|7890000000017", string.Join("|", produtos[1].Split('|').Take(4).Select(c => c.Trim())));
             Assert.Contains("12.00000", produtos[1]);
 
             var estoque = linhas("RELEST");

@@ -30,7 +30,7 @@ namespace ForcaDeVendas.Tests
             var novo = servico.Poste("ServiceAutenticarCredencial", "PostAutenticarCredencial", Mensagem(null, chave), "jsonObjetoComunicacao");
             Assert.False((bool)novo["Status"]);
             Assert.Contains("Aparelho inativo", (string)novo["Mensagem"]);
-            Assert.Equal(false, Valor("SELECT status FROM mbl_aparelho WHERE chave_autenticacao = '" + chave + "'"));
+            Assert.Equal(false, Valor("SELECT status FROM mbl_aparelho WHERE chave_autenticacao = @p0", chave));
 
             var semCatalogo = servico.Poste("ServiceAutenticarCredencial", "PostAutenticarCredencial", Mensagem(null, empresa: 77), "jsonObjetoComunicacao");
             Assert.StartsWith("Código da empresa inválida", (string)semCatalogo["Mensagem"]);

@@ -114,11 +114,16 @@ namespace ForcaDeVendas.Tests
                 comando.Execute();
         }
 
-        public static object Valor(string sql)
+        /// <summary>The first column of the first row; the values go to @p0, @p1, ….</summary>
+        public static object Valor(string sql, params object[] valores)
         {
             BancoDeTeste.Prepare();
             using (var comando = new Comando(sql))
+            {
+                for (var i = 0; i < valores.Length; i++)
+                    comando.AdicioneParametro("p" + i, valores[i]);
                 return comando.ObtenhaValorUnico();
+            }
         }
 
         private static int PortaLivre()

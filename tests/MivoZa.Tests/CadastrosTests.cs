@@ -1,18 +1,14 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using GalraRex.CIH_WinForms.Cadastros;
-using GalraRex.CIH_WinForms.Consultas;
 using GalraRex.DominioProblema.Consultas;
 using MivoZa.CIH_WinForms.Cadastros;
 using MivoZa.Controle.Cadastros;
 using MivoZa.DominioProblema.Entidades;
 using MivoZa.DominioProblema.Enumeradores;
 using MivoZa.FachadaPersistencia.Fachadas;
-using SabreFramework.Persistencia.ConexaoBancoDados;
 using Testes.Comum;
 using Xunit;
 using static MivoZa.Tests.Apoio;

@@ -193,7 +193,9 @@ namespace MivoZa.Tests
             Assert.Equal(151.0, Valor("SELECT valor FROM caixa_geral WHERE documento = @p0", documento + 1));
             Assert.Equal(0L, Convert.ToInt64(Valor("SELECT count(*) FROM caixa_geral WHERE documento = @p0", documento + 2)));
 
-            string relatorio = File.ReadAllText(new DirectoryInfo(Path.GetTempPath()).GetFiles("RelatorioRetorno_*.txt").Where(f => f.LastWriteTime >= inicio).OrderBy(f => f.LastWriteTime).Last().FullName);
+            FileInfo arquivoRelatorio = new DirectoryInfo(Path.GetTempPath()).GetFiles("RelatorioRetorno_*.txt").Where(f => f.LastWriteTime >= inicio).OrderBy(f => f.LastWriteTime).Last();
+            string relatorio = File.ReadAllText(arquivoRelatorio.FullName);
+            arquivoRelatorio.Delete();
             Assert.Matches("3 - 03-Entrada Rejeitada\\s+" + boletos[1].NumeroDocumento + " ", relatorio);
         }
 

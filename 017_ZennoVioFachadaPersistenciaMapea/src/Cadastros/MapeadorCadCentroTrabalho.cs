@@ -3,6 +3,7 @@ using SabreFramework.DominioProblema;
 using SabreFramework.Persistencia.Interfaces;
 using ZennoVio.DominioProblema.Entidades;
 using System;
+using System.Collections.Generic;
 
 namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
 {
@@ -21,7 +22,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
 
         public override Retorno Criar(CentroTrabalho objeto)
         {
-            var retorno = CriarRegistro("nome, custo_operacao", "'" + (objeto.Nome ?? "").Replace("'", "''") + "', " + objeto.CustoOperacao.ToString().Replace(",", "."));
+            var retorno = CriarRegistro(Campos(objeto));
             if (!retorno.Status)
                 retorno.Mensagem = "Não foi possível salvar o cadastro! Motivo: " + retorno.Mensagem;
             else
@@ -35,7 +36,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
 
         public override Retorno Editar(CentroTrabalho objeto)
         {
-            var retorno = EditarRegistro("nome = '" + (objeto.Nome ?? "").Replace("'", "''") + "', custo_operacao = " + objeto.CustoOperacao.ToString().Replace(",", "."), objeto.Codigo);
+            var retorno = EditarRegistro(Campos(objeto), objeto.Codigo);
             if (!retorno.Status)
                 retorno.Mensagem = "Não foi possível alterar o cadastro! Motivo: " + retorno.Mensagem;
             else
@@ -44,6 +45,11 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
                 retorno.Mensagem = "Cadastro alterado!";
             }
             return retorno;
+        }
+
+        private static Dictionary<string, object> Campos(CentroTrabalho objeto)
+        {
+            return new Dictionary<string, object> { { "nome", objeto.Nome ?? "" }, { "custo_operacao", objeto.CustoOperacao } };
         }
 
         private void ManterVinculos(CentroTrabalho centro)

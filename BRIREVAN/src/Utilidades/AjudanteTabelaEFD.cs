@@ -22,7 +22,8 @@ namespace BRIREVAN.Utilidades
             return ObtenhaTabela(Tabela).TryGetValue((codigo ?? "").Trim(), out descricao) ? descricao : string.Empty;
         }
 
-        private static Dictionary<string, string> ObtenhaTabela(EnumeradorTabelas tabela)
+        /// <summary>The table's codes and descriptions in the order of the file, read once (UtilitarioTabelaEFD builds its tree from them).</summary>
+        internal static Dictionary<string, string> ObtenhaTabela(EnumeradorTabelas tabela)
         {
             lock (tabelas)
             {

@@ -1,7 +1,4 @@
-using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Text;
 
 namespace BRIREVAN.Utilidades
 {
@@ -15,21 +12,7 @@ namespace BRIREVAN.Utilidades
 
         public UtilitarioTabelaEFD(EnumeradorTabelas tabela)
         {
-            var itens = new List<Tabela>();
-            using (var recurso = typeof(UtilitarioTabelaEFD).Assembly.GetManifestResourceStream("Tabelas." + tabela + ".txt"))
-            {
-                if (recurso != null)
-                    using (var leitor = new StreamReader(recurso, Encoding.UTF8))
-                    {
-                        string linha;
-                        while ((linha = leitor.ReadLine()) != null)
-                        {
-                            var partes = linha.Split('|');
-                            if (partes.Length >= 2)
-                                itens.Add(new Tabela(partes[0].Trim(), partes[1].Trim()));
-                        }
-                    }
-            }
+            var itens = AjudanteTabelaEFD.ObtenhaTabela(tabela).Select(item => new Tabela(item.Key, item.Value)).ToList();
 
             foreach (var item in itens)
             {

@@ -81,7 +81,7 @@ namespace ExportadorDeDados.FachadaPersistencia.Fachadas
         public List<Produto> ObterProdutos(ParametrosConsulta parametros)
         {
             var produtos = new List<Produto>();
-            using (var comando = ObtenhaComando("SELECT p.codigo, p.descricao, p.codigo_barras, p.tipo_item, p.quantidade_embalagem, p.preco_varejo, p.inativo, " +
+            using (var comando = ObtenhaComando("SELECT p.codigo, p.descricao, (SELECT codigo_barras FROM codigo_barras WHERE codigo = p.codigo LIMIT 1) AS codigo_barras, p.tipo_item, p.quantidade_embalagem, p.preco_varejo, p.inativo, " +
                                                 "f.cgc FROM produto p JOIN fornecedor f ON f.codigo = p.codigo_fornecedor " +
                                                 "WHERE p.codigo_fornecedor = @fornecedor ORDER BY p.codigo"))
             using (var cursor = comando.AdicioneParametro("fornecedor", Fornecedor(parametros)).ObtenhaCursor())
@@ -136,7 +136,7 @@ namespace ExportadorDeDados.FachadaPersistencia.Fachadas
                 "SELECT c.sequencia, c.numero_nf, c.serie, c.data_de_emissao, c.codigo_do_vendedor, c.codigo_do_cliente, c.condicao_entrega, c.dias_pagamento, " +
                 "e.uf AS uf_emissor, e.cep AS cep_emissor, cl.uf AS uf_destinatario, cl.cep AS cep_destinatario, " +
                 "i.codigo_do_produto, i.quantidade, i.valor_unitario, i.valor_total, i.valor_desconto, i.valor_ipi, i.valor_pis, i.valor_cofins, " +
-                "i.valor_substituicao, i.valor_icms, i.cfop " +
+                "i.valor_icms_st, i.valor_icms, i.codificacao_fiscal " +
                 "FROM movimento_cabecalho_nota_fiscal_saida c " +
                 "JOIN movimento_nota_fiscal_saida i ON i.empresa = c.empresa AND i.sequencia = c.sequencia " +
                 "JOIN produto p ON p.codigo = i.codigo_do_produto " +
@@ -178,12 +178,12 @@ namespace ExportadorDeDados.FachadaPersistencia.Fachadas
                             CodigoItem = cursor.ObtenhaString("codigo_do_produto"),
                             QuantidadeVendida = cursor.ObtenhaDouble("quantidade"),
                             PrecoUnitario = cursor.ObtenhaDouble("valor_unitario"),
-                            Bonificacao = cursor.ObtenhaString("cfop") == parametros.Bonificacao ? "S" : "N",
+                            Bonificacao = cursor.ObtenhaString("codificacao_fiscal") == parametros.Bonificacao ? "S" : "N",
                             ValorTotalBruto = cursor.ObtenhaDouble("valor_total"),
                             ValorTotalLiquido = cursor.ObtenhaDouble("valor_total") - cursor.ObtenhaDouble("valor_desconto"),
                             ValorIPI = cursor.ObtenhaDouble("valor_ipi"),
                             ValorPISConfins = cursor.ObtenhaDouble("valor_pis") + cursor.ObtenhaDouble("valor_cofins"),
-                            ValorSubstituicao = cursor.ObtenhaDouble("valor_substituicao"),
+                            ValorSubstituicao = cursor.ObtenhaDouble("valor_icms_st"),
                             ValorIMCS = cursor.ObtenhaDouble("valor_icms"),
                             ValorDescontos = cursor.ObtenhaDouble("valor_desconto")
                         });

@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using DradaRix.CIH_WinForms;
@@ -11,10 +10,7 @@ using DradaRix.PrototipoCriador.Interfaces.DominioProblema;
 using DradaRix.PrototipoCriador.Uteis.Enumeradores;
 using SabreFramework.DominioProblema.Constantes;
 using SabreFramework.Integracao;
-using SabreFramework.Persistencia;
-using SabreFramework.Persistencia.Entidades;
 using SabreFramework.Seguranca.Autenticacao;
-using SabreFramework.Utilitarios;
 
 namespace DradaRixTelas.Exemplo
 {
@@ -25,8 +21,7 @@ namespace DradaRixTelas.Exemplo
     /// settings and the Setec municipal codes. With the argument "roteiro" it does the screens' jobs
     /// itself, as a user would, and prints what each screen shows. Needs PostgreSQL with the schema
     /// and the reference rows (pais, estado, cadastro_cidades, municipio_setec) and company [empresa]
-    /// (default 1). SABRE_CONFIG names the folder of CatalogoBancoDados.xml; when it is not set, a
-    /// catalogue pointing at the local database (SABRE_TEST_DB, else "enterprise") is written.
+    /// (default 1), whose connection the catalogue in SABRE_CONFIG names (scripts/setup.sh writes it).
     /// Usage: mono DradaRixTelas.Exemplo.exe [empresa] [roteiro]
     /// </summary>
     public static class Program
@@ -35,8 +30,6 @@ namespace DradaRixTelas.Exemplo
         public static void Main(string[] args)
         {
             string empresa = args.FirstOrDefault(a => a.All(char.IsDigit)) ?? "1";
-            if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("SABRE_CONFIG")))
-                EscrevaCatalogo(empresa);
             var preparador = new PreparadorContextoPrincipalInterop { Credencial = new Credencial("exemplo", "") };
             preparador.DefinaConexaoAtiva(empresa);
             preparador.AdicioneItemContextoPrincipal(ConstantesSabre.ObtenhaInstancia().EmpresaLogada, CriadorFachadaEmpresa.CrieFachadaEmpresa().Consultar(long.Parse(empresa)));
@@ -114,6 +107,9 @@ namespace DradaRixTelas.Exemplo
             Console.WriteLine("Configurações: SMTP '" + Campo(configuracoes, "txtServidorSmtp").Text + "', UF '" + Campo(configuracoes, "txtUfEmpresa").Text + "'");
             if (Campo(configuracoes, "txtUfEmpresa").Text == "")
                 Campo(configuracoes, "txtUfEmpresa").Text = "GO";
+            // The button answers a click only on the tab shown, as for a user.
+            var abaNfe = (TabPage)Campo(configuracoes, "tabNfe");
+            ((TabControl)abaNfe.Parent).SelectedTab = abaNfe;
             Clique(configuracoes, "btConfiguracoesPadroes");
             configuracoes.PnlTrabalho.BtnSalvar.PerformClick();
             configuracoes.Close();
@@ -170,7 +166,7 @@ namespace DradaRixTelas.Exemplo
             Clique(pesquisa, "btnPesquisa");
             var achadas = pesquisa.ObtenhaGrade().Cast<IPessoa>().ToList();
             pesquisa.Close();
-            cadastro.Id = achadas.Last().Codigo.ToString();
+            cadastro.Id = achadas.Single(p => p.Codigo.ToString() == codigo).Codigo.ToString();
             Clique(cadastro, "btnPesquisaPessoa");
             Console.WriteLine("Achada pelo nome (" + achadas.Count + "): " + cadastro.Id + " " + cadastro.Nome + ", telefones " +
                 string.Join(" ", cadastro.ObtenhaTelefones().Select(t => t.ToString())) + ", endereço " + cadastro.ObtenhaEnderecos().Single());
@@ -232,27 +228,6 @@ namespace DradaRixTelas.Exemplo
         private static System.Collections.Generic.IEnumerable<Control> Controles(Control raiz)
         {
             return new[] { raiz }.Concat(raiz.Controls.Cast<Control>().SelectMany(Controles));
-        }
-
-        private static void EscrevaCatalogo(string empresa)
-        {
-            string pasta = Path.Combine(Path.GetTempPath(), "dradarix-telas-exemplo");
-            Directory.CreateDirectory(pasta);
-            Environment.SetEnvironmentVariable("SABRE_CONFIG", pasta);
-            string banco = Environment.GetEnvironmentVariable("SABRE_TEST_DB");
-            CatalogoBancoDados.SalvarCatalogoBancoDados(new[]
-            {
-                new BancoDados
-                {
-                    Identificador = empresa,
-                    Descricao = "Empresa de exemplo",
-                    Servidor = UtilitarioDeCriptografia.Cifrar("127.0.0.1"),
-                    Porta = UtilitarioDeCriptografia.Cifrar("5432"),
-                    NomeBaseDados = UtilitarioDeCriptografia.Cifrar(string.IsNullOrEmpty(banco) ? "enterprise" : banco),
-                    Usuario = UtilitarioDeCriptografia.Cifrar("postgres"),
-                    Senha = UtilitarioDeCriptografia.Cifrar("postgres")
-                }
-            });
         }
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using DradaRix.PrototipoCriador.Criadores.DominioProblema;
 using DradaRix.PrototipoCriador.Uteis.Enumeradores;
 using JalreDex.FachadaPersistencia.Mapeadores.Criadores;
@@ -8,10 +7,7 @@ using JalreDex.PrototipoCriador.Criadores.Fachada;
 using JalreDex.PrototipoCriador.Interfaces.DominioProblema;
 using JalreDex.PrototipoCriador.Uteis.Enumeradores;
 using SabreFramework.Integracao;
-using SabreFramework.Persistencia;
-using SabreFramework.Persistencia.Entidades;
 using SabreFramework.Seguranca.Autenticacao;
-using SabreFramework.Utilitarios;
 
 namespace ExemploJalreDex
 {
@@ -19,18 +15,13 @@ namespace ExemploJalreDex
     /// Example: what an optical shop's program does with the JalreDex library once its context is
     /// prepared: registers a patient and a prescription (far and near, both eyes), reads the
     /// patient's last prescription back and lists the prescribers through the facade. Needs
-    /// PostgreSQL with the schema (scripts/setup.sh). SABRE_CONFIG names the folder of
-    /// CatalogoBancoDados.xml; when it is not set, a catalogue for company "1" pointing at the local
-    /// database (SABRE_TEST_DB, else "enterprise") is written into a temporary folder.
+    /// PostgreSQL with the schema and the catalogue in SABRE_CONFIG (scripts/setup.sh writes both).
     /// </summary>
     public static class Program
     {
         public static void Main(string[] args)
         {
             string empresa = args.Length > 0 ? args[0] : "1";
-            if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("SABRE_CONFIG")))
-                EscrevaCatalogo(empresa);
-
             var preparador = new PreparadorContextoPrincipalInterop { Credencial = new Credencial("exemplo", "") };
             preparador.DefinaConexaoAtiva(empresa);
 
@@ -62,27 +53,6 @@ namespace ExemploJalreDex
                     Console.WriteLine("  " + distancia.Posicao + " " + olho.Posicao + ": ESF " + olho.ESF + " CIL " + olho.CIL + " Eixo " + olho.Eixo + " Adição " + olho.Adicao);
 
             Console.WriteLine("Prescritores: " + CriadorFachadasReceituarioOptico.CrieFachadaPrescritor().ObtenhaPrescritors("", EFiltrosPesquisa.Nome).Count);
-        }
-
-        private static void EscrevaCatalogo(string empresa)
-        {
-            string pasta = Path.Combine(Path.GetTempPath(), "jalredex-exemplo");
-            Directory.CreateDirectory(pasta);
-            Environment.SetEnvironmentVariable("SABRE_CONFIG", pasta);
-            string banco = Environment.GetEnvironmentVariable("SABRE_TEST_DB");
-            CatalogoBancoDados.SalvarCatalogoBancoDados(new[]
-            {
-                new BancoDados
-                {
-                    Identificador = empresa,
-                    Descricao = "Ótica de exemplo",
-                    Servidor = UtilitarioDeCriptografia.Cifrar("127.0.0.1"),
-                    Porta = UtilitarioDeCriptografia.Cifrar("5432"),
-                    NomeBaseDados = UtilitarioDeCriptografia.Cifrar(string.IsNullOrEmpty(banco) ? "enterprise" : banco),
-                    Usuario = UtilitarioDeCriptografia.Cifrar("postgres"),
-                    Senha = UtilitarioDeCriptografia.Cifrar("postgres")
-                }
-            });
         }
     }
 }

@@ -1,18 +1,10 @@
 // Stand-in for Microsoft.InteropFormTools, written for this suite: only what SabreComponentesInterop
-// calls. The real toolbox shares state between a VB6 host and .NET forms; here it holds the
-// globals a host puts into it.
-using System.Collections.Generic;
-
+// calls. The real toolbox shares state between a VB6 host and .NET forms; the suite only creates it
+// (My.MyInteropToolbox) and uses none of its members.
 namespace Microsoft.InteropFormTools
 {
-    /// <summary>The toolbox a VB6 host and the interop controls share: named global values.</summary>
+    /// <summary>The toolbox a VB6 host and the interop controls share.</summary>
     public class InteropToolbox
     {
-        private readonly Dictionary<string, object> globais = new Dictionary<string, object>();
-
-        public IDictionary<string, object> Globals
-        {
-            get { return globais; }
-        }
     }
 }

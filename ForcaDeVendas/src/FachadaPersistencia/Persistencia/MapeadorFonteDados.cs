@@ -26,7 +26,7 @@ namespace ForcaDeVendas.FachadaPersistencia.Persistencia
             return Liste(sql, c => new DTOCodigoDescricao { Codigo = c.ObtenhaLongo("codigo"), Descricao = c.ObtenhaString("descricao") }, parametros);
         }
 
-        public List<DTOCodigoDescricao> ObtenhaCidades() { return ObtenhaCodigoDescricao("SELECT codigo, nome AS descricao FROM cadastro_cidades ORDER BY codigo"); }
+        public List<DTOCodigoDescricao> ObtenhaCidades() { return ObtenhaCodigoDescricao("SELECT codigo, cidade AS descricao FROM cadastro_cidades ORDER BY codigo"); }
         public List<DTOCodigoDescricao> ObtenhaUnidades() { return ObtenhaCodigoDescricao("SELECT codigo, unidade AS descricao FROM cadastro_unidades WHERE inativo = 0 ORDER BY codigo"); }
         public List<DTOCodigoDescricao> ObtenhaGruposProduto() { return ObtenhaCodigoDescricao("SELECT codigo, descricao FROM grupo_produto ORDER BY codigo"); }
         public List<DTOCodigoDescricao> ObtenhaCondicoesPagamento() { return ObtenhaCodigoDescricao("SELECT codigo, descricao FROM condicao_pagamento WHERE inativo = 0 ORDER BY codigo"); }

@@ -8,14 +8,12 @@ namespace MetroFramework
     public enum MetroLabelSize
     {
         Small,
-        Medium,
-        Tall
+        Medium
     }
 
     public enum MetroLabelWeight
     {
         Light,
-        Regular,
         Bold
     }
 }
@@ -49,7 +47,7 @@ namespace MetroFramework.Controls
 
         private void AtualizarFonte()
         {
-            float tamanho = fontSize == MetroLabelSize.Small ? 9F : fontSize == MetroLabelSize.Tall ? 14F : 11F;
+            float tamanho = fontSize == MetroLabelSize.Small ? 9F : 11F;
             Font = new Font("Segoe UI", tamanho, fontWeight == MetroLabelWeight.Bold ? FontStyle.Bold : FontStyle.Regular);
         }
     }

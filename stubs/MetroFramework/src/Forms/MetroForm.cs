@@ -16,11 +16,7 @@ namespace MetroFramework.Forms
 
     public enum MetroFormShadowType
     {
-        None,
-        Flat,
-        DropShadow,
-        SystemShadow,
-        AeroShadow
+        None
     }
 
     public class MetroForm : Form

@@ -6,7 +6,7 @@ using System.IO;
 
 namespace NFe.Components
 {
-    public enum TipoAplicativo { Nfe, Nfse }
+    public enum TipoAplicativo { Nfse }
 
     public static class Propriedade
     {

@@ -35,7 +35,7 @@ namespace DFe.Utils.Assinatura
         /// <summary>The first certificate of the personal store that is in force and has its private key.</summary>
         public static X509Certificate2 ListareObterDoRepositorio()
         {
-            foreach (X509Certificate2 c in Certificados().Find(X509FindType.FindByTimeValid, DateTime.Now, false))
+            foreach (X509Certificate2 c in Procurar(X509FindType.FindByTimeValid, DateTime.Now))
                 if (c.HasPrivateKey)
                     return c;
             throw new Exception("Nenhum certificado digital válido foi encontrado no repositório.");
@@ -43,17 +43,18 @@ namespace DFe.Utils.Assinatura
 
         public static X509Certificate2 ObterCertificadoPeloNumero(string numeroSerie)
         {
-            var achados = Certificados().Find(X509FindType.FindBySerialNumber, numeroSerie ?? string.Empty, false);
+            var achados = Procurar(X509FindType.FindBySerialNumber, numeroSerie ?? string.Empty);
             if (achados.Count == 0)
                 throw new Exception("Certificado digital de número de série " + numeroSerie + " não encontrado no repositório.");
             return achados[0];
         }
 
-        static X509Certificate2Collection Certificados()
+        /// <summary>Searches the personal store while it is open (closing it empties its collection under Mono).</summary>
+        static X509Certificate2Collection Procurar(X509FindType tipo, object valor)
         {
             var store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
             store.Open(OpenFlags.ReadOnly);
-            try { return store.Certificates; }
+            try { return store.Certificates.Find(tipo, valor, false); }
             finally { store.Close(); }
         }
     }

@@ -40,8 +40,6 @@ namespace BRIREVAN.Utilidades.DocumentoFiscalEletronico.DominioProblema
 
     public static class Funcoes
     {
-        static readonly Random Aleatorio = new Random();
-
         public static void Mensagem(string texto, string titulo, MessageBoxButton botoes, MessageBoxImage imagem)
         {
             MessageBox.Show(texto, titulo, botoes, imagem);
@@ -53,14 +51,14 @@ namespace BRIREVAN.Utilidades.DocumentoFiscalEletronico.DominioProblema
             return texto == null || texto.Length <= tamanho ? texto : texto.Substring(0, tamanho);
         }
 
-        /// <summary>The document's numeric code: eight random digits, never the number itself.</summary>
+        /// <summary>
+        /// The document's numeric code, eight digits drawn from its number and never the number itself:
+        /// the same number always gives the same code, so a document sent again keeps its access key.
+        /// </summary>
         public static string GerarCodigoNumerico(int numero)
         {
-            string codigo;
-            lock (Aleatorio)
-                do codigo = Aleatorio.Next(0, 100000000).ToString("D8");
-                while (codigo == numero.ToString("D8"));
-            return codigo;
+            long codigo = (numero * 48271L + 12345679L) % 100000000L;
+            return (codigo == numero ? (codigo + 1) % 100000000L : codigo).ToString("D8");
         }
 
         /// <summary>

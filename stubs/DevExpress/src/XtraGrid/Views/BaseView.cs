@@ -11,14 +11,6 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public class FocusedRowChangedEventArgs : EventArgs
     {
-        public FocusedRowChangedEventArgs(int prevFocusedRowHandle, int focusedRowHandle)
-        {
-            PrevFocusedRowHandle = prevFocusedRowHandle;
-            FocusedRowHandle = focusedRowHandle;
-        }
-
-        public int PrevFocusedRowHandle { get; private set; }
-        public int FocusedRowHandle { get; private set; }
     }
 
     public abstract class BaseView : Component, ISupportInitialize
@@ -65,10 +57,9 @@ namespace DevExpress.XtraGrid.Views.Base
             int linha = _gridControl.CurrentCell == null ? -1 : _gridControl.CurrentCell.RowIndex;
             if (linha == _linhaFocada)
                 return;
-            int anterior = _linhaFocada;
             _linhaFocada = linha;
             if (FocusedRowChanged != null)
-                FocusedRowChanged(this, new FocusedRowChangedEventArgs(anterior, linha));
+                FocusedRowChanged(this, new FocusedRowChangedEventArgs());
         }
 
         private void GradeFonteMudou(object sender, EventArgs e)

@@ -5,7 +5,7 @@ using System.Xml.Serialization;
 
 namespace NFe.Classes.Servicos.Tipos
 {
-    public enum VersaoServico { Versao100, Versao200, Versao310, Versao400 }
+    public enum VersaoServico { Versao100, Versao200, Versao400 }
 
     public enum IndicadorSincronizacao { Assincrono = 0, Sincrono = 1 }
 }
@@ -23,7 +23,7 @@ namespace NFe.Classes.Informacoes.Identificacao.Tipos
 
     public enum TipoNFe { tnEntrada = 0, tnSaida = 1 }
 
-    public enum TipoImpressao { tiSemGeracao = 0, tiRetrato = 1, tiPaisagem = 2, tiSimplificado = 3, tiNFCe = 4, tiMsgEletronica = 5 }
+    public enum TipoImpressao { tiRetrato = 1, tiNFCe = 4 }
 
     public enum FinalidadeNFe { fnNormal = 1, fnComplementar = 2, fnAjuste = 3, fnDevolucao = 4 }
 
@@ -35,7 +35,7 @@ namespace NFe.Classes.Informacoes.Identificacao.Tipos
 
     public enum ProcessoEmissao { peAplicativoContribuinte = 0 }
 
-    public enum refMod { [XmlEnum("01")] modelo01 = 1, [XmlEnum("02")] modelo02 = 2 }
+    public enum refMod { [XmlEnum("01")] modelo01 = 1 }
 }
 
 namespace NFe.Classes.Informacoes.Emitente
@@ -68,11 +68,11 @@ namespace NFe.Classes.Informacoes.Detalhe.Tributacao.Estadual.Tipos
 {
     public enum Csticms { [XmlEnum("00")] Cst00 = 0, Cst10 = 10, Cst20 = 20, Cst30 = 30, Cst40 = 40, Cst41 = 41, Cst50 = 50, Cst51 = 51, Cst60 = 60, Cst70 = 70, Cst90 = 90 }
 
-    public enum Csosnicms { Csosn101 = 101, Csosn102 = 102, Csosn103 = 103, Csosn201 = 201, Csosn202 = 202, Csosn203 = 203, Csosn300 = 300, Csosn400 = 400, Csosn500 = 500, Csosn900 = 900 }
+    public enum Csosnicms { Csosn101 = 101, Csosn102 = 102, Csosn103 = 103, Csosn201 = 201, Csosn202 = 202, Csosn300 = 300, Csosn400 = 400, Csosn500 = 500, Csosn900 = 900 }
 
-    public enum DeterminacaoBaseIcms { MargemValorAgregado = 0, Pauta = 1, PrecoTabelado = 2, ValorDaOperacao = 3 }
+    public enum DeterminacaoBaseIcms { ValorDaOperacao = 3 }
 
-    public enum DeterminacaoBaseIcmsSt { PrecoTabelado = 0, ListaNegativa = 1, ListaPositiva = 2, ListaNeutra = 3, MargemDeValorAgregado = 4, Pauta = 5, ValorDaOperacao = 6 }
+    public enum DeterminacaoBaseIcmsSt { MargemDeValorAgregado = 4 }
 
     public enum MotivoDesoneracaoIcms { Taxi = 1, UsoAgropecuaria = 3, FrotistaLocadora = 4, DiplomaticoConsular = 5, Outros = 9 }
 

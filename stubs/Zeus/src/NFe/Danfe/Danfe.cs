@@ -22,19 +22,15 @@ namespace NFe.Danfe.Base.NFe
 {
     public class ConfiguracaoDanfeNfe
     {
+        /// <summary>The plain renderer takes up the cancelled mark, the trade name and the net value; the layout settings (logo, lines) it leaves aside.</summary>
         public ConfiguracaoDanfeNfe(byte[] logomarca, bool duasLinhas, bool documentoCancelado, bool quebrarLinhasObservacao, bool exibirNomeFantasia, bool exibirValorLiquido, bool quebraLinha)
         {
-            Logomarca = logomarca;
-            DuasLinhas = duasLinhas;
             DocumentoCancelado = documentoCancelado;
-            QuebrarLinhasObservacao = quebrarLinhasObservacao;
             ExibirNomeFantasia = exibirNomeFantasia;
             ExibirValorLiquido = exibirValorLiquido;
-            QuebraLinha = quebraLinha;
         }
 
-        public byte[] Logomarca;
-        public bool DuasLinhas, DocumentoCancelado, QuebrarLinhasObservacao, ExibirNomeFantasia, ExibirValorLiquido, QuebraLinha;
+        public bool DocumentoCancelado, ExibirNomeFantasia, ExibirValorLiquido;
     }
 }
 
@@ -80,7 +76,7 @@ namespace NFe.Danfe.Fast
             if (inf.infAdic != null && !string.IsNullOrEmpty(inf.infAdic.infCpl))
                 Linhas.Add(inf.infAdic.infCpl);
             Linhas.Add("Chave de acesso " + inf.Id.Substring(3));
-            Linhas.Add(protocolo != null ? "Protocolo de autorizacao " + protocolo.infProt.nProt + " " + protocolo.infProt.dhRecbto
+            Linhas.Add(protocolo != null ? "Protocolo de autorizacao " + protocolo.infProt.nProt + " " + protocolo.infProt.dhRecbto?.ToString("dd/MM/yyyy HH:mm:ss")
                        : inf.ide.tpEmis == TipoEmissao.teOffLine ? "EMITIDA EM CONTINGENCIA" : "SEM PROTOCOLO DE AUTORIZACAO");
             if (inf.ide.tpAmb == TipoAmbiente.taHomologacao)
                 Linhas.Add("EMITIDA EM AMBIENTE DE HOMOLOGACAO - SEM VALOR FISCAL");

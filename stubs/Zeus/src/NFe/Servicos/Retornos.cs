@@ -6,10 +6,9 @@ using NFe.Classes.Protocolo;
 
 namespace NFe.Servicos.Retorno
 {
-    /// <summary>A service call: the message sent, the answer as text and the answer read.</summary>
+    /// <summary>A service call: the answer as text and the answer read.</summary>
     public class RetornoBasico<T>
     {
-        public string EnvioStr { get; set; }
         public string RetornoStr { get; set; }
         public T Retorno { get; set; }
     }

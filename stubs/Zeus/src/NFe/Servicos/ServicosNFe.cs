@@ -44,6 +44,7 @@ namespace NFe.Servicos
                 Msg("consStatServ", Conversao.VersaoServicoParaString(cfg.VersaoNfeStatusServico), E("tpAmb", (int)cfg.tpAmb) + E("cUF", (int)cfg.cUF) + E("xServ", "STATUS")));
         }
 
+        /// <summary>Sends the lot of signed documents; the message goes uncompressed (compactarMensagem is not taken up by this stand-in).</summary>
         public RetornoBasico<retEnviNFe> NFeAutorizacao(int idLote, IndicadorSincronizacao indSinc, List<Classes.NFe> nfes, bool compactarMensagem)
         {
             return Enviar<RetornoBasico<retEnviNFe>, retEnviNFe>("NFeAutorizacao4", "nfeAutorizacaoLote",
@@ -118,9 +119,9 @@ namespace NFe.Servicos
             var uf = (Estado)Enum.Parse(typeof(Estado), ufAutor, true);
             var retorno = Enviar<RetornoBasico<retDistDFeInt>, retDistDFeInt>("NFeDistribuicaoDFe", "nfeDistDFeInteresse",
                 Msg("distDFeInt", Conversao.VersaoServicoParaString(cfg.VersaoNFeDistribuicaoDFe), E("tpAmb", (int)cfg.tpAmb) + E("cUFAutor", (int)uf) + E(documento.Length == 11 ? "CPF" : "CNPJ", documento) + consulta));
-            if (cfg.SalvarXmlServicos && retorno.Retorno.loteDistDFeInt != null)
+            if (retorno.Retorno.loteDistDFeInt != null)
                 foreach (var doc in retorno.Retorno.loteDistDFeInt.docZip)
-                    File.WriteAllText(Path.Combine(cfg.DiretorioSalvarXml, doc.NSU + "-" + doc.schema.Split('_')[0] + ".xml"), Descompactar(doc.conteudo));
+                    Salvar(doc.NSU + "-" + doc.schema.Split('_')[0], Descompactar(doc.conteudo), false);
             return retorno;
         }
 
@@ -206,13 +207,16 @@ namespace NFe.Servicos
             if (retorno == null)
                 throw new ComunicacaoException("O serviço " + servico + " não devolveu uma resposta do leiaute: " + resposta);
             Salvar(servico + "-ret", retorno.OuterXml);
-            return new R { EnvioStr = mensagem, RetornoStr = retorno.OuterXml, Retorno = SerializadorXml.Ler<T>(retorno) };
+            return new R { RetornoStr = retorno.OuterXml, Retorno = SerializadorXml.Ler<T>(retorno) };
         }
 
-        void Salvar(string nome, string xml)
+        /// <summary>Keeps the message in DiretorioSalvarXml (created when missing) when SalvarXmlServicos.</summary>
+        void Salvar(string nome, string xml, bool comHorario = true)
         {
-            if (cfg.SalvarXmlServicos && !string.IsNullOrEmpty(cfg.DiretorioSalvarXml))
-                File.WriteAllText(Path.Combine(cfg.DiretorioSalvarXml, DateTime.Now.ToString("yyyyMMddHHmmssfff") + "-" + nome + ".xml"), xml);
+            if (!cfg.SalvarXmlServicos || string.IsNullOrEmpty(cfg.DiretorioSalvarXml))
+                return;
+            Directory.CreateDirectory(cfg.DiretorioSalvarXml);
+            File.WriteAllText(Path.Combine(cfg.DiretorioSalvarXml, (comHorario ? DateTime.Now.ToString("yyyyMMddHHmmssfff") + "-" : "") + nome + ".xml"), xml);
         }
 
         static string Msg(string nome, string versao, string conteudo)

@@ -64,7 +64,6 @@ namespace NFe.Utils
             {
                 case VersaoServico.Versao100: return "1.00";
                 case VersaoServico.Versao200: return "2.00";
-                case VersaoServico.Versao310: return "3.10";
                 default: return "4.00";
             }
         }

@@ -5,7 +5,6 @@ namespace GalraRex.PrototipoCriador.Interfaces.DominioProblema
     /// <summary>The customer role of a person (the NFS-e taker): its document, city and registration.</summary>
     public interface ICliente
     {
-        long Codigo { get; set; }
         string Nome { get; set; }
         string CpfCnpj { get; set; }
         string InscricaoMunicipal { get; set; }

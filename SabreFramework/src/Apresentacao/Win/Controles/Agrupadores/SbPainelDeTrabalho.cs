@@ -21,10 +21,10 @@ namespace SabreFramework.Apresentacao.Win.Controles.Agrupadores
         {
             _toolStripBase = new ToolStrip { Name = "_toolStripBase", Dock = DockStyle.Top };
             BtnAdicionar = Botao("Novo", t => { t.Novo(); AlterarStatus(EnumeradorStatusTela.Insercao); });
-            BtnAlterar = Botao("Alterar", t => { t.Alterar(); AlterarStatus(EnumeradorStatusTela.Edicao); });
+            Botao("Alterar", t => { t.Alterar(); AlterarStatus(EnumeradorStatusTela.Edicao); });
             BtnSalvar = Botao("Salvar", t => { t.Salvar(); AlterarStatus(EnumeradorStatusTela.Observacao); });
             BtnExcluir = Botao("Excluir", t => t.Excluir());
-            BtnCancelar = Botao("Cancelar", t => { t.Cancelar(); AlterarStatus(EnumeradorStatusTela.Observacao); });
+            Botao("Cancelar", t => { t.Cancelar(); AlterarStatus(EnumeradorStatusTela.Observacao); });
             BtnPesquisar = Botao("Pesquisar", t => t.Pesquisar());
             Controls.Add(_toolStripBase);
         }
@@ -32,10 +32,8 @@ namespace SabreFramework.Apresentacao.Win.Controles.Agrupadores
         public ToolStrip ToolStripBase { get { return _toolStripBase; } }
 
         public ToolStripButton BtnAdicionar { get; private set; }
-        public ToolStripButton BtnAlterar { get; private set; }
         public ToolStripButton BtnSalvar { get; private set; }
         public ToolStripButton BtnExcluir { get; private set; }
-        public ToolStripButton BtnCancelar { get; private set; }
         public ToolStripButton BtnPesquisar { get; private set; }
 
         /// <summary>The screen the toolbar works on.</summary>
