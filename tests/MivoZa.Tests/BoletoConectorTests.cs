@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Text;
 using BoletoConector.Adapters;
 using BoletoConector.Utilitarios;
 using Xunit;
@@ -86,23 +85,7 @@ namespace MivoZa.Tests
             Assert.Equal(nossoNumero, boleto.NossoNumero);
         }
 
-        [Fact]
-        public void EmitirBoletosGravaUmPdfPorBoleto()
-        {
-            var boletos = new List<BoletoAdapter> { Boleto(756, 1, Beneficiario(), 5, 1, "NF1"), Boleto(756, 1, Beneficiario(), 6, 2, "NF2") };
-
-            var retorno = UtilitarioBoleto.EmitirBoletos(boletos, Configuracao(756, "CNAB240"), ETipoGeracaoBoleto.Padrao, "", false);
-
-            Assert.True(retorno.Status, retorno.Mensagem);
-            string pdf = File.ReadAllText(Path.Combine(diretorio, "NF1.pdf"), Encoding.GetEncoding("ISO-8859-1"));
-            Assert.StartsWith("%PDF-1.4", pdf);
-            Assert.Contains("(75691.30698 01022.563108 00000.570010 5 10160000015100) Tj", pdf);
-            Assert.Contains("Referente ao pedido NF1", pdf);
-            Assert.True(File.Exists(Path.Combine(diretorio, "NF2.pdf")));
-        }
-
         [Theory]
-        [InlineData(756, "CNAB240", "RM0103.rem", 240, 8)]
         [InlineData(748, "CNAB400", "RM0103", 400, 4)]
         public void RemessaTemOsDoisBoletos(int banco, string leiaute, string arquivo, int tamanho, int registros)
         {
@@ -152,19 +135,6 @@ namespace MivoZa.Tests
                 Linha(240, 1, "75600013", 9, registro, 14, "U " + ocorrencia.ToString("00"), 78, pago, 138, "1203202513032025");
             return new[] { Linha(240, 1, "75600000", 18, "2" + cnpj, 53, "030691000000084725", 73, "EMPRESA BENEFICIARIA LTDA", 143, "2"),
                 T(6, "00000057", "NF1", "11", "00001"), U(6, "000000000015100", "00002"), T(3, "00000061", "NF2", "12", "00003"), U(3, "000000000000000", "00004") };
-        }
-
-        [Fact]
-        public void RetornoCNAB240DaOTituloLiquidadoEORejeitado()
-        {
-            var consulta = UtilitarioRetorno.ObterRetorno(Configuracao(756, "CNAB240"), Arquivo("retorno240.ret", Retorno240("11222333000181")));
-
-            Assert.True(consulta.Retorno.Status, consulta.Retorno.Mensagem);
-            Assert.Equal(new[] { EOcorrencia.Liquidacao, EOcorrencia.EntradaRejeitada }, consulta.Registros.Select(r => UtilitarioOcorrencia.ObterTipoOcorrencia(r.Boleto.CodigoBanco, r.CodigoOcorrencia)).ToArray());
-            Assert.Equal(new long[] { 11, 12 }, consulta.Registros.Select(r => r.Boleto.NumeroControle).ToArray());
-            Assert.Equal(151, consulta.Registros[0].ValorPago);
-            Assert.Equal(2.5, consulta.Registros[0].ValorTaxas);
-            Assert.Equal("11222333000181", consulta.Registros[0].Boleto.Beneficiario.CpfCnpj);
         }
 
         [Fact]

@@ -20,7 +20,7 @@ namespace MivoZa.CIH_WinForms.Consultas
         protected override List<KeyValuePair<long, string>> ObterRegistros(string texto)
         {
             FachadaConsultaCadastrosCobranca fachada = new FachadaConsultaCadastrosCobranca();
-            ConsultaCadastros consulta = new ConsultaCadastros { TipoCadastro = TipoCadastro, Campo = "descricao", Valor = texto };
+            ConsultaCadastros consulta = new ConsultaCadastros { Campo = "descricao", Valor = texto };
             switch (TipoCadastro)
             {
                 case ETipoCadastro.Banco:

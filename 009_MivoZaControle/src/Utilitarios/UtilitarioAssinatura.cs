@@ -9,13 +9,16 @@ namespace MivoZa.Controle.Utilitarios
     /// </summary>
     public static class UtilitarioAssinatura
     {
+        /// <summary>
+        /// Uma cópia dos certificados, feita com o repositório aberto (fechá-lo esvazia a sua coleção no Mono).
+        /// </summary>
         private static X509Certificate2Collection ObterCertificados()
         {
             X509Store repositorio = new X509Store(StoreName.My, StoreLocation.CurrentUser);
             repositorio.Open(OpenFlags.ReadOnly);
             try
             {
-                return repositorio.Certificates;
+                return new X509Certificate2Collection(repositorio.Certificates);
             }
             finally
             {

@@ -1,11 +1,9 @@
 using System;
-using System.Diagnostics;
 using System.Globalization;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Security.Cryptography.X509Certificates;
 using System.Threading;
+using Exemplos.Comum;
 using Microsoft.Win32;
 using SefazStandIn;
 
@@ -34,15 +32,11 @@ namespace ExemploNfec
             File.WriteAllText(Path.Combine(PathPrincipal, "logo.bmp"), string.Empty);
             File.WriteAllText(Path.Combine(PathPrincipal, "danfe.xtr"), "<datapacket>\r\n  <campo nome=\"xTexto\"/>\r\n</datapacket>\r\n");
 
-            Certificado = CertificadoDeTeste();
+            Certificado = MaquinaDeTeste.CertificadoDeTeste("NFEC");
+            string url;
+            sefaz = MaquinaDeTeste.IniciaSefaz(out url);
 
-            TcpListener livre = new TcpListener(IPAddress.Loopback, 0);
-            livre.Start();
-            int porta = ((IPEndPoint)livre.LocalEndpoint).Port;
-            livre.Stop();
-            sefaz = new ServidorSefaz(porta);
-
-            GravaRegistro("http://127.0.0.1:" + porta + "/");
+            GravaRegistro(url);
         }
 
         /// <summary>A file under PathPrincipal\nfe, named as the component names it.</summary>
@@ -55,47 +49,6 @@ namespace ExemploNfec
         {
             sefaz.Dispose();
             Registry.CurrentUser.DeleteSubKeyTree("nfe", false);
-        }
-
-        /// <summary>
-        /// The test certificate ("CN=NFEC TESTE") from the personal store; when there is none valid,
-        /// one is made with openssl and imported with its key by Mono's certmgr.
-        /// </summary>
-        static X509Certificate2 CertificadoDeTeste()
-        {
-            X509Store store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
-            store.Open(OpenFlags.ReadOnly);
-            X509Certificate2Collection achados = store.Certificates.Find(X509FindType.FindBySubjectDistinguishedName, "CN=NFEC TESTE", false);
-            store.Close();
-            foreach (X509Certificate2 c in achados)
-                if (c.HasPrivateKey && c.NotAfter > DateTime.Now.AddDays(60))
-                    return c;
-
-            string pasta = Path.Combine(Path.GetTempPath(), "nfec-cert-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(pasta);
-            try
-            {
-                Executa("openssl", "req -x509 -newkey rsa:2048 -nodes -days 365 -subj \"/CN=NFEC TESTE\" -keyout chave.pem -out cert.pem", pasta);
-                // PKCS#12 with SHA1 and 3DES: the form Mono reads.
-                Executa("openssl", "pkcs12 -export -inkey chave.pem -in cert.pem -out cert.pfx -passout pass:nfec -keypbe PBE-SHA1-3DES -certpbe PBE-SHA1-3DES -macalg sha1", pasta);
-                Executa("certmgr", "-add -c -p nfec My cert.pfx", pasta);
-                return new X509Certificate2(Path.Combine(pasta, "cert.pem"));
-            }
-            finally
-            {
-                Directory.Delete(pasta, true);
-            }
-        }
-
-        static void Executa(string programa, string argumentos, string pasta)
-        {
-            ProcessStartInfo psi = new ProcessStartInfo(programa, argumentos) { WorkingDirectory = pasta, UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
-            using (Process p = Process.Start(psi))
-            {
-                string saida = p.StandardOutput.ReadToEnd() + p.StandardError.ReadToEnd();
-                p.WaitForExit();
-                if (p.ExitCode != 0) throw new Exception(programa + " " + argumentos + "\r\n" + saida);
-            }
         }
 
         void GravaRegistro(string sefaz)

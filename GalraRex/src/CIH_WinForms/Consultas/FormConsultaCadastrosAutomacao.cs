@@ -79,10 +79,10 @@ namespace GalraRex.CIH_WinForms.Consultas
             switch (TipoCadastro)
             {
                 case ETipoCadastro.ConfiguracaoSMTP:
-                    var configuracoes = new MapeadorConfiguracaoSMTP().ObterRegistros(new ConsultaCadastros { TipoCadastro = TipoCadastro, Campo = "descricao", Valor = texto });
+                    var configuracoes = new MapeadorConfiguracaoSMTP().ObterRegistros(new ConsultaCadastros { Campo = "descricao", Valor = texto });
                     return configuracoes.Registros.Select(c => new KeyValuePair<long, string>(c.Codigo, c.Descricao)).ToList();
                 case ETipoCadastro.ClienteFornecedor:
-                    var clientes = new MapeadorCliente().ObterRegistros(new ConsultaCadastros { TipoCadastro = TipoCadastro, Campo = "razao_social", Valor = texto });
+                    var clientes = new MapeadorCliente().ObterRegistros(new ConsultaCadastros { Campo = "razao_social", Valor = texto });
                     return clientes.Registros.Select(c => new KeyValuePair<long, string>(c.Codigo, c.RazaoSocial)).ToList();
                 default:
                     return new List<KeyValuePair<long, string>>();

@@ -30,7 +30,6 @@ namespace GalraRex.DominioProblema.Consultas
             Valor = "";
         }
 
-        public ETipoCadastro TipoCadastro { get; set; }
         public string Campo { get; set; }
         public string Valor { get; set; }
     }
