@@ -5,7 +5,7 @@
 set -euo pipefail
 cd "$(dirname "$0")/.."
 
-pacotes="mono-devel mono-xsp4 libmono-system-web-mvc3.0-cil libmono-system-windows-forms4.0-cil xvfb xauth xdg-utils postgresql openssl"
+pacotes="mono-devel mono-xsp4 libmono-system-web-mvc3.0-cil libmono-system-windows-forms4.0-cil xvfb xauth xdg-utils libsqlite3-0 postgresql openssl"
 faltam=""
 for p in $pacotes; do dpkg -s "$p" >/dev/null 2>&1 || faltam="$faltam $p"; done
 if [ -n "$faltam" ]; then
