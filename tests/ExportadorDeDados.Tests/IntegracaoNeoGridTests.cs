@@ -63,11 +63,9 @@ namespace ExportadorDeDados.Tests
             Assert.False(controlador.VerificarCampos(relida).Status);
         }
 
-        [Fact]
-        public void ExportacaoDoMesEscreveOsCincoArquivos()
+        private static void InsiraMovimento()
         {
-            var sql = new Sql();
-            sql.Execute("DELETE FROM movimento_nota_fiscal_saida WHERE empresa = 71; DELETE FROM movimento_cabecalho_nota_fiscal_saida WHERE empresa = 71;" +
+            new Sql().Execute("DELETE FROM movimento_nota_fiscal_saida WHERE empresa = 71; DELETE FROM movimento_cabecalho_nota_fiscal_saida WHERE empresa = 71;" +
                         "DELETE FROM codigo_barras WHERE codigo IN ('NG-1','NG-2'); DELETE FROM estoque WHERE codigo_do_produto IN ('NG-1','NG-2'); DELETE FROM produto WHERE codigo IN ('NG-1','NG-2');" +
                         "DELETE FROM fornecedor WHERE codigo = 7101; DELETE FROM cliente WHERE codigo = 71001; DELETE FROM funcionario WHERE codigo IN (71001, 71002);" +
                         "DELETE FROM empresas WHERE codigo = 71;" +
@@ -85,7 +83,12 @@ namespace ExportadorDeDados.Tests
                         "VALUES (71, 1, '123', '1', '2026-03-10', 71001, 71001, 'CIF', 28);" +
                         "INSERT INTO movimento_nota_fiscal_saida (empresa, sequencia, codigo_do_produto, quantidade, valor_unitario, valor_total, valor_desconto, codificacao_fiscal) VALUES " +
                         "(71, 1, 'NG-1', 2, 3.5, 7, 1, '5102'), (71, 1, 'NG-2', 1, 2.25, 2.25, 0, '5910');");
+        }
 
+        [Fact]
+        public void ExportacaoDoMesEscreveOsCincoArquivos()
+        {
+            InsiraMovimento();
             var diretorio = Path.Combine(Path.GetTempPath(), "neogrid-" + Guid.NewGuid().ToString("N"));
             var controlador = new ControladorIntegracaoNeoGrid();
             Assert.True(controlador.GerarRelatorios(new DTOGeracaoArquivo
@@ -118,6 +121,22 @@ namespace ExportadorDeDados.Tests
 
             // The run moves the stored sequence forward for the next export.
             Assert.Equal(4, controlador.ObtenhaConfiguracoes().IntegracaoNeoGrid.Single().NumeroSequencialArquivo);
+        }
+
+        [Fact]
+        public void ItensDeVendaDaVersao504TemCodigoEQuantidadeMaisEstreitos()
+        {
+            InsiraMovimento();
+            var integracao = Integracao(Path.Combine(Path.GetTempPath(), "neogrid-" + Guid.NewGuid().ToString("N")));
+            integracao.RelatorioDeClientes = integracao.RelatorioDeVendedores = integracao.RelatorioDeProdutos = integracao.RelatorioDeEstoque = false;
+            integracao.VersaoRelatorioDeVendas = "v5.0.4";
+            new ControladorIntegracaoNeoGrid().GerarRelatorios(new DTOGeracaoArquivo
+            {
+                IntegracaoNeoGrid = integracao, DataInicial = new DateTime(2026, 3, 1), DataFinal = new DateTime(2026, 3, 31, 23, 59, 59)
+            });
+
+            var item = File.ReadAllLines(Directory.GetFiles(integracao.DiretorioArquivos).Single())[2].Split('|');
+            Assert.Equal(new[] { "NG-1".PadRight(20), "2.00000".PadRight(10), "3.50".PadRight(10) }, item.Skip(4).Take(3));
         }
     }
 }

@@ -51,6 +51,12 @@ namespace SabreComponentesInterop.Tests
             Assert.Equal("33", seletor.Codigo);
             Assert.Equal("Rio de Janeiro", seletor.Descricao);
 
+            // Focus leaving the box raises the control's own Validated, where the VB6 host reads the code.
+            string lido = null;
+            seletor.Validated += (s, e) => lido = seletor.Codigo;
+            typeof(Control).GetMethod("OnLostFocus", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Caixa(seletor), new object[] { EventArgs.Empty });
+            Assert.Equal("33", lido);
+
             seletor.Limpar();
             Assert.Equal("", seletor.Codigo);
         }

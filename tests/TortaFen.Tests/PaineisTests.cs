@@ -85,6 +85,28 @@ namespace TortaFen.Tests
         }
 
         [Fact]
+        public void AlterarSubstituiAEntradaDoMesmoCodigo()
+        {
+            var tela = new ConfiguradorBancoDados().painelCatalogoBancoDados;
+            var ctrl = (IControladorCatalogoBancoDeDados)tela.Controlador;
+            ctrl.Novo();
+            tela.Identificador = "1"; tela.Servidor = "127.0.0.1"; tela.Nome = "enterprise"; tela.Porta = "5432"; tela.Usuario = "postgres"; tela.Senha = "segredo";
+            tela.Banco = EnumeradorBaseDados.PostgreSql; tela.Provedor = EnumeradorProvedorBancoDados.Npgsql;
+            ctrl.Salvar();
+            tela.Servidor = "localhost";
+            ctrl.Alterar();
+            Assert.Equal(new[] { "localhost" }, CatalogoBancoDados.ObtenhaCatalogoBancoDados().Select(b => UtilitarioDeCriptografia.Decifrar(b.Servidor)));
+
+            var ecf = new CatalogoECFAutorizado();
+            var ctrlEcf = CriadorControladorCatalogoECFAutorizado.CrieCtrlECFAutorizado(ecf);
+            ecf.Codigo = "1"; ecf.Marca = "BEMATECH"; ecf.MarcaCC = ecf.ModeloCC = ecf.VersaoCC = "1";
+            ctrlEcf.Salvar();
+            ecf.Marca = "EPSON";
+            ctrlEcf.Alterar();
+            Assert.Equal(new[] { "EPSON" }, ecf.ECFsAutorizados.Cast<IECF>().Select(e => UtilitarioDeCriptografia.Decifrar(e.Marca)));
+        }
+
+        [Fact]
         public void CatalogoAtualizacaoGravaEReabre()
         {
             var tela = new CatalogoAtualizacao();

@@ -81,6 +81,7 @@ namespace ZennoVio.Tests
             Assert.Contains(centro.Codigo.ToString(), emUso.Mensagem);
             Assert.False(controlador.Salvar(new CentroTrabalho { Nome = "" }, ETipoCRUD.Inserir).Status);
             Assert.True(controlador.Excluir(lido).Status);
+            Assert.True(new ControladorCadEstacaoTrabalho().Excluir(estacao).Status);
         }
 
         [Fact]

@@ -18,7 +18,7 @@ namespace ZennoVio.Tests
         }
 
         [Fact]
-        public void ConsultaDeCadastrosAchaAMaquinaPeloNome()
+        public void ConsultasAchamAMaquinaPeloNomeEAOrdemDeProducaoPeloCodigo()
         {
             var nome = Ambiente.Nome("Fresadora");
             var maquina = new Maquina { Nome = nome };
@@ -31,6 +31,15 @@ namespace ZennoVio.Tests
             });
             Assert.Equal(maquina.Codigo.ToString(), achados.Single().Codigo);
             Assert.Equal(nome, achados.Single().Nome);
+
+            var acabado = Ambiente.Produto("I", 0);
+            var ordem = ProducaoTests.NovaOrdem(acabado, Ambiente.Produto("R", 10), 1);
+            var ordens = new CtrlConsultaMovimentos().Consultar(new FiltrosConsulta
+            {
+                eConsulta = EConsultaIndustria.OrdemProducao, Campo = "Código", Criterio = ECriterioConsulta.IgualA, Condicao = ordem.Codigo.ToString(),
+                TipoDeDado = ETipoDeDado.Numerico, FiltroAdicional = ""
+            });
+            Assert.Equal(acabado, ordens.Single().Adicional_2);
         }
     }
 }

@@ -60,8 +60,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
         }
 
         /// <summary>
-        /// Removes every control linked to the station. Status is false when no row matched, even
-        /// though nothing failed.
+        /// Removes every control linked to the station; succeeds also when there was none.
         /// </summary>
         public Retorno Excluir(long codigoEstacao)
         {
@@ -71,7 +70,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
             try
             {
                 int result = base.ObtenhaComando(str.ToString()).Execute();
-                return new Retorno(result > 0);
+                return new Retorno(true);
             }
             catch (Exception ex)
             {

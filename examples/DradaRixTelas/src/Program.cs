@@ -62,7 +62,7 @@ namespace DradaRixTelas.Exemplo
         private static Form JanelaPessoa(Action<string> avise)
         {
             var cadastro = new CadastroPessoa { Dock = DockStyle.Fill };
-            var janela = new Form { Name = "frmCadastroPessoa", Text = "Cadastro de Pessoas", ClientSize = new Size(612, 465) };
+            var janela = new Form { Name = "frmCadastroPessoa", Text = "Cadastro de Pessoas", ClientSize = cadastro.Size + new Size(0, 30) };
             var barra = new ToolStrip { Name = "tbrPessoa" };
             foreach (var operacao in new (string Nome, Action Acao)[] { ("Salvar", cadastro.Salvar), ("Alterar", cadastro.Alterar), ("Remover", cadastro.Remover), ("Limpar", cadastro.Limpar) })
                 barra.Items.Add(new ToolStripButton(operacao.Nome, null, (s, e) =>

@@ -55,7 +55,7 @@ namespace ExemploNFSe
         {
             Form janela = new Form { Text = "Certificado digital da NFS-e", ClientSize = new System.Drawing.Size(400, 360) };
             Button ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Dock = DockStyle.Bottom };
-            janela.Controls.Add(new ucSelecionaCertificado { Name = "seletor", Dock = DockStyle.Top });
+            janela.Controls.Add(new ucSelecionaCertificado { Name = "seletor", Dock = DockStyle.Fill });
             janela.Controls.Add(ok);
             janela.AcceptButton = ok;
             return janela;

@@ -57,7 +57,7 @@ namespace TortaFen.Exemplo
         {
             var painel = (Control)Activator.CreateInstance(tipo);
             painel.Dock = DockStyle.Fill;
-            var janela = new Form { Name = "frm" + tipo.Name, Text = titulo, ClientSize = new Size(800, 560) };
+            var janela = new Form { Name = "frm" + tipo.Name, Text = titulo, ClientSize = new Size(860, 640) };
             janela.Controls.Add(painel);
             return janela;
         }

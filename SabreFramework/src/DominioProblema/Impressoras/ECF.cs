@@ -24,5 +24,16 @@ namespace SabreFramework.DominioProblema.Impressoras
         {
             return MemberwiseClone();
         }
+
+        /// <summary>One entry per code: the entry the screen rebuilds stands for the listed one with its code.</summary>
+        public override bool Equals(object obj)
+        {
+            return obj is IECF outro && Codigo == outro.Codigo;
+        }
+
+        public override int GetHashCode()
+        {
+            return (Codigo ?? string.Empty).GetHashCode();
+        }
     }
 }

@@ -22,5 +22,16 @@ namespace SabreFramework.Persistencia.Entidades
         {
             return MemberwiseClone();
         }
+
+        /// <summary>One entry per identifier: the entry the screen rebuilds stands for the listed one with its identifier.</summary>
+        public override bool Equals(object obj)
+        {
+            return obj is IBancoDados outro && Identificador == outro.Identificador;
+        }
+
+        public override int GetHashCode()
+        {
+            return (Identificador ?? string.Empty).GetHashCode();
+        }
     }
 }

@@ -47,9 +47,8 @@ namespace ZennoVio.FachadaPersistencia.Fachadas
         }
 
         /// <summary>
-        /// Most query kinds go to MapeadorConsultaMovimento with the same filter;
-        /// ProducaoXEquipamento returns null, and any other value returns an empty list, so callers
-        /// must handle both.
+        /// Every query kind goes to MapeadorConsultaMovimento with the same filter;
+        /// ProducaoXEquipamento returns null, so callers must handle it.
         /// </summary>
         public List<RetornoConsulta> Consultar(FiltrosConsulta filtro)
         {
@@ -70,7 +69,7 @@ namespace ZennoVio.FachadaPersistencia.Fachadas
                 case EConsultaIndustria.ProducaoXApontamento:
                     return new MapeadorConsultaMovimento().Consultar(filtro);
                 default:
-                    return new List<RetornoConsulta>();
+                    return new MapeadorConsultaMovimento().Consultar(filtro);
             }
         }
 
