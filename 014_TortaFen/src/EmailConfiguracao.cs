@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using DevExpress.XtraEditors;
 using TortaFen.Criadores;
 using TortaFen.Interfaces;
 using SabreFramework.Apresentacao.Win;

@@ -4,7 +4,8 @@ namespace BRIREVAN.Adapter.Servicos
 {
     /// <summary>
     /// The SQL of each record of the SPED files, by key; the data services fill the {n} places with
-    /// String.Format (dates as 'yyyy-MM-dd', the company code as a number). Notes are the exit (S),
+    /// String.Format (dates as 'yyyy-MM-dd', the company code as a number), and bind the @ parameters
+    /// of the others (@empresa, @dataInicial, @dataFinal and the parent record's values). Notes are the exit (S),
     /// return (DV), entry (E) and cancelled (C) invoice tables; participants are 'C' + customer code and
     /// 'F' + supplier code.
     /// </summary>
@@ -84,21 +85,22 @@ namespace BRIREVAN.Adapter.Servicos
             Queries["bem_imobilizado"] = @"SELECT B.*, PC.conta_contabilidade FROM bem_imobilizado B LEFT JOIN plano_conta PC ON PC.conta_reduzida = B.conta_reduzida
                 WHERE B.data_entrada <= '{1}' AND (B.data_entrada + (B.numero_parcelas || ' months')::interval) > '{0}' AND (B.data_baixa IS NULL OR B.data_baixa >= '{0}')
                 ORDER BY B.pk_bem_imobilizado";
+            Queries["bensimobilizadosperiodo"] = Queries["bem_imobilizado"].Replace("'{0}'", "@dataInicial").Replace("'{1}'", "@dataFinal");
             Queries["utilizacao_bem"] = "SELECT B.fk_centro_custo, B.funcao AS descricao, B.vida_util FROM bem_imobilizado B WHERE B.pk_bem_imobilizado = {2} AND B.fk_centro_custo IS NOT NULL";
             Queries["contas_contabil_imobilizado"] = @"SELECT DISTINCT PC.data_contabilidade, PC.natureza_conta_contabilidade, PC.tipo_contabilidade, PC.nivel_contabilidade, PC.conta_contabilidade, PC.nome_contabilidade
                 FROM plano_conta PC INNER JOIN bem_imobilizado B ON B.conta_reduzida = PC.conta_reduzida
                 WHERE B.data_entrada <= '{1}' AND (B.data_entrada + (B.numero_parcelas || ' months')::interval) > '{0}' ORDER BY PC.conta_contabilidade";
             Queries["centrocusto"] = "SELECT data_alteracao, codigo, descricao FROM centro_custo WHERE codigo IN (SELECT fk_centro_custo FROM bem_imobilizado) AND data_alteracao <= '{0}' ORDER BY codigo";
-            Queries["apuracaociap"] = @"SELECT COALESCE(SUM(CASE WHEN B.data_entrada < '{1}' THEN (B.valor_icms + B.valor_icms_st + B.valor_icms_frete + B.valor_icms_difal)
-                  * GREATEST(B.numero_parcelas - ((EXTRACT(YEAR FROM DATE '{1}') - EXTRACT(YEAR FROM B.data_entrada)) * 12 + EXTRACT(MONTH FROM DATE '{1}') - EXTRACT(MONTH FROM B.data_entrada)), 0) / B.numero_parcelas END), 0) AS SaldoInicial,
+            Queries["apuracaociap"] = @"SELECT COALESCE(SUM(CASE WHEN B.data_entrada < @dataInicial THEN (B.valor_icms + B.valor_icms_st + B.valor_icms_frete + B.valor_icms_difal)
+                  * GREATEST(B.numero_parcelas - ((EXTRACT(YEAR FROM @dataInicial) - EXTRACT(YEAR FROM B.data_entrada)) * 12 + EXTRACT(MONTH FROM @dataInicial) - EXTRACT(MONTH FROM B.data_entrada)), 0) / B.numero_parcelas END), 0) AS SaldoInicial,
                 COALESCE(SUM((B.valor_icms + B.valor_icms_st + B.valor_icms_frete + B.valor_icms_difal) / B.numero_parcelas), 0) AS SomaParcelas,
-                (SELECT COALESCE(SUM(I.valor_total), 0) FROM movimento_nota_fiscal_saida I WHERE I.empresa = {0} AND I.data_de_emissao BETWEEN '{1}' AND '{2}' AND (RIGHT(I.codigo_situacao_tributaria, 2) IN ('00','10','20','70') OR I.codificacao_fiscal LIKE '7%')) AS SaidasTributadas,
-                (SELECT COALESCE(SUM(I.valor_total), 0) FROM movimento_nota_fiscal_saida I WHERE I.empresa = {0} AND I.data_de_emissao BETWEEN '{1}' AND '{2}') AS SaidasTotal
-                FROM bem_imobilizado B WHERE B.empresa = {0} AND B.data_entrada <= '{2}' AND (B.data_entrada + (B.numero_parcelas || ' months')::interval) > '{1}'";
+                (SELECT COALESCE(SUM(I.valor_total), 0) FROM movimento_nota_fiscal_saida I WHERE I.empresa = @empresa AND I.data_de_emissao BETWEEN @dataInicial AND @dataFinal AND (RIGHT(I.codigo_situacao_tributaria, 2) IN ('00','10','20','70') OR I.codificacao_fiscal LIKE '7%')) AS SaidasTributadas,
+                (SELECT COALESCE(SUM(I.valor_total), 0) FROM movimento_nota_fiscal_saida I WHERE I.empresa = @empresa AND I.data_de_emissao BETWEEN @dataInicial AND @dataFinal) AS SaidasTotal
+                FROM bem_imobilizado B WHERE B.empresa = @empresa AND B.data_entrada <= @dataFinal AND (B.data_entrada + (B.numero_parcelas || ' months')::interval) > @dataInicial";
             Queries["documentobemimobilizado"] = @"SELECT CASE WHEN B.emissao_propria = 1 THEN '0' ELSE '1' END AS IndEmitente, 'F' || B.codigo_fornecedor AS CodigoParticipante,
                 LPAD(B.modelo_nf, 2, '0') AS modelo, B.serie_nf AS serie, B.numero_nf AS NumeroDocFiscal, B.chave_nfe AS ChaveNFE, B.data_entrada AS DataEmissao, B.pk_bem_imobilizado,
                 B.pk_codigo AS CodigoItem, B.quantidade, B.unidade, B.valor_icms, B.valor_icms_st, B.valor_icms_frete, B.valor_icms_difal
-                FROM bem_imobilizado B WHERE B.pk_bem_imobilizado = {0}";
+                FROM bem_imobilizado B WHERE B.pk_bem_imobilizado = @bem";
 
             // 0400 / 0450 / 0460: natures (the ICMS taxation code of the items), complements and observations.
             string naturezas = "";
@@ -110,8 +112,8 @@ namespace BRIREVAN.Adapter.Servicos
                 complementos += (complementos == "" ? "" : " UNION ALL ") + "SELECT '" + n[0] + "' AS Operacao, N.sequencia, N.observacoes FROM " + n[1] + " N WHERE N.empresa = {0} AND " + n[4] + " BETWEEN '{1}' AND '{2}' AND COALESCE(N.observacoes, '') <> '' AND LPAD(N.modelo_nf, 2, '0') IN " + ModelosC100;
             Queries["informacaocomplementar_no"] = complementos + " ORDER BY 1, 2";
             Queries["informacaocomplementar_nf"] = "SELECT sequencia FROM {0} WHERE empresa = {1} AND sequencia = {2} AND COALESCE(observacoes, '') <> ''";
-            Queries["dadosComplementaresrNumeroNota"] = @"SELECT 'S' AS operacao, sequencia, observacoes AS txt_comp FROM movimento_cabecalho_nota_fiscal_saida WHERE empresa = {0} AND data_de_emissao = '{1}' AND numero_nf = {3} AND COALESCE(observacoes, '') <> ''
-                UNION ALL SELECT 'E', sequencia, observacoes FROM movimento_cabecalho_nota_fiscal_entrada WHERE empresa = {0} AND data_de_emissao = '{1}' AND numero_nf = {3} AND COALESCE(observacoes, '') <> ''";
+            Queries["dadosComplementaresrNumeroNota"] = @"SELECT 'S' AS operacao, sequencia, observacoes AS txt_comp FROM movimento_cabecalho_nota_fiscal_saida WHERE empresa = {0} AND CAST(data_de_emissao AS date) = '{1}' AND CAST(numero_nf AS bigint) = {3} AND COALESCE(observacoes, '') <> ''
+                UNION ALL SELECT 'E', sequencia, observacoes FROM movimento_cabecalho_nota_fiscal_entrada WHERE empresa = {0} AND CAST(data_de_emissao AS date) = '{1}' AND CAST(numero_nf AS bigint) = {3} AND COALESCE(observacoes, '') <> ''";
             string observacoes = "";
             foreach (var n in notas)
                 observacoes += (observacoes == "" ? "" : " UNION ALL ") + "SELECT N.codigo_obs_lancamento FROM " + n[1] + " N WHERE " + n[4] + " BETWEEN '{0}' AND '{1}'";
@@ -143,7 +145,7 @@ namespace BRIREVAN.Adapter.Servicos
             Queries["operacoesimportacao"] = @"SELECT numero_di AS NroDocumento, valor_pis_importacao AS VlrPIS, valor_cofins_importacao AS VlrCOFINS
                 FROM movimento_cabecalho_nota_fiscal_entrada WHERE empresa = {0} AND sequencia = {1} AND COALESCE(numero_di, '') <> ''";
             // C140 / C141: the bills of the note (titles to receive or to pay with the note's number).
-            foreach (var conta in new[] { new[] { "saida", "contas_receber", "0", "CR.numero_do_documento = N.numero_nf AND CR.codigo = N.codigo_do_cliente" },
+            foreach (var conta in new[] { new[] { "saida", "contas_receber", "0", "CR.numero_do_documento = CAST(N.numero_nf AS bigint) AND CR.codigo = N.codigo_do_cliente" },
                                           new[] { "entrada", "contas_apagar", "1", "CR.numero_do_documento = CAST(N.numero_nf AS varchar) AND CR.codigo = N.codigo_fornecedor" } })
             {
                 string titulos = " FROM " + conta[1] + " CR INNER JOIN movimento_cabecalho_nota_fiscal_" + conta[0] + " N ON N.empresa = CR.empresa AND " + conta[3] + " WHERE N.empresa = {0} AND N.sequencia = {1}";
@@ -176,15 +178,15 @@ namespace BRIREVAN.Adapter.Servicos
 
             // C300-C390: consumer invoices (model 02) among the exits.
             const string consumidor = "FROM movimento_cabecalho_nota_fiscal_saida N INNER JOIN movimento_nota_fiscal_saida I ON I.empresa = N.empresa AND I.sequencia = N.sequencia WHERE N.empresa = {0} AND LPAD(N.modelo_nf, 2, '0') = '02' ";
-            Queries["resumodiarionfconsumidor"] = @"SELECT '02' AS modelo, N.serie, MIN(N.numero_nf) AS NumDocInicial, MAX(N.numero_nf) AS NumDocFinal, N.data_de_emissao AS DataEmissao,
+            Queries["resumodiarionfconsumidor"] = @"SELECT '02' AS modelo, N.serie, MIN(CAST(N.numero_nf AS bigint)) AS NumDocInicial, MAX(CAST(N.numero_nf AS bigint)) AS NumDocFinal, CAST(N.data_de_emissao AS date) AS DataEmissao,
                 SUM(N.total_da_nota) AS ValorTotal, SUM(N.valor_pis) AS ValorTotalPIS, SUM(N.valor_cofins) AS ValorTotalCOFINS, '' AS ContaContabil
                 FROM movimento_cabecalho_nota_fiscal_saida N WHERE N.empresa = {0} AND LPAD(N.modelo_nf, 2, '0') = '02' AND N.data_de_emissao BETWEEN '{1}' AND '{2}'
-                GROUP BY N.serie, N.data_de_emissao ORDER BY N.data_de_emissao";
-            Queries["cancelamentonfconsumidor"] = "SELECT numero_nf AS NumDocCancelado FROM movimento_cabecalho_nota_fiscal_cancelada WHERE empresa = {0} AND LPAD(modelo_nf, 2, '0') = '02' AND data_de_emissao = '{1}'";
+                GROUP BY N.serie, CAST(N.data_de_emissao AS date) ORDER BY 5";
+            Queries["cancelamentonfconsumidor"] = "SELECT numero_nf AS NumDocCancelado FROM movimento_cabecalho_nota_fiscal_cancelada WHERE empresa = {0} AND LPAD(modelo_nf, 2, '0') = '02' AND CAST(data_de_emissao AS date) = '{1}'";
             Queries["reganaliticodiarionfconsumidor"] = @"SELECT I.codigo_situacao_tributaria AS CST, I.codificacao_fiscal AS CFOP, I.porcentagem_do_icms AS AliqICMS, SUM(I.valor_total - I.valor_desconto) AS ValorOperacao,
-                SUM(I.base_calculo_icms) AS VlrBcICMS, SUM(I.valor_icms) AS VlrICMS, 0 AS VlrRedBC " + consumidor + "AND N.data_de_emissao = '{1}' GROUP BY 1, 2, 3";
+                SUM(I.base_calculo_icms) AS VlrBcICMS, SUM(I.valor_icms) AS VlrICMS, 0 AS VlrRedBC " + consumidor + "AND CAST(N.data_de_emissao AS date) = '{1}' GROUP BY 1, 2, 3";
             Queries["itensresumonfconsumidor"] = @"SELECT I.codigo_do_produto AS CodigoItem, SUM(I.quantidade) AS QtdeAcumulada, I.unidade, SUM(I.valor_total) AS ValorTotal, SUM(I.valor_desconto) AS VlrDesconto,
-                SUM(I.base_calculo_icms) AS VlrBcICMS, SUM(I.valor_icms) AS VlrICMS, SUM(I.valor_pis) AS VlrPIS, SUM(I.valor_cofins) AS VlrCofins " + consumidor + "AND N.data_de_emissao = '{1}' GROUP BY 1, 3";
+                SUM(I.base_calculo_icms) AS VlrBcICMS, SUM(I.valor_icms) AS VlrICMS, SUM(I.valor_pis) AS VlrPIS, SUM(I.valor_cofins) AS VlrCofins " + consumidor + "AND CAST(N.data_de_emissao AS date) = '{1}' GROUP BY 1, 3";
             Queries["notafiscalconsumidor"] = @"SELECT N.serie AS Serie, N.numero_nf AS NumeroDoc, N.data_de_emissao AS DataEmissao, N.cgc AS CNPJouCPF, N.total_produtos AS VlrMercadoria,
                 N.total_da_nota AS VlrDocumento, N.valor_desconto AS VlrDesconto, N.valor_pis AS ValorPIS, N.valor_cofins AS ValorCOFINS, N.sequencia
                 FROM movimento_cabecalho_nota_fiscal_saida N WHERE N.empresa = {0} AND LPAD(N.modelo_nf, 2, '0') = '02' AND N.data_de_emissao BETWEEN '{1}' AND '{2}' ORDER BY N.numero_nf";
@@ -202,15 +204,15 @@ namespace BRIREVAN.Adapter.Servicos
                 FROM reducao_z_totalizador WHERE empresa = {0} AND data = '{1}' AND caixa = {2} ORDER BY codigo_totalizador";
             const string cupons = "FROM movimento_cabecalho_nota_fiscal_saida N INNER JOIN movimento_nota_fiscal_saida I ON I.empresa = N.empresa AND I.sequencia = N.sequencia WHERE N.empresa = {0} AND N.numero_do_cupom > 0 ";
             Queries["resumoitensecf"] = @"SELECT I.codigo_do_produto AS CodItem, SUM(I.quantidade) AS Qtde, I.unidade, SUM(I.valor_total) AS VlrItem, SUM(I.valor_pis) AS VlrPIS, SUM(I.valor_cofins) AS VlrCOFINS "
-                + cupons + "AND N.data_de_emissao = '{1}' AND N.caixa = {2} GROUP BY 1, 3";
+                + cupons + "AND CAST(N.data_de_emissao AS date) = '{1}' AND N.caixa = {2} GROUP BY 1, 3";
             Queries["docemitidoecf"] = @"SELECT '2D' AS CodModelo, COALESCE(N.codigo_situacao_sped, '00') AS CodSituacao, N.numero_do_cupom AS NumCOO, N.data_de_emissao AS DataEmissao,
                 N.total_da_nota AS VlrDocumento, N.valor_pis AS VlrPIS, N.valor_cofins AS VlrCOFINS, COALESCE(N.cgc, '') AS CPFouCNPJ, COALESCE(N.nome_do_cliente, '') AS NomeAdquirinte, N.sequencia
-                FROM movimento_cabecalho_nota_fiscal_saida N WHERE N.empresa = {0} AND N.numero_do_cupom > 0 AND N.data_de_emissao = '{1}' AND N.caixa = {2} ORDER BY N.numero_do_cupom";
+                FROM movimento_cabecalho_nota_fiscal_saida N WHERE N.empresa = {0} AND N.numero_do_cupom > 0 AND CAST(N.data_de_emissao AS date) = '{1}' AND N.caixa = {2} ORDER BY N.numero_do_cupom";
             Queries["itensdoecftodospordatacaixa"] = @"SELECT I.sequencia AS Sequencia, I.codigo_do_produto AS CodItem, I.quantidade AS QtdeItem, 0 AS QtdeCancelada, I.unidade, I.valor_total AS VlrItem,
                 I.codigo_situacao_tributaria AS CstICMS, I.codificacao_fiscal AS CFOP, I.porcentagem_do_icms AS AliqICMS, I.valor_pis AS VlrPIS, I.valor_cofins AS VlrCOFINS "
                 + cupons + "AND N.data_de_emissao BETWEEN '{2}' AND '{3}' AND N.caixa = {4} ORDER BY I.sequencia, I.item";
             Queries["reganaliticoecf"] = @"SELECT I.codigo_situacao_tributaria AS CstICMS, I.codificacao_fiscal AS CFOP, I.porcentagem_do_icms AS AliqICMS, SUM(I.valor_total) AS VlrOperacao,
-                SUM(I.base_calculo_icms) AS VlrBcICMS, SUM(I.valor_icms) AS VlrICMS " + cupons + "AND N.data_de_emissao = '{1}' AND N.caixa = {2} GROUP BY 1, 2, 3";
+                SUM(I.base_calculo_icms) AS VlrBcICMS, SUM(I.valor_icms) AS VlrICMS " + cupons + "AND CAST(N.data_de_emissao AS date) = '{1}' AND N.caixa = {2} GROUP BY 1, 2, 3";
             foreach (var chave in new[] { "equipamentoecf", "reducaoz", "totalizadorpiscofins", "totalizadoresparciasecf", "resumoitensecf", "docemitidoecf", "itensdoecftodospordatacaixa" })
                 Queries[chave + "v11"] = Queries[chave];
 
@@ -243,7 +245,7 @@ namespace BRIREVAN.Adapter.Servicos
                 0 AS VL_MAT_TERC, 0 AS VL_SUB, 0 AS VL_ISNT_ISS, N.percentual_iss, N.base_calculo_iss AS bc_iss, 0 AS VL_BC_ISS_RT, 0 AS VL_ISS_RT, N.valor_do_iss AS valor_iss "
                 + iss + "AND N.data_de_emissao BETWEEN '{1}' AND '{2}' ORDER BY N.numero_nf";
             Queries["registrob025"] = @"SELECT SUM(N.total_da_nota) AS VlrTotalNota, SUM(N.base_calculo_iss) AS bc_iss, N.percentual_iss, SUM(N.valor_do_iss) AS valor_iss, 0 AS VL_ISNT_ISS_P, N.codigo_servico AS COD_SERV "
-                + iss + "AND N.numero_nf = {1} GROUP BY N.percentual_iss, N.codigo_servico";
+                + iss + "AND CAST(N.numero_nf AS bigint) = {1} GROUP BY N.percentual_iss, N.codigo_servico";
             Queries["registrob420"] = @"SELECT SUM(N.total_da_nota) AS VL_CONT, SUM(N.base_calculo_iss) AS VL_BC_ISS, N.percentual_iss AS ALIQ_ISS, 0 AS VL_ISNT_ISS, SUM(N.valor_do_iss) AS VL_ISS, N.codigo_servico AS COD_SERV "
                 + iss + "AND N.data_de_emissao BETWEEN '{1}' AND '{2}' GROUP BY N.percentual_iss, N.codigo_servico";
             Queries["registrob440"] = "SELECT '1' AS Operacao, 'C' || N.codigo_do_cliente AS CodigoParticipante, SUM(N.total_da_nota) AS VL_CONT " + iss + "AND N.data_de_emissao BETWEEN '{1}' AND '{2}' AND N.iss_retido = 1 GROUP BY N.codigo_do_cliente";
@@ -256,17 +258,18 @@ namespace BRIREVAN.Adapter.Servicos
             Queries["UFSubstituicao"] = "SELECT DISTINCT CL.uf AS uf " + porUF + "AND I.valor_icms_st > 0 ORDER BY 1";
             Queries["ApuracaoSubstituicao"] = @"SELECT CASE WHEN COUNT(*) > 0 THEN '1' ELSE '0' END AS IndicadorMovimento, 0 AS ValorSubstDevolvido, 0 AS ValorRessarcimento, 0 AS ValorCredSubstituicao,
                 COALESCE(SUM(I.valor_icms_st), 0) AS ValorRetencao " + porUF + "AND I.valor_icms_st > 0 AND CL.uf = '{3}'";
-            Queries["UFDifal"] = "SELECT DISTINCT CL.uf AS uf " + porUF + "AND (I.icms_valor_destino > 0 OR I.icms_valor_origem > 0 OR I.icms_valor_fcp > 0) ORDER BY 1";
-            Queries["ApuracaoDifal"] = "SELECT COALESCE(SUM(I.icms_valor_destino), 0) AS ValorDifalDestino, COALESCE(SUM(I.icms_valor_fcp), 0) AS ValorFcp " + porUF + "AND CL.uf = '{3}'";
+            string porUFParametros = porUF.Replace("{0}", "@empresa").Replace("'{1}'", "@dataInicial").Replace("'{2}'", "@dataFinal");
+            Queries["UFDifal"] = "SELECT DISTINCT CL.uf AS uf " + porUFParametros + "AND (I.icms_valor_destino > 0 OR I.icms_valor_origem > 0 OR I.icms_valor_fcp > 0) ORDER BY 1";
+            Queries["ApuracaoDifal"] = "SELECT COALESCE(SUM(I.icms_valor_destino), 0) AS ValorDifalDestino, COALESCE(SUM(I.icms_valor_fcp), 0) AS ValorFcp " + porUFParametros + "AND CL.uf = @uf";
             Queries["chequeMoradia"] = "SELECT valor_cheque, numero_cheque, transferencia_credito, numero_nf, num_nfe FROM tb_cheque_moradia WHERE data BETWEEN '{0}' AND '{1}' AND empresa = {2}";
 
             // Block H: the closed inventory of a year and its items.
             Queries["inventario"] = @"SELECT INV.pk_inventario, INV.data_inventario, COALESCE(SUM(II.quantidade * II.valor_unitario), 0) AS ValorTotal
                 FROM tb_inventario INV LEFT JOIN tb_item_inventario II ON II.fk_inventario = INV.pk_inventario
-                WHERE INV.fk_empresa = {0} AND INV.situacao = '2' AND EXTRACT(YEAR FROM INV.data_inventario) = {1}
+                WHERE INV.fk_empresa = @empresa AND INV.situacao = '2' AND EXTRACT(YEAR FROM INV.data_inventario) = @ano
                 GROUP BY INV.pk_inventario, INV.data_inventario ORDER BY INV.data_inventario DESC LIMIT 1";
             Queries["itensinventario"] = @"SELECT II.fk_produto AS codigo, P.unidade, II.quantidade, II.valor_unitario, II.quantidade * II.valor_unitario AS valor_total, II.conta_contabil
-                FROM tb_item_inventario II INNER JOIN produto P ON P.codigo = II.fk_produto WHERE II.fk_inventario = {0} ORDER BY II.fk_produto";
+                FROM tb_item_inventario II INNER JOIN produto P ON P.codigo = II.fk_produto WHERE II.fk_inventario = @inventario ORDER BY II.fk_produto";
 
             // Block K: production orders of the industry and the raw material they used.
             Queries["ProducaoIndustria"] = @"SELECT numero_pedido, MIN(data_pedido) AS data_pedido, MAX(data_fechamento) AS data_fechamento, codigo_produto, SUM(quantidade) AS quantidade

@@ -45,8 +45,7 @@ namespace BRIREVAN.Adapter.Servicos
         /// </summary>
         public IList<ArrayList> ObtenhaRegistroE300(IDocumento documento, IBloco bloco, IRegistro registro, IDadosInformacaoDigital dadoPai)
         {
-            strSQL = String.Format(QueriesObtencaoDadosSPEDFiscal.Queries["UFDifal"], _empresa, _dataInicial, _dataFinal);
-            ICursor cursor = ObtenhaComando(strSQL).ObtenhaCursor(500);
+            ICursor cursor = ObtenhaComandoDoPeriodo("UFDifal").ObtenhaCursor(500);
 
             var retorno = new List<ArrayList>();
             while (cursor.Proximo())
@@ -67,8 +66,7 @@ namespace BRIREVAN.Adapter.Servicos
         public IList<ArrayList> ObtenhaRegistroE310(IDocumento documento, IBloco bloco, IRegistro registro, IDadosInformacaoDigital dadoPai)
         {
             string uf = dadoPai.Valor.ObtenhaValor(2);
-            strSQL = String.Format(QueriesObtencaoDadosSPEDFiscal.Queries["ApuracaoDifal"], _empresa, _dataInicial, _dataFinal, uf);
-            ICursor cursor = ObtenhaComando(strSQL).ObtenhaCursor(500);
+            ICursor cursor = ObtenhaComandoDoPeriodo("ApuracaoDifal").AdicioneParametro("uf", uf).ObtenhaCursor(500);
 
             double debitoDifal = 0, debitoFcp = 0;
             if (cursor.Proximo())
@@ -193,8 +191,7 @@ namespace BRIREVAN.Adapter.Servicos
         /// </summary>
         public IList<ArrayList> ObtenhaRegistroG001(IDocumento documento, IBloco bloco, IRegistro registro, IDadosInformacaoDigital dadoPai)
         {
-            strSQL = String.Format(QueriesObtencaoDadosSPEDFiscal.Queries["bem_imobilizado"], _dataInicial, _dataFinal);
-            ICursor cursor = ObtenhaComando(strSQL).ObtenhaCursor(500);
+            ICursor cursor = ObtenhaComandoDoPeriodo("bensimobilizadosperiodo").ObtenhaCursor(500);
             List<ArrayList> referenciaMetodo = new List<ArrayList>
             {
                 new ArrayList { "G001", cursor.ExisteProximo() ? "0" : "1" }
@@ -214,8 +211,7 @@ namespace BRIREVAN.Adapter.Servicos
                 return referenciaMetodo;
 
             sequencia_g140 = 1;
-            strSQL = String.Format(QueriesObtencaoDadosSPEDFiscal.Queries["apuracaociap"], _empresa, _dataInicial, _dataFinal);
-            ICursor cursor = ObtenhaComando(strSQL).ObtenhaCursor(500);
+            ICursor cursor = ObtenhaComandoDoPeriodo("apuracaociap").ObtenhaCursor(500);
             if (cursor.Proximo())
             {
                 double somaParcelas = cursor.ObtenhaDouble("SomaParcelas");
@@ -237,8 +233,7 @@ namespace BRIREVAN.Adapter.Servicos
         /// </summary>
         public IList<ArrayList> ObtenhaRegistroG125(IDocumento documento, IBloco bloco, IRegistro registro, IDadosInformacaoDigital dadoPai)
         {
-            strSQL = String.Format(QueriesObtencaoDadosSPEDFiscal.Queries["bem_imobilizado"], _dataInicial, _dataFinal);
-            ICursor cursor = ObtenhaComando(strSQL).ObtenhaCursor(500);
+            ICursor cursor = ObtenhaComandoDoPeriodo("bensimobilizadosperiodo").ObtenhaCursor(500);
             List<ArrayList> referenciaMetodo = new List<ArrayList>();
             while (cursor.Proximo())
             {
@@ -283,8 +278,8 @@ namespace BRIREVAN.Adapter.Servicos
             if (dadoPai.Valor.ObtenhaValor(4) != "IM")
                 return referenciaMetodo;
 
-            strSQL = String.Format(QueriesObtencaoDadosSPEDFiscal.Queries["documentobemimobilizado"], dadoPai.Valor.ObtenhaValor(11));
-            ICursor cursor = ObtenhaComando(strSQL).ObtenhaCursor(500);
+            ICursor cursor = ObtenhaComando(QueriesObtencaoDadosSPEDFiscal.Queries["documentobemimobilizado"])
+                .AdicioneParametro("bem", Convert.ToInt64(dadoPai.Valor.ObtenhaValor(11))).ObtenhaCursor(500);
             while (cursor.Proximo())
             {
                 referenciaMetodo.Add(new ArrayList
@@ -310,8 +305,8 @@ namespace BRIREVAN.Adapter.Servicos
         /// </summary>
         public IList<ArrayList> ObtenhaRegistroG140(IDocumento documento, IBloco bloco, IRegistro registro, IDadosInformacaoDigital dadoPai)
         {
-            strSQL = String.Format(QueriesObtencaoDadosSPEDFiscal.Queries["documentobemimobilizado"], dadoPai.Valor.ObtenhaValor(10));
-            ICursor cursor = ObtenhaComando(strSQL).ObtenhaCursor(500);
+            ICursor cursor = ObtenhaComando(QueriesObtencaoDadosSPEDFiscal.Queries["documentobemimobilizado"])
+                .AdicioneParametro("bem", Convert.ToInt64(dadoPai.Valor.ObtenhaValor(10))).ObtenhaCursor(500);
             List<ArrayList> referenciaMetodo = new List<ArrayList>();
             while (cursor.Proximo())
             {
@@ -356,7 +351,7 @@ namespace BRIREVAN.Adapter.Servicos
             bool comInventario = false;
             if (_intInventario == 1)
             {
-                ICursor cursor = ObtenhaComando(ObtenhaSqlInventario()).ObtenhaCursor(500);
+                ICursor cursor = ObtenhaComandoInventario().ObtenhaCursor(500);
                 comInventario = cursor.ExisteProximo();
                 cursor.Dispose();
             }
@@ -378,7 +373,7 @@ namespace BRIREVAN.Adapter.Servicos
             if (dadoPai.Valor.ObtenhaValor(2) != "0")
                 return referenciaMetodo;
 
-            ICursor cursor = ObtenhaComando(ObtenhaSqlInventario()).ObtenhaCursor(500);
+            ICursor cursor = ObtenhaComandoInventario().ObtenhaCursor(500);
             while (cursor.Proximo())
             {
                 referenciaMetodo.Add(new ArrayList
@@ -399,8 +394,8 @@ namespace BRIREVAN.Adapter.Servicos
         /// </summary>
         public IList<ArrayList> ObtenhaRegistroH010(IDocumento documento, IBloco bloco, IRegistro registro, IDadosInformacaoDigital dadoPai)
         {
-            strSQL = String.Format(QueriesObtencaoDadosSPEDFiscal.Queries["itensinventario"], dadoPai.Valor.ObtenhaValor(5));
-            ICursor cursor = ObtenhaComando(strSQL).ObtenhaCursor(500);
+            ICursor cursor = ObtenhaComando(QueriesObtencaoDadosSPEDFiscal.Queries["itensinventario"])
+                .AdicioneParametro("inventario", Convert.ToInt64(dadoPai.Valor.ObtenhaValor(5))).ObtenhaCursor(500);
             List<ArrayList> referenciaMetodo = new List<ArrayList>();
             while (cursor.Proximo())
             {
@@ -427,10 +422,20 @@ namespace BRIREVAN.Adapter.Servicos
         /// O inventário encerrado do ano de referência: o do período, menos um, salvo em dezembro (a mesma regra
         /// dos registros 0190 e 0200).
         /// </summary>
-        private string ObtenhaSqlInventario()
+        private IComando ObtenhaComandoInventario()
         {
             _wdataanoinventario = (Convert.ToInt32(_dataFinal.Substring(0, 4)) + ((!_dataInicial.Substring(5, 2).Equals("12")) ? (-1) : 0)).ToString();
-            return String.Format(QueriesObtencaoDadosSPEDFiscal.Queries["inventario"], _empresa, _wdataanoinventario);
+            return ObtenhaComando(QueriesObtencaoDadosSPEDFiscal.Queries["inventario"])
+                .AdicioneParametro("empresa", Convert.ToInt64(_empresa)).AdicioneParametro("ano", Convert.ToInt32(_wdataanoinventario));
+        }
+
+        /// <summary>
+        /// O comando da consulta com a empresa e o período da geração como parâmetros (@empresa, @dataInicial, @dataFinal).
+        /// </summary>
+        private IComando ObtenhaComandoDoPeriodo(string chave)
+        {
+            return ObtenhaComando(QueriesObtencaoDadosSPEDFiscal.Queries[chave]).AdicioneParametro("empresa", Convert.ToInt64(_empresa))
+                .AdicioneParametro("dataInicial", DateTime.Parse(_dataInicial)).AdicioneParametro("dataFinal", DateTime.Parse(_dataFinal));
         }
         #endregion
     }

@@ -95,7 +95,7 @@ namespace GalraRex.FachadaPersistencia.Mapeadores
         /// <summary>UPDATE Tabela SET campos WHERE CampoIdentificador = codigo; fails when no row matched.</summary>
         protected Retorno EditarRegistro(string campos, long codigo, bool iniciarTransacao = false, bool aceitarTransacao = false)
         {
-            var retorno = Executar("UPDATE " + Tabela + " SET " + campos + " WHERE " + CampoIdentificador + " = " + codigo, false, iniciarTransacao, aceitarTransacao);
+            var retorno = Executar("UPDATE " + Tabela + " SET " + campos + " WHERE " + CampoIdentificador + " = @codigo_registro", false, iniciarTransacao, aceitarTransacao, codigo);
             if (retorno.Status)
                 retorno.CodigoRegistro = codigo;
             return retorno;
@@ -159,7 +159,7 @@ namespace GalraRex.FachadaPersistencia.Mapeadores
         /// <summary>DELETE FROM Tabela WHERE CampoIdentificador = codigo; fails when no row matched.</summary>
         protected Retorno DestruirRegistro(long codigo)
         {
-            return Executar("DELETE FROM " + Tabela + " WHERE " + CampoIdentificador + " = " + codigo, false, false, false);
+            return Executar("DELETE FROM " + Tabela + " WHERE " + CampoIdentificador + " = @codigo_registro", false, false, false, codigo);
         }
 
         /// <summary>A command whose values go as parameters, given as pairs of name and value.</summary>
@@ -213,7 +213,8 @@ namespace GalraRex.FachadaPersistencia.Mapeadores
             RejeiteTransacao();
         }
 
-        private Retorno Executar(string sql, bool lerCodigo, bool iniciarTransacao, bool aceitarTransacao)
+        /// <summary>Runs the command; a codigoRegistro goes as its @codigo_registro parameter.</summary>
+        private Retorno Executar(string sql, bool lerCodigo, bool iniciarTransacao, bool aceitarTransacao, long? codigoRegistro = null)
         {
             if (iniciarTransacao)
                 InicieTransacao();
@@ -222,6 +223,8 @@ namespace GalraRex.FachadaPersistencia.Mapeadores
             {
                 using (var comando = ObtenhaComando(sql))
                 {
+                    if (codigoRegistro.HasValue)
+                        comando.AdicioneParametro("codigo_registro", codigoRegistro.Value);
                     if (lerCodigo)
                     {
                         var codigo = comando.ObtenhaValorUnico();

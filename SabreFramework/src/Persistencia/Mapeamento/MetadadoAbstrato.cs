@@ -61,26 +61,22 @@ namespace SabreFramework.Persistencia.Mapeamento
         {
             Nome = nome;
             Tabela = tabela;
-            AceitaNulo = aceitaNulo;
         }
 
         public string Nome { get; private set; }
         public string Tabela { get; private set; }
-        public bool AceitaNulo { get; private set; }
     }
 
-    /// <summary>A reference to another table: its column, its metadata and the property it holds.</summary>
+    /// <summary>A reference to another table: its column and its metadata.</summary>
     public class Constraint
     {
         public Constraint(MapaDeColuna colunaReferenciada, IMetadado metadadoReferenciado, object definidorReferenciado)
         {
             ColunaReferenciada = colunaReferenciada;
             MetadadoReferenciado = metadadoReferenciado;
-            DefinidorReferenciado = definidorReferenciado;
         }
 
         public MapaDeColuna ColunaReferenciada { get; private set; }
         public IMetadado MetadadoReferenciado { get; private set; }
-        public object DefinidorReferenciado { get; private set; }
     }
 }

@@ -30,10 +30,5 @@ namespace SabreFramework.Seguranca.Contexto
             var valor = ObtenhaItem(chave);
             return valor is T ? (T)valor : default(T);
         }
-
-        public bool ContemItem(string chave)
-        {
-            return itens.ContainsKey(chave);
-        }
     }
 }

@@ -47,7 +47,7 @@ namespace ZennoVio.FachadaPersistencia.Fachadas
         }
 
         /// <summary>
-        /// Every query kind goes to MapeadorConsultaMovimento with the same filter;
+        /// Every kind but ProducaoXEquipamento goes to MapeadorConsultaMovimento with the same filter;
         /// ProducaoXEquipamento returns null, so callers must handle it.
         /// </summary>
         public List<RetornoConsulta> Consultar(FiltrosConsulta filtro)
