@@ -76,7 +76,6 @@ namespace DradaRix.CIH_WinForms
             this.txtNome.Location = new System.Drawing.Point(147, 19);
             this.txtNome.MaxLength = 100;
             this.txtNome.Name = "txtNome";
-            this.txtNome.ReadOnly = true;
             this.txtNome.Size = new System.Drawing.Size(351, 20);
             this.txtNome.TabIndex = 2;
             // 

@@ -63,13 +63,15 @@ namespace DradaRix.CIH_WinForms
 
         private void SelecionarPessoa()
         {
+            if (dgvPessoas.CurrentRow != null)
+                bsPessoas.Position = dgvPessoas.CurrentRow.Index;
             _pessoa = bsPessoas.Current as IPessoa;
             Close();
         }
 
         private void InitializeComponent()
         {
-            bsPessoas = new BindingSource { DataSource = typeof(IPessoa) };
+            bsPessoas = new BindingSource();
             cboCriterio = new ComboBox { Name = "cboCriterio", DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(12, 12), Width = 110 };
             txtCriterio = new TextBox { Name = "txtCriterio", MaxLength = 100, Location = new Point(128, 12), Width = 300 };
             var btnPesquisa = new Button { Name = "btnPesquisa", Text = "Pesquisar", Location = new Point(434, 11), Width = 80 };
@@ -78,8 +80,11 @@ namespace DradaRix.CIH_WinForms
             {
                 Name = "dgvPessoas", Location = new Point(12, 42), Size = new Size(502, 300), AutoGenerateColumns = false, ReadOnly = true,
                 MultiSelect = false, AllowUserToAddRows = false, RowHeadersVisible = false,
-                SelectionMode = DataGridViewSelectionMode.FullRowSelect, DataSource = bsPessoas
+                SelectionMode = DataGridViewSelectionMode.FullRowSelect
             };
+            // Bound, Mono takes the columns from the first person's own class, which a list of physical and legal
+            // persons breaks: the rows are filled from IPessoa, in the list's order.
+            bsPessoas.ListChanged += (s, e) => { dgvPessoas.Rows.Clear(); foreach (IPessoa p in bsPessoas) dgvPessoas.Rows.Add(p.Codigo, p.Nome, p.TipoPessoa); };
             dgvPessoas.Columns.Add(new DataGridViewTextBoxColumn { Name = "colCodigo", DataPropertyName = "Codigo", HeaderText = "Código", Width = 70 });
             dgvPessoas.Columns.Add(new DataGridViewTextBoxColumn { Name = "colNome", DataPropertyName = "Nome", HeaderText = "Nome", Width = 330 });
             dgvPessoas.Columns.Add(new DataGridViewTextBoxColumn { Name = "colTipoPessoa", DataPropertyName = "TipoPessoa", HeaderText = "Tipo", Width = 80 });

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using DradaRix.CIH_WinForms;
 using DradaRix.Controle.Controladores;
@@ -46,8 +47,13 @@ namespace DradaRix.Tests
             controlador.Adicionar();
             Assert.Equal(new[] { "Informe o nome da pessoa." }, controlador.GetInconsistencias());
 
-            var nome = "JOAO TELAS " + Guid.NewGuid().ToString("N").Substring(0, 6).ToUpper();
-            tela.Nome = nome;
+            var prefixo = "JOAO TELAS " + Guid.NewGuid().ToString("N").Substring(0, 6).ToUpper();
+            var nome = prefixo + " SILVA";
+            // The name is typed into its box: one WM_CHAR a key, in lower case as the box takes it.
+            var caixa = Campo(tela, "txtNome");
+            var tecla = typeof(TextBox).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
+            foreach (var letra in nome.ToLower())
+                tecla.Invoke(caixa, new object[] { Message.Create(caixa.Handle, 0x0102, (IntPtr)letra, IntPtr.Zero) });
             tela.CPF = "12345678909";
             tela.DataNascimento = "17/05/1980";
             tela.Sexo = ESexo.Masculino;
@@ -69,12 +75,28 @@ namespace DradaRix.Tests
             controlador.Adicionar();
             Assert.Empty(controlador.GetInconsistencias());
 
+            var fisica = tela.Id;
+            var juridica = CriadorConceitosPessoa.CriePessoaJuridica();
+            juridica.Nome = prefixo + " COMERCIO";
+            juridica.TipoPessoa = ETipoPessoa.Juridica;
+            juridica = (IPessoaJuridica)CriadorFachadaPessoa.CrieFachadaPessoa().SalvarPessoa(juridica);
+
+            // Searched with an empty code: the grid lists both kinds, and a double-click on the physical person hands it back.
             var pesquisa = new PesquisaPessoa();
-            Campo(pesquisa, "txtCriterio").Text = nome;
-            pesquisa.ExecutaConsulta();
+            string[] linhas = null;
+            pesquisa.Shown += (s, e) =>
+            {
+                Campo(pesquisa, "txtCriterio").Text = prefixo;
+                pesquisa.ExecutaConsulta();
+                var grade = (DataGridView)Campo(pesquisa, "dgvPessoas");
+                linhas = grade.Rows.Cast<DataGridViewRow>().Select(l => string.Join(" | ", l.Cells.Cast<DataGridViewCell>().Select(c => c.FormattedValue))).ToArray();
+                grade.CurrentCell = grade.Rows[1].Cells[0];
+                typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grade, new object[] { EventArgs.Empty });
+            };
             tela.Limpar();
-            tela.Id = ((IPessoa)pesquisa.ObtenhaGrade().Cast<object>().Single()).Codigo.ToString();
             controlador.BuscaPessoa(pesquisa);
+            Assert.Equal(new[] { juridica.Codigo + " | " + prefixo + " COMERCIO | Jurídica", fisica + " | " + nome + " | Física" }, linhas);
+            Assert.Equal(fisica, tela.Id);
             Assert.Equal(nome, tela.Nome);
             Assert.Equal("12345678909", tela.CPF);
             Assert.Equal(new[] { "(62) 3222-1000", "(62) 9999-2000" }, tela.ObtenhaTelefones().Select(t => t.ToString()));

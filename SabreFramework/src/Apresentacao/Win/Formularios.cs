@@ -47,14 +47,15 @@ namespace SabreFramework.Apresentacao.Win
     }
 
     /// <summary>
-    /// Base of the framework's user controls; AdicioneEvento runs a treatment when the given
-    /// control loses the focus.
+    /// Base of the framework's user controls; AdicioneEvento runs a treatment when the user leaves
+    /// the given control for another control of the window (Leave, not LostFocus, which a message
+    /// box or another window taking the focus fires too).
     /// </summary>
     public class SbUserControl : UserControl
     {
         protected void AdicioneEvento(Control controle, MethodInvoker tratamento)
         {
-            controle.LostFocus += (s, e) => tratamento();
+            controle.Leave += (s, e) => tratamento();
         }
     }
 
