@@ -66,6 +66,7 @@ namespace DradaRix.Controle.Controladores
 
         public void Atualizar()
         {
+            _inconsistencias.Clear();
             if (Codigo() == 0)
                 _inconsistencias.Add("Pesquise a pessoa a alterar.");
             else
