@@ -36,6 +36,7 @@ namespace MivoZa.CIH_WinForms
             this.mCadConfiguracaoBoleto = new System.Windows.Forms.ToolStripMenuItem();
             this.mContaCorrente = new System.Windows.Forms.ToolStripMenuItem();
             this.configuraçãoPagamentoAutomáticoToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.mCadNotificacaoCobranca = new System.Windows.Forms.ToolStripMenuItem();
             this.mMovimentacoes = new System.Windows.Forms.ToolStripMenuItem();
             this.mGeracaoBoletos = new System.Windows.Forms.ToolStripMenuItem();
             this.mGeracaoRemessa = new System.Windows.Forms.ToolStripMenuItem();
@@ -67,7 +68,8 @@ namespace MivoZa.CIH_WinForms
             this.mCadBeneficiario,
             this.mCadConfiguracaoBoleto,
             this.mContaCorrente,
-            this.configuraçãoPagamentoAutomáticoToolStripMenuItem});
+            this.configuraçãoPagamentoAutomáticoToolStripMenuItem,
+            this.mCadNotificacaoCobranca});
             this.mCadastros.ImageTransparentColor = System.Drawing.SystemColors.ActiveBorder;
             this.mCadastros.Name = "mCadastros";
             this.mCadastros.Size = new System.Drawing.Size(71, 20);
@@ -113,6 +115,13 @@ namespace MivoZa.CIH_WinForms
             this.configuraçãoPagamentoAutomáticoToolStripMenuItem.Size = new System.Drawing.Size(276, 22);
             this.configuraçãoPagamentoAutomáticoToolStripMenuItem.Text = "Configuração Pagamento Automático";
             this.configuraçãoPagamentoAutomáticoToolStripMenuItem.Click += new System.EventHandler(this.configuraçãoPagamentoAutomáticoToolStripMenuItem_Click);
+            // 
+            // mCadNotificacaoCobranca
+            // 
+            this.mCadNotificacaoCobranca.Name = "mCadNotificacaoCobranca";
+            this.mCadNotificacaoCobranca.Size = new System.Drawing.Size(276, 22);
+            this.mCadNotificacaoCobranca.Text = "Notificações de Cobrança";
+            this.mCadNotificacaoCobranca.Click += new System.EventHandler(this.mCadNotificacaoCobranca_Click);
             // 
             // mMovimentacoes
             // 
@@ -223,6 +232,7 @@ namespace MivoZa.CIH_WinForms
         private System.Windows.Forms.ToolStripMenuItem mRelatorioRemessa;
         private System.Windows.Forms.ToolStripMenuItem geraçãoDeBoletosOnlineToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem configuraçãoPagamentoAutomáticoToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem mCadNotificacaoCobranca;
         private System.Windows.Forms.ToolStripMenuItem geraçãoDeRemessaPagamentoToolStripMenuItem;
 
         private System.Windows.Forms.ToolStripMenuItem baixaDeRetornoPagamentoToolStripMenuItem;

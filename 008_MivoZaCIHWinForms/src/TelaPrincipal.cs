@@ -89,6 +89,12 @@ namespace MivoZa.CIH_WinForms
             tela.Show();
         }
 
+        private void mCadNotificacaoCobranca_Click(object sender, EventArgs e)
+        {
+            FormCadNotificacaoCobranca tela = new FormCadNotificacaoCobranca(ETipoChamadaCadastro.Vazio);
+            tela.Show();
+        }
+
         private void geraçãoDeRemessaPagamentoToolStripMenuItem_Click(object sender, EventArgs e)
         {
             FormGeradorRemessaPagamento tela = new FormGeradorRemessaPagamento();

@@ -113,11 +113,13 @@ namespace MivoZa.Tests
             ConfiguracaoPagamento configuracao = Preparar();
             Assert.True(controlador.GerarRemessaPagamento(configuracao, Pagamentos()).Status);
             // The bank answers with the remittance's records: the first title paid today ("00", with
-            // the date and value of the payment), the other refused ("AG").
+            // the date and value of the payment), the other refused ("AG"); and a document paid that
+            // no payable has (documento+9).
             string arquivo = Path.Combine(diretorio, "retorno-" + sufixo + ".ret");
-            File.WriteAllLines(arquivo, File.ReadAllLines(ArquivoRemessa()).Select(l => l[7] != '3' || l[13] != 'A' ? l
-                : l.Substring(73, 20).Trim() == (documento + 1).ToString() ? Linha(240, 1, l, 155, DateTime.Today.ToString("ddMMyyyy"), 163, l.Substring(119, 15), 231, "00")
-                : Linha(240, 1, l, 231, "AG")));
+            string Pago(string l, long numero) => Linha(240, 1, l, 74, numero.ToString().PadRight(20), 155, DateTime.Today.ToString("ddMMyyyy"), 163, l.Substring(119, 15), 231, "00");
+            File.WriteAllLines(arquivo, File.ReadAllLines(ArquivoRemessa()).SelectMany(l => l[7] != '3' || l[13] != 'A' ? new[] { l }
+                : l.Substring(73, 20).Trim() == (documento + 1).ToString() ? new[] { Pago(l, documento + 1), Pago(l, documento + 9) }
+                : new[] { Linha(240, 1, l, 231, "AG") }));
 
             using (var tela = new FormBaixaRetornoPagamento())
             {
@@ -129,13 +131,13 @@ namespace MivoZa.Tests
                 Assert.Equal(new[] { "Arquivo lido com sucesso!" }, Teclar(tela, Keys.F1));
                 var grade = Campo<DataGridView>(tela, "gridBoletos");
                 DataGridViewRow pago = grade.Rows.Cast<DataGridViewRow>().Single(l => (string)l.Cells["Documento"].Value == (documento + 1).ToString());
-                DataGridViewRow recusado = grade.Rows.Cast<DataGridViewRow>().Single(l => l != pago);
+                DataGridViewRow recusado = grade.Rows.Cast<DataGridViewRow>().Single(l => (string)l.Cells["Documento"].Value == (documento + 2).ToString());
                 Assert.Equal(new object[] { true, false }, new[] { pago.Cells["X"].Value, recusado.Cells["X"].Value });
                 Assert.True(recusado.Cells["X"].ReadOnly);
 
                 // A click on the mark unmarks the row and recounts; a second one marks it again.
                 grade.CurrentCell = pago.Cells["Documento"];
-                foreach (string quantidade in new[] { "0", "1" })
+                foreach (string quantidade in new[] { "1", "2" })
                 {
                     typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grade, new object[] { new DataGridViewCellEventArgs(1, pago.Index) });
                     Assert.Equal(quantidade, Campo<Control>(tela, "txtQtdTotal").Text);
@@ -147,6 +149,7 @@ namespace MivoZa.Tests
             Assert.Equal(300.0, Valor("SELECT valor_pago FROM contas_apagar WHERE sequencia = @p0", titulos[0]));
             Assert.Equal(DateTime.Today, Valor("SELECT data_pagamento FROM contas_apagar WHERE sequencia = @p0", titulos[0]));
             Assert.Equal(DBNull.Value, Valor("SELECT data_pagamento FROM contas_apagar WHERE sequencia = @p0", titulos[1]));
+            Assert.Equal(-300.0, Valor("SELECT valor FROM caixa_geral WHERE documento = @p0 AND empresa = 1", documento + 1));
         }
     }
 }

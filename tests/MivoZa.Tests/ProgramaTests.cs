@@ -46,7 +46,7 @@ namespace MivoZa.Tests
             Assert.Equal("1", GerenteConexao.BancoAtivo.Identificador);
             Assert.Equal(new[]
             {
-                "FormCadBanco", "FormCadBeneficiario", "FormConfiguracaoBoleto", "FormCadContaCorrente", "FormCadConfiguracaoPagamentos",
+                "FormCadBanco", "FormCadBeneficiario", "FormConfiguracaoBoleto", "FormCadContaCorrente", "FormCadConfiguracaoPagamentos", "FormCadNotificacaoCobranca",
                 "FormGeradorBoletos", "FormGeradorRemessa", "FormBaixaRetorno", "FormReimpressaoBoletos", "FormRelatorioRemessa",
                 "FormGeradorBoletosOnline", "FormGeradorRemessaPagamento", "FormBaixaRetornoPagamento"
             }.Select(t => t + " True"), telas);

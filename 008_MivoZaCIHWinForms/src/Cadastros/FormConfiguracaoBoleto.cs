@@ -1995,7 +1995,6 @@ public class FormConfiguracaoBoleto : FormCadastroCobranca
             // txtDiretorioArquivoRemessa
             // 
             this.txtDiretorioArquivoRemessa.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.txtDiretorioArquivoRemessa.CharacterCasing = System.Windows.Forms.CharacterCasing.Upper;
             this.txtDiretorioArquivoRemessa.Font = new System.Drawing.Font("Tahoma", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.txtDiretorioArquivoRemessa.Location = new System.Drawing.Point(4, 42);
             this.txtDiretorioArquivoRemessa.Margin = new System.Windows.Forms.Padding(20, 4, 20, 18);
@@ -2006,7 +2005,6 @@ public class FormConfiguracaoBoleto : FormCadastroCobranca
             // txtDiretorioArquivoRetorno
             // 
             this.txtDiretorioArquivoRetorno.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.txtDiretorioArquivoRetorno.CharacterCasing = System.Windows.Forms.CharacterCasing.Upper;
             this.txtDiretorioArquivoRetorno.Font = new System.Drawing.Font("Tahoma", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.txtDiretorioArquivoRetorno.Location = new System.Drawing.Point(4, 119);
             this.txtDiretorioArquivoRetorno.Margin = new System.Windows.Forms.Padding(20, 4, 20, 18);
@@ -2017,7 +2015,6 @@ public class FormConfiguracaoBoleto : FormCadastroCobranca
             // txtDiretorioArquivoBoleto
             // 
             this.txtDiretorioArquivoBoleto.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.txtDiretorioArquivoBoleto.CharacterCasing = System.Windows.Forms.CharacterCasing.Upper;
             this.txtDiretorioArquivoBoleto.Font = new System.Drawing.Font("Tahoma", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.txtDiretorioArquivoBoleto.Location = new System.Drawing.Point(4, 198);
             this.txtDiretorioArquivoBoleto.Margin = new System.Windows.Forms.Padding(20, 4, 20, 18);

@@ -1032,7 +1032,6 @@ namespace MivoZa.CIH_WinForms.Movimentações
             // txtDiretorioArquivo
             // 
             this.txtDiretorioArquivo.BorderStyle = BorderStyle.FixedSingle;
-            this.txtDiretorioArquivo.CharacterCasing = CharacterCasing.Upper;
             this.txtDiretorioArquivo.Font = new Font("Tahoma", 12F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
             this.txtDiretorioArquivo.Location = new Point(576, 101);
             this.txtDiretorioArquivo.Margin = new Padding(20, 4, 20, 18);

@@ -341,7 +341,6 @@ namespace MivoZa.CIH_WinForms.Movimentações {
             // txtDiretorioArquivo
             // 
             this.txtDiretorioArquivo.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.txtDiretorioArquivo.CharacterCasing = System.Windows.Forms.CharacterCasing.Upper;
             this.txtDiretorioArquivo.Font = new System.Drawing.Font("Tahoma", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.txtDiretorioArquivo.Location = new System.Drawing.Point(437, 83);
             this.txtDiretorioArquivo.Margin = new System.Windows.Forms.Padding(15, 3, 15, 15);

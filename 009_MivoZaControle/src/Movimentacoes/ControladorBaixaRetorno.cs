@@ -78,7 +78,8 @@ namespace MivoZa.Controle.Movimentações
 
         /// <summary>
         /// Baixa os títulos dos registros (os não encontrados são lançados já baixados; os de
-        /// pagamento baixam o título a pagar), lança cada valor no caixa escolhido e na
+        /// pagamento baixam o título a pagar e saem do caixa da empresa dele; os de pagamento sem
+        /// título a pagar não são baixados), lança cada valor no caixa escolhido e na
         /// contabilidade, tudo numa transação.
         /// </summary>
         public Retorno BaixarTitulos(BaixaDescontoTitulos baixaDesconto, List<RetornoCobranca> retornos)
@@ -92,6 +93,10 @@ namespace MivoZa.Controle.Movimentações
                 foreach (RetornoCobranca retorno in retornos)
                 {
                     TituloFinanceiro titulo = retorno.Boleto.Titulo;
+                    if (retorno.Pagamento != null)
+                        titulo.CodigoEmpresa = retorno.Pagamento.Empresa;
+                    else if (titulo.Codigo == 0 && titulo.Status != EStatusTituloFinanceiro.NãoEncontrado)
+                        continue;
                     titulo.DataPagamento = retorno.DataLiquidacao > DateTime.MinValue ? retorno.DataLiquidacao : baixaDesconto.DataBaixa;
                     titulo.ValorPago = retorno.ValorPago;
                     titulo.ValorJuros = retorno.ValorJurosMulta;
@@ -123,7 +128,7 @@ namespace MivoZa.Controle.Movimentações
                         Data = baixaDesconto.DataBaixa,
                         NumeroDocumento = titulo.NumeroDocumento,
                         Historico = baixaDesconto.Historico,
-                        Valor = titulo.ValorPago
+                        Valor = retorno.Pagamento != null ? -titulo.ValorPago : titulo.ValorPago
                     };
                     Retorno retornoMovimento = fachada.CriarMovimentoCaixa(movimento);
                     if (retornoMovimento.Status)
