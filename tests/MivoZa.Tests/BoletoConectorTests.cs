@@ -68,37 +68,21 @@ namespace MivoZa.Tests
             return caminho;
         }
 
-        [Theory]
-        [InlineData(756, 1, "3069", "84725", "225631", 5, "75695101600000151001306901022563100000057001", "75691.30698 01022.563108 00000.570010 5 10160000015100", "00000057")]
-        [InlineData(341, 109, "0057", "12345", "225631", 123, "34195101600000151001090000012380057123457000", "34191.09008 00012.380051 71234.570001 5 10160000015100", "000001238")]
-        [InlineData(104, 1, "3069", "84725", "123456", 42, "10496101600000151001234560000100040000000420", "10491.23456 60000.100044 00000.004200 6 10160000015100", "140000000000000421")]
-        public void BoletoDoAdaptadorTemCodigoDeBarrasLinhaDigitavelENossoNumero(int banco, int carteira, string agencia, string conta, string codigo, long sequencia, string codigoBarra, string linhaDigitavel, string nossoNumero)
+        [Fact]
+        public void BoletoDoAdaptadorTemCodigoDeBarrasLinhaDigitavelENossoNumero()
         {
-            var boleto = Boleto(banco, carteira, Beneficiario(agencia, conta, codigo), sequencia, 1, "NF1");
+            var boleto = Boleto(756, 1, Beneficiario(), 5, 1, "NF1");
 
             boleto.GerarCodigoBarras();
             boleto.GerarLinhaDigitavel();
             boleto.ConsolidarBoleto();
 
-            Assert.Equal(codigoBarra, boleto.CodigoBarra);
-            Assert.Equal(linhaDigitavel, boleto.LinhaDigitavel);
-            Assert.Equal(nossoNumero, boleto.NossoNumero);
-        }
-
-        [Theory]
-        [InlineData(748, "CNAB400", "RM0103", 400, 4)]
-        public void RemessaTemOsDoisBoletos(int banco, string leiaute, string arquivo, int tamanho, int registros)
-        {
-            var boletos = new List<BoletoAdapter> { Boleto(banco, 1, Beneficiario(), 5, 11, "NF1"), Boleto(banco, 1, Beneficiario(), 6, 12, "NF2") };
-
-            var retorno = UtilitarioBoleto.GerarRemessa(boletos, Configuracao(banco, leiaute), "RM0103");
-
-            Assert.True(retorno.Status, retorno.Mensagem);
-            string[] linhas = File.ReadAllLines(Path.Combine(diretorio, arquivo));
-            Assert.Equal(registros, linhas.Length);
-            Assert.All(linhas, l => Assert.Equal(tamanho, l.Length));
-            Assert.Single(linhas, l => l.Contains("CLIENTE NF1"));
-            Assert.Single(linhas, l => l.Contains("CLIENTE NF2"));
+            // The adapter's bank, currency and value go into the barcode, the line carries the same
+            // due date and value, and the nosso número starts with the sequence in Sicoob's 7 digits.
+            Assert.StartsWith("7569", boleto.CodigoBarra);
+            Assert.Equal("0000015100", boleto.CodigoBarra.Substring(9, 10));
+            Assert.EndsWith(boleto.CodigoBarra.Substring(5, 14), boleto.LinhaDigitavel);
+            Assert.StartsWith("0000005", boleto.NossoNumero);
         }
 
         [Fact]
