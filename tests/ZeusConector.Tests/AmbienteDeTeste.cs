@@ -9,56 +9,59 @@ using BRIREVAN.Utilidades.DocumentoFiscalEletronico.Interfaces;
 using ExemploZeusConector;
 using ZeusConector;
 
-/// <summary>
-/// The machine as the example prepares it, in a folder of its own, with the tax authority's stand-in
-/// on a free loopback port. Every dialog the connector opens is recorded and closed, so a test that
-/// expects none fails instead of waiting for a click.
-/// </summary>
-public class AmbienteDeTeste : IDisposable
+namespace ZeusConector.Tests
 {
-    public readonly AmbienteZeus Ambiente;
-    public readonly ConfiguracaoDFe Configuracao;
-    public readonly ConectorZeusDFe Conector = new ConectorZeusDFe();
-    public readonly List<string> Dialogos = new List<string>();
-    readonly System.Threading.Timer vigia;
-    int numero;
-
-    public AmbienteDeTeste()
+    /// <summary>
+    /// The machine as the example prepares it, in a folder of its own, with the tax authority's stand-in
+    /// on a free loopback port. Every dialog the connector opens is recorded and closed, so a test that
+    /// expects none fails instead of waiting for a click.
+    /// </summary>
+    public class AmbienteDeTeste : IDisposable
     {
-        Ambiente = new AmbienteZeus(Path.Combine(Path.GetTempPath(), "zeus-testes-" + Guid.NewGuid().ToString("N")));
-        Configuracao = Host.Configuracao(Ambiente.Certificado.SerialNumber);
-        vigia = new System.Threading.Timer(_ => FechaDialogos(), null, 300, 300);
-    }
+        public readonly AmbienteZeus Ambiente;
+        public readonly ConfiguracaoDFe Configuracao;
+        public readonly ConectorZeusDFe Conector = new ConectorZeusDFe();
+        public readonly List<string> Dialogos = new List<string>();
+        readonly System.Threading.Timer vigia;
+        int numero;
 
-    void FechaDialogos()
-    {
-        try
+        public AmbienteDeTeste()
         {
-            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-                f.BeginInvoke(new Action(() =>
-                {
-                    if (f.IsDisposed) return;
-                    object texto = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f);
-                    lock (Dialogos) Dialogos.Add(f.Text + ": " + texto);
-                    f.Close();
-                }));
+            Ambiente = new AmbienteZeus(Path.Combine(Path.GetTempPath(), "zeus-testes-" + Guid.NewGuid().ToString("N")));
+            Configuracao = Host.Configuracao(Ambiente.Certificado.SerialNumber);
+            vigia = new System.Threading.Timer(_ => FechaDialogos(), null, 300, 300);
         }
-        catch (Exception) { }
-    }
 
-    /// <summary>The next document number of this run.</summary>
-    public int Numero() { return ++numero; }
+        void FechaDialogos()
+        {
+            try
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                    f.BeginInvoke(new Action(() =>
+                    {
+                        if (f.IsDisposed) return;
+                        object texto = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f);
+                        lock (Dialogos) Dialogos.Add(f.Text + ": " + texto);
+                        f.Close();
+                    }));
+            }
+            catch (Exception) { }
+        }
 
-    /// <summary>An NF-e to the customer, authorised by the stand-in.</summary>
-    public IRetornoDocumentoFiscal NFeAutorizada()
-    {
-        return Conector.GeraNFe(Host.Emissao(Host.Venda(55, Numero()), Configuracao));
-    }
+        /// <summary>The next document number of this run.</summary>
+        public int Numero() { return ++numero; }
 
-    public void Dispose()
-    {
-        vigia.Dispose();
-        Ambiente.Dispose();
-        Directory.Delete(Ambiente.Pasta, true);
+        /// <summary>An NF-e to the customer, authorised by the stand-in.</summary>
+        public IRetornoDocumentoFiscal NFeAutorizada()
+        {
+            return Conector.GeraNFe(Host.Emissao(Host.Venda(55, Numero()), Configuracao));
+        }
+
+        public void Dispose()
+        {
+            vigia.Dispose();
+            Ambiente.Dispose();
+            Directory.Delete(Ambiente.Pasta, true);
+        }
     }
 }

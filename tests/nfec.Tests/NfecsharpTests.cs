@@ -6,152 +6,155 @@ using Microsoft.Win32;
 using nfec;
 using Xunit;
 
-/// <summary>
-/// nfec.nfecsharp called as the VB6 host calls it, with its settings in HKCU\nfe and the tax
-/// authority's services answered by the SEFAZ stand-in.
-/// </summary>
-public class NfecsharpTests : IClassFixture<AmbienteDeTeste>
+namespace nfec.Tests
 {
-    readonly AmbienteDeTeste amb;
-    readonly nfecsharp nfe = new nfecsharp();
-
-    public NfecsharpTests(AmbienteDeTeste amb)
+    /// <summary>
+    /// nfec.nfecsharp called as the VB6 host calls it, with its settings in HKCU\nfe and the tax
+    /// authority's services answered by the SEFAZ stand-in.
+    /// </summary>
+    public class NfecsharpTests : IClassFixture<AmbienteDeTeste>
     {
-        this.amb = amb;
-        amb.Dialogos.Clear();
-    }
+        readonly AmbienteDeTeste amb;
+        readonly nfecsharp nfe = new nfecsharp();
 
-    [Theory]
-    [InlineData(26730161, "52060433009911002506550120000007800267301615")]
-    [InlineData(26730164, "52060433009911002506550120000007800267301640")]   // remainder 10 gives digit 0
-    public void ChaveAcessoNFe_junta_os_campos_e_o_digito_modulo_11(int codNum, string chave)
-    {
-        Assert.Equal(chave, nfe.ChaveAcessoNFe("52", "2006-04-10", "33.009.911/0025-06", 55, 12, 780, 0, codNum));
-    }
-
-    [Fact]
-    public void GeraNFe_escreve_a_nota_com_dois_itens()
-    {
-        string id = Host.GeraNotaDoisItens(nfe, 10, false);
-
-        XmlDocument xml = new XmlDocument();
-        xml.Load(amb.Ambiente.Arquivo(@"arquivos\" + id + ".xml"));
-        XmlNamespaceManager ns = new XmlNamespaceManager(xml.NameTable);
-        ns.AddNamespace("n", "http://www.portalfiscal.inf.br/nfe");
-        Assert.Equal(id, xml.SelectSingleNode("//n:infNFe/@Id", ns).Value);
-        Assert.Equal(id.Substring(46), xml.SelectSingleNode("//n:ide/n:cDV", ns).InnerText);
-        Assert.Equal(2, xml.SelectNodes("//n:det", ns).Count);
-        Assert.Equal("20.0000", xml.SelectSingleNode("//n:det[@nItem='2']/n:prod/n:qCom", ns).InnerText);
-        Assert.Equal("0.7500000000", xml.SelectSingleNode("//n:det[@nItem='2']/n:prod/n:vUnCom", ns).InnerText);
-        Assert.Equal("30.00", xml.SelectSingleNode("//n:ICMSTot/n:vNF", ns).InnerText);
-        Assert.Equal("NF-E EMITIDA EM AMBIENTE DE HOMOLOGACAO - SEM VALOR FISCAL", xml.SelectSingleNode("//n:dest/n:xNome", ns).InnerText);
-        Assert.Empty(amb.Dialogos);
-    }
-
-    [Fact]
-    public void AssinarArquivoXML_assina_e_ValidaAssinaturaDigital_recusa_o_arquivo_alterado()
-    {
-        string id = Host.GeraNotaDoisItens(nfe, 11, false);
-
-        Assert.Contains("sucesso", nfe.AssinarArquivoXML(amb.Ambiente.Arquivo(@"arquivos\" + id + ".xml"), "infNFe"));
-
-        string assinado = amb.Ambiente.Arquivo(@"arquivos\assinado\" + id + "-assinado.xml");
-        Assert.True(File.Exists(amb.Ambiente.Arquivo(@"arquivos\gerados\" + id + ".xml")));
-        Assert.True(nfe.ValidaAssinaturaDigital(assinado));
-        File.WriteAllText(assinado, File.ReadAllText(assinado).Replace("<vNF>30.00</vNF>", "<vNF>3.00</vNF>"));
-        Assert.False(nfe.ValidaAssinaturaDigital(assinado));
-        Assert.Empty(amb.Dialogos);
-    }
-
-    [Fact]
-    public void NfeAutorizacao_envia_o_lote_e_NfeRetAutorizacao_traz_o_protocolo()
-    {
-        string id = Host.GeraNotaDoisItens(nfe, 12, true);
-        string lote = nfe.GerarLote(amb.Ambiente.Arquivo(@"arquivos\assinado\" + id + "-assinado.xml"), 12);
-
-        string envio = nfe.NfeAutorizacao(lote);
-        Assert.StartsWith("103-Lote recebido com sucesso#", envio);
-        Assert.False(File.Exists(lote));   // moved to lotes\transmitidos
-
-        string retorno = nfe.NfeRetAutorizacao(envio.Substring(envio.IndexOf('#') + 1));
-        Assert.StartsWith("104-Lote processado", retorno);
-        Assert.Contains(id.Substring(3) + "\r\nAutorizado o uso da NF-e", retorno);
-        Assert.Empty(amb.Dialogos);
-    }
-
-    [Fact]
-    public void NfeStatusServico_confere_o_registro_antes_de_consultar()
-    {
-        Assert.Equal("107", nfe.NfeStatusServico());
-        Assert.Empty(amb.Dialogos);
-
-        using (RegistryKey key = Registry.CurrentUser.OpenSubKey("nfe", true)) key.SetValue("Ambiente", "3");
-        try
+        public NfecsharpTests(AmbienteDeTeste amb)
         {
-            Assert.Equal("<falha-parametros>", nfe.NfeStatusServico());
-            Assert.Contains(amb.Dialogos, d => d.StartsWith("Validação - Alerta") && d.Contains("Ambiente configurado inválido"));
+            this.amb = amb;
+            amb.Dialogos.Clear();
         }
-        finally
+
+        [Theory]
+        [InlineData(26730161, "52060433009911002506550120000007800267301615")]
+        [InlineData(26730164, "52060433009911002506550120000007800267301640")]   // remainder 10 gives digit 0
+        public void ChaveDeAcessoJuntaOsCamposEODigitoModulo11(int codNum, string chave)
         {
-            using (RegistryKey key = Registry.CurrentUser.OpenSubKey("nfe", true)) key.SetValue("Ambiente", "2");
+            Assert.Equal(chave, nfe.ChaveAcessoNFe("52", "2006-04-10", "33.009.911/0025-06", 55, 12, 780, 0, codNum));
         }
-    }
 
-    [Fact]
-    public void NfeConsulta_de_nota_autorizada_monta_o_procNFe()
-    {
-        string[] nota = amb.NotaAutorizada(nfe, 13);
+        [Fact]
+        public void NotaComDoisItensEhEscrita()
+        {
+            string id = Host.GeraNotaDoisItens(nfe, 10, false);
 
-        string retorno = nfe.NfeConsulta(nota[0]);
+            XmlDocument xml = new XmlDocument();
+            xml.Load(amb.Ambiente.Arquivo(@"arquivos\" + id + ".xml"));
+            XmlNamespaceManager ns = new XmlNamespaceManager(xml.NameTable);
+            ns.AddNamespace("n", "http://www.portalfiscal.inf.br/nfe");
+            Assert.Equal(id, xml.SelectSingleNode("//n:infNFe/@Id", ns).Value);
+            Assert.Equal(id.Substring(46), xml.SelectSingleNode("//n:ide/n:cDV", ns).InnerText);
+            Assert.Equal(2, xml.SelectNodes("//n:det", ns).Count);
+            Assert.Equal("20.0000", xml.SelectSingleNode("//n:det[@nItem='2']/n:prod/n:qCom", ns).InnerText);
+            Assert.Equal("0.7500000000", xml.SelectSingleNode("//n:det[@nItem='2']/n:prod/n:vUnCom", ns).InnerText);
+            Assert.Equal("30.00", xml.SelectSingleNode("//n:ICMSTot/n:vNF", ns).InnerText);
+            Assert.Equal("NF-E EMITIDA EM AMBIENTE DE HOMOLOGACAO - SEM VALOR FISCAL", xml.SelectSingleNode("//n:dest/n:xNome", ns).InnerText);
+            Assert.Empty(amb.Dialogos);
+        }
 
-        Assert.StartsWith("100-Autorizado o uso da NF-e", retorno);
-        Assert.EndsWith("#" + nota[1], retorno);
-        XmlDocument proc = new XmlDocument();
-        proc.Load(amb.Ambiente.Arquivo(@"arquivos\procNFe\20" + nota[0].Substring(2, 4) + @"\" + nota[0] + "-procNFe.xml"));
-        Assert.Equal(nota[1], proc.GetElementsByTagName("nProt")[0].InnerText);
-        Assert.Empty(amb.Dialogos);
-    }
+        [Fact]
+        public void ArquivoAssinadoEhValidoEAlteradoEhRecusado()
+        {
+            string id = Host.GeraNotaDoisItens(nfe, 11, false);
 
-    [Fact]
-    public void NfeCancelamentoEvento_registra_o_cancelamento()
-    {
-        string[] nota = amb.NotaAutorizada(nfe, 14);
+            Assert.Contains("sucesso", nfe.AssinarArquivoXML(amb.Ambiente.Arquivo(@"arquivos\" + id + ".xml"), "infNFe"));
 
-        string retorno = nfe.NfeCancelamentoEvento("1", nota[0], "1", nota[1], "Pedido cancelado pelo cliente");
+            string assinado = amb.Ambiente.Arquivo(@"arquivos\assinado\" + id + "-assinado.xml");
+            Assert.True(File.Exists(amb.Ambiente.Arquivo(@"arquivos\gerados\" + id + ".xml")));
+            Assert.True(nfe.ValidaAssinaturaDigital(assinado));
+            File.WriteAllText(assinado, File.ReadAllText(assinado).Replace("<vNF>30.00</vNF>", "<vNF>3.00</vNF>"));
+            Assert.False(nfe.ValidaAssinaturaDigital(assinado));
+            Assert.Empty(amb.Dialogos);
+        }
 
-        Assert.Contains("Evento registrado e vinculado a NF-e", retorno);
-        XmlDocument proc = new XmlDocument();
-        proc.Load(amb.Ambiente.Arquivo(@"arquivos\procNFe\20" + nota[0].Substring(2, 4) + @"\Cancelamento-" + nota[0] + "-procEventoNfe.xml"));
-        Assert.Equal("110111", proc.GetElementsByTagName("tpEvento")[1].InnerText);
-        Assert.Empty(amb.Dialogos);
-    }
+        [Fact]
+        public void LoteEnviadoTemOProtocoloTrazidoPeloRecibo()
+        {
+            string id = Host.GeraNotaDoisItens(nfe, 12, true);
+            string lote = nfe.GerarLote(amb.Ambiente.Arquivo(@"arquivos\assinado\" + id + "-assinado.xml"), 12);
 
-    [Fact]
-    public void GeraCCe_registra_a_carta_de_correcao()
-    {
-        string[] nota = amb.NotaAutorizada(nfe, 15);
+            string envio = nfe.NfeAutorizacao(lote);
+            Assert.StartsWith("103-Lote recebido com sucesso#", envio);
+            Assert.False(File.Exists(lote));   // moved to lotes\transmitidos
 
-        string retorno = nfe.GeraCCe(nota[0], "1", "110110", DateTime.Now.ToString("yyyy-MM-ddTHH:mm:sszzz"), "Endereco de entrega: Rua B, 20");
+            string retorno = nfe.NfeRetAutorizacao(envio.Substring(envio.IndexOf('#') + 1));
+            Assert.StartsWith("104-Lote processado", retorno);
+            Assert.Contains(id.Substring(3) + "\r\nAutorizado o uso da NF-e", retorno);
+            Assert.Empty(amb.Dialogos);
+        }
 
-        Assert.Contains("Evento registrado e vinculado a NF-e", retorno);
-        Assert.True(File.Exists(amb.Ambiente.Arquivo(@"arquivos\procNFe\20" + nota[0].Substring(2, 4) + @"\110110-" + nota[0] + "-procEventoNfe.xml")));
-        Assert.Empty(amb.Dialogos);
-    }
+        [Fact]
+        public void StatusDoServicoConfereORegistroAntesDeConsultar()
+        {
+            Assert.Equal("107", nfe.NfeStatusServico());
+            Assert.Empty(amb.Dialogos);
 
-    [Fact]
-    public void NfeInutilizacao_exige_justificativa_e_homologa_a_faixa()
-    {
-        Assert.Equal("A justificativa deve ter no mínimo 15 caracteres.", nfe.NfeInutilizacao("2016", "20", "25", "Numeracao"));
+            using (RegistryKey key = Registry.CurrentUser.OpenSubKey("nfe", true)) key.SetValue("Ambiente", "3");
+            try
+            {
+                Assert.Equal("<falha-parametros>", nfe.NfeStatusServico());
+                Assert.Contains(amb.Dialogos, d => d.StartsWith("Validação - Alerta") && d.Contains("Ambiente configurado inválido"));
+            }
+            finally
+            {
+                using (RegistryKey key = Registry.CurrentUser.OpenSubKey("nfe", true)) key.SetValue("Ambiente", "2");
+            }
+        }
 
-        Assert.Equal("102-Inutilizacao de numero homologado", nfe.NfeInutilizacao("2016", "20", "25", "Numeracao pulada por falha no sistema"));
-        Assert.Single(Directory.GetFiles(Path.Combine(amb.Ambiente.PathPrincipal, "nfe/arquivos/assinado/inutilizacao")));
-        Assert.Empty(amb.Dialogos);
-    }
+        [Fact]
+        public void ConsultaDeNotaAutorizadaMontaOProcNFe()
+        {
+            string[] nota = amb.NotaAutorizada(nfe, 13);
 
-    [Fact]
-    public void DataCertificado_devolve_a_validade_do_certificado_do_registro()
-    {
-        Assert.Equal(amb.Ambiente.Certificado.NotAfter.ToString("dd/MM/yyyy"), nfe.DataCertificado());
-        Assert.Empty(amb.Dialogos);
+            string retorno = nfe.NfeConsulta(nota[0]);
+
+            Assert.StartsWith("100-Autorizado o uso da NF-e", retorno);
+            Assert.EndsWith("#" + nota[1], retorno);
+            XmlDocument proc = new XmlDocument();
+            proc.Load(amb.Ambiente.Arquivo(@"arquivos\procNFe\20" + nota[0].Substring(2, 4) + @"\" + nota[0] + "-procNFe.xml"));
+            Assert.Equal(nota[1], proc.GetElementsByTagName("nProt")[0].InnerText);
+            Assert.Empty(amb.Dialogos);
+        }
+
+        [Fact]
+        public void CancelamentoPorEventoEhRegistrado()
+        {
+            string[] nota = amb.NotaAutorizada(nfe, 14);
+
+            string retorno = nfe.NfeCancelamentoEvento("1", nota[0], "1", nota[1], "Pedido cancelado pelo cliente");
+
+            Assert.Contains("Evento registrado e vinculado a NF-e", retorno);
+            XmlDocument proc = new XmlDocument();
+            proc.Load(amb.Ambiente.Arquivo(@"arquivos\procNFe\20" + nota[0].Substring(2, 4) + @"\Cancelamento-" + nota[0] + "-procEventoNfe.xml"));
+            Assert.Equal("110111", proc.GetElementsByTagName("tpEvento")[1].InnerText);
+            Assert.Empty(amb.Dialogos);
+        }
+
+        [Fact]
+        public void CartaDeCorrecaoEhRegistrada()
+        {
+            string[] nota = amb.NotaAutorizada(nfe, 15);
+
+            string retorno = nfe.GeraCCe(nota[0], "1", "110110", DateTime.Now.ToString("yyyy-MM-ddTHH:mm:sszzz"), "Endereco de entrega: Rua B, 20");
+
+            Assert.Contains("Evento registrado e vinculado a NF-e", retorno);
+            Assert.True(File.Exists(amb.Ambiente.Arquivo(@"arquivos\procNFe\20" + nota[0].Substring(2, 4) + @"\110110-" + nota[0] + "-procEventoNfe.xml")));
+            Assert.Empty(amb.Dialogos);
+        }
+
+        [Fact]
+        public void InutilizacaoExigeJustificativaEHomologaAFaixa()
+        {
+            Assert.Equal("A justificativa deve ter no mínimo 15 caracteres.", nfe.NfeInutilizacao("2016", "20", "25", "Numeracao"));
+
+            Assert.Equal("102-Inutilizacao de numero homologado", nfe.NfeInutilizacao("2016", "20", "25", "Numeracao pulada por falha no sistema"));
+            Assert.Single(Directory.GetFiles(Path.Combine(amb.Ambiente.PathPrincipal, "nfe/arquivos/assinado/inutilizacao")));
+            Assert.Empty(amb.Dialogos);
+        }
+
+        [Fact]
+        public void ValidadeDoCertificadoDoRegistro()
+        {
+            Assert.Equal(amb.Ambiente.Certificado.NotAfter.ToString("dd/MM/yyyy"), nfe.DataCertificado());
+            Assert.Empty(amb.Dialogos);
+        }
     }
 }
