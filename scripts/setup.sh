@@ -1,11 +1,12 @@
 #!/usr/bin/env bash
-# Installs what a fresh machine lacks (Mono with WinForms, xsp4, Xvfb, PostgreSQL), starts
-# PostgreSQL on loopback and (re)creates the database with the schema under database/.
+# Installs what a fresh machine lacks (Mono with WinForms, xsp4, Xvfb, PostgreSQL, the SMTP server
+# python3-aiosmtpd), starts PostgreSQL on loopback and (re)creates the database with the schema under
+# database/.
 # SABRE_TEST_DB names the database (default: enterprise).
 set -euo pipefail
 cd "$(dirname "$0")/.."
 
-pacotes="mono-devel mono-xsp4 libmono-system-web-mvc3.0-cil libmono-system-windows-forms4.0-cil xvfb xauth xdg-utils libsqlite3-0 postgresql openssl"
+pacotes="mono-devel mono-xsp4 libmono-system-web-mvc3.0-cil libmono-system-windows-forms4.0-cil xvfb xauth xdg-utils libsqlite3-0 postgresql openssl python3-aiosmtpd"
 faltam=""
 for p in $pacotes; do dpkg -s "$p" >/dev/null 2>&1 || faltam="$faltam $p"; done
 if [ -n "$faltam" ]; then

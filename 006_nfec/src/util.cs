@@ -909,8 +909,9 @@ namespace nfec
                 // Verificar se existe a tag nProt na resposta
                 string nProt = RetornaValorTag(strResultado, "nProt").Trim();
                 // The result is "xMotivo dhRecbto", plus "#nProt" only when a protocol number
-                // exists. The cStat prefix is added below.
-                strResultado = (Convert.ToString(RetornaValorTag(strResultado, "xMotivo")) + " " + Convert.ToString(RetornaValorTag(strResultado, "dhRecbto"))).Replace("<xMotivo xmlns=\"http://www.portalfiscal.inf.br/nfe\">", string.Empty).Trim() + (nProt == string.Empty ? string.Empty : "#" + nProt);
+                // exists. The cStat prefix is added below. InnerXml gives the reply's own children
+                // (xMotivo, and dhRecbto in layout 3.10) their namespace, which is removed here.
+                strResultado = (Convert.ToString(RetornaValorTag(strResultado, "xMotivo")) + " " + Convert.ToString(RetornaValorTag(strResultado, "dhRecbto"))).Replace("<xMotivo xmlns=\"http://www.portalfiscal.inf.br/nfe\">", string.Empty).Replace("<dhRecbto xmlns=\"http://www.portalfiscal.inf.br/nfe\">", string.Empty).Trim() + (nProt == string.Empty ? string.Empty : "#" + nProt);
 
                 // Diminui o tamanho
                 string v_nfValor = RetornaValorTag(resultado.InnerXml, "cStat").Replace("<cStat xmlns=\"http://www.portalfiscal.inf.br/nfe\">", string.Empty);
@@ -1412,6 +1413,8 @@ namespace nfec
             #endregion
 
             // Retorna o cStat e xMotivo
+            // InnerXml gives each child of the reply its namespace; it is removed so the bare tags are read.
+            retDownload = retDownload.Replace(" xmlns=\"http://www.portalfiscal.inf.br/nfe\"", string.Empty);
             return util.RetornaValorTag(retDownload, "cStat") + util.RetornaValorTag(retDownload, "xMotivo") + "#" + util.RetornaValorTag(retDownload, "ultNSU");
         }
 

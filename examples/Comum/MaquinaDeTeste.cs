@@ -4,13 +4,15 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Security.Cryptography.X509Certificates;
+using System.Threading;
 using SefazStandIn;
 
 namespace Exemplos.Comum
 {
     /// <summary>
     /// What the examples that sign fiscal documents (nfec, ZeusConector) prepare alike, compiled into
-    /// each: a test certificate in the personal store and the tax authority's stand-in on loopback.
+    /// each: a test certificate in the personal store, the tax authority's stand-in and an SMTP server
+    /// on loopback.
     /// </summary>
     internal static class MaquinaDeTeste
     {
@@ -48,12 +50,35 @@ namespace Exemplos.Comum
         /// <summary>The tax authority's stand-in on a free loopback port; url is its address.</summary>
         public static ServidorSefaz IniciaSefaz(out string url)
         {
+            int porta = PortaLivre();
+            url = "http://127.0.0.1:" + porta + "/";
+            return new ServidorSefaz(porta);
+        }
+
+        /// <summary>
+        /// Debian's SMTP server (python3-aiosmtpd) on a free loopback port, keeping each message it
+        /// receives as a file under pasta/new (a Maildir it creates); porta is its port.
+        /// </summary>
+        public static Process IniciaSmtp(string pasta, out int porta)
+        {
+            porta = PortaLivre();
+            var servidor = Process.Start(new ProcessStartInfo("/usr/bin/python3", "-m aiosmtpd -n -l 127.0.0.1:" + porta + " -c aiosmtpd.handlers.Mailbox \"" + pasta + "\"") { UseShellExecute = false });
+            for (int i = 0; i < 100; i++)
+            {
+                try { using (new TcpClient("127.0.0.1", porta)) return servidor; }
+                catch (SocketException) { Thread.Sleep(100); }
+            }
+            servidor.Kill();
+            throw new Exception("O servidor SMTP nao respondeu em 127.0.0.1:" + porta);
+        }
+
+        static int PortaLivre()
+        {
             var livre = new TcpListener(IPAddress.Loopback, 0);
             livre.Start();
             int porta = ((IPEndPoint)livre.LocalEndpoint).Port;
             livre.Stop();
-            url = "http://127.0.0.1:" + porta + "/";
-            return new ServidorSefaz(porta);
+            return porta;
         }
 
         static void Executa(string programa, string argumentos, string pasta)

@@ -13,7 +13,7 @@ namespace ZeusConector.Tests
 {
     /// <summary>
     /// The machine as the example prepares it, in a folder of its own, with the tax authority's stand-in
-    /// on a free loopback port. Every dialog the connector opens is recorded and closed, so a test that
+    /// and the SMTP server on free loopback ports. Every dialog the connector opens is recorded and closed, so a test that
     /// expects none fails instead of waiting for a click.
     /// </summary>
     public class AmbienteDeTeste : IDisposable

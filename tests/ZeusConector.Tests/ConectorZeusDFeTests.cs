@@ -196,6 +196,19 @@ namespace ZeusConector.Tests
         }
 
         [Fact]
+        public void EmailComANfeChegaAoServidorSmtpComOAnexo()
+        {
+            var nfe = t.NFeAutorizada();
+
+            Assert.True(t.Conector.EnviaEmail(Host.Email(t.Ambiente.PortaSmtp, nfe.DocXMLDownload)));
+
+            var mensagem = Directory.GetFiles(Path.Combine(t.Ambiente.PastaCorreio, "new")).Select(File.ReadAllText).Single(m => m.Contains(nfe.DocChaAcesso + "-procNFe("));
+            Assert.Contains("To: \"compras@clienteteste.com.br\" <compras@clienteteste.com.br>", mensagem);
+            Assert.Contains("Subject: NF-e da sua compra", mensagem);
+            Assert.Empty(t.Dialogos);
+        }
+
+        [Fact]
         public void VencimentoDoCertificado()
         {
             var vencimento = t.Conector.ObterDataVencimentoCertificado(t.Ambiente.Certificado.SerialNumber);

@@ -122,6 +122,16 @@ namespace ExemploZeusConector
             };
         }
 
+        /// <summary>The NF-e's XML sent to the customer from the company's account on the SMTP server at that loopback port.</summary>
+        public static DadosEnvioEmail Email(int portaSmtp, string pathXml)
+        {
+            return new DadosEnvioEmail
+            {
+                DadosRemetenteEmail = new DadosRemetenteEmail { ServidorSMTP = "127.0.0.1", Porta = portaSmtp.ToString(), SSL = "0", Email = "nfe@lojateste.com.br", Senha = "senha", NomeExibicao = "LOJA TESTE" },
+                Destinatarios = new[] { "compras@clienteteste.com.br" }, Assunto = "NF-e da sua compra", Mensagem = "<p>Segue a NF-e.</p>", PathXML = pathXml
+            };
+        }
+
         public static DadosConsultaNFe Consulta(ConfiguracaoDFe configuracao, string cnpj, string chave)
         {
             return new DadosConsultaNFe { ConfiguracaoDFe = configuracao, CnpjEmpresa = cnpj, Modelo = 55, Ambiente = 2, ChaveNFe = chave, ufEmitente = "SP" };

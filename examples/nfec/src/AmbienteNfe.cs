@@ -1,8 +1,13 @@
 using System;
+using System.Collections.Generic;
+using System.Diagnostics;
 using System.Globalization;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Security.Cryptography.X509Certificates;
 using System.Threading;
+using System.Windows.Forms;
 using Exemplos.Comum;
 using Microsoft.Win32;
 using SefazStandIn;
@@ -12,14 +17,21 @@ namespace ExemploNfec
     /// <summary>
     /// Prepares this machine as the installer and the user do on the host's Windows: the folders
     /// under PathPrincipal, the DANFE files the registry check looks for, a test certificate in the
-    /// personal store, the HKCU\nfe settings, and the SEFAZ stand-in on a free loopback port that
-    /// the service addresses point at.
+    /// personal store, the HKCU\nfe settings, the SEFAZ stand-in on a free loopback port that the
+    /// service addresses point at, and Debian's SMTP server on another that the e-mail settings point
+    /// at. It also plays the user in front of the component's message boxes: each is closed as OK
+    /// is clicked, its text shown on the console and kept in Dialogos.
     /// </summary>
     public class AmbienteNfe : IDisposable
     {
         public readonly string PathPrincipal;
         public readonly X509Certificate2 Certificado;
+        /// <summary>The Maildir where the SMTP server keeps what it receives (files under new/).</summary>
+        public readonly string PastaCorreio;
+        public readonly List<string> Dialogos = new List<string>();
         readonly ServidorSefaz sefaz;
+        readonly Process smtp;
+        readonly System.Threading.Timer vigia;
 
         public AmbienteNfe(string pathPrincipal)
         {
@@ -27,7 +39,7 @@ namespace ExemploNfec
             CultureInfo.DefaultThreadCurrentCulture = Thread.CurrentThread.CurrentCulture = new CultureInfo("pt-BR");
 
             PathPrincipal = pathPrincipal;
-            foreach (string pasta in new[] { "arquivos/assinado/cancelamento", "arquivos/assinado/inutilizacao", "arquivos/gerados", "arquivos/procNFe", "arquivos/CCe", "lotes/transmitidos", "retornos", "schemas" })
+            foreach (string pasta in new[] { "arquivos/assinado/cancelamento", "arquivos/assinado/inutilizacao", "arquivos/assinado/ConfRecebto", "arquivos/gerados", "arquivos/procNFe", "arquivos/CCe", "arquivos/DownloadNFe", "lotes/transmitidos", "retornos", "schemas" })
                 Directory.CreateDirectory(Path.Combine(PathPrincipal, "nfe", pasta));
             File.WriteAllText(Path.Combine(PathPrincipal, "logo.bmp"), string.Empty);
             File.WriteAllText(Path.Combine(PathPrincipal, "danfe.xtr"), "<datapacket>\r\n  <campo nome=\"xTexto\"/>\r\n</datapacket>\r\n");
@@ -35,8 +47,12 @@ namespace ExemploNfec
             Certificado = MaquinaDeTeste.CertificadoDeTeste("NFEC");
             string url;
             sefaz = MaquinaDeTeste.IniciaSefaz(out url);
+            int portaSmtp;
+            PastaCorreio = Path.Combine(PathPrincipal, "correio");
+            smtp = MaquinaDeTeste.IniciaSmtp(PastaCorreio, out portaSmtp);
 
-            GravaRegistro(url);
+            GravaRegistro(url, portaSmtp);
+            vigia = new System.Threading.Timer(_ => FechaDialogos(), null, 300, 300);
         }
 
         /// <summary>A file under PathPrincipal\nfe, named as the component names it.</summary>
@@ -47,11 +63,32 @@ namespace ExemploNfec
 
         public void Dispose()
         {
+            vigia.Dispose();
+            smtp.Kill();
+            smtp.WaitForExit();
             sefaz.Dispose();
             Registry.CurrentUser.DeleteSubKeyTree("nfe", false);
         }
 
-        void GravaRegistro(string sefaz)
+        void FechaDialogos()
+        {
+            try
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                    f.BeginInvoke(new Action(() =>
+                    {
+                        if (f.IsDisposed) return;
+                        object texto = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f);
+                        foreach (Control c in f.Controls) texto += " " + c.Text;
+                        Console.WriteLine("[" + f.Text + "] " + texto);
+                        lock (Dialogos) Dialogos.Add(f.Text + ": " + texto);
+                        f.Close();
+                    }));
+            }
+            catch (Exception) { }
+        }
+
+        void GravaRegistro(string sefaz, int portaSmtp)
         {
             // Windows matches value names in any case; Mono's registry does not, and the component
             // reads some in two spellings (Ambiente/ambiente, VerProc/verProc, Serie/serie).
@@ -72,13 +109,15 @@ namespace ExemploNfec
                 for (int i = 0; i < valores.GetLength(0); i++)
                     key.SetValue(valores[i, 0], valores[i, 1]);
 
-            // No proxy and no e-mail server.
+            // No proxy; the e-mail account on the SMTP server on loopback.
             using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"nfe\proxy"))
                 foreach (string nome in new[] { "Host", "Porta", "Usuario", "Senha" })
                     key.SetValue(nome, string.Empty);
-            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"nfe\Email"))
-                foreach (string nome in new[] { "ServidorSMTP", "Porta", "SSL" })
-                    key.SetValue(nome, string.Empty);
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"nfe\eMail"))
+            {
+                key.SetValue("ServidorSMTP", "127.0.0.1"); key.SetValue("Porta", portaSmtp.ToString()); key.SetValue("SSL", "0");
+                key.SetValue("eMail", "nfe@empresateste.com.br"); key.SetValue("Senha", "senha"); key.SetValue("NomeExibicao", "Empresa Teste");
+            }
         }
     }
 }

@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.Text.RegularExpressions;
 using nfec;
 
 namespace ExemploNfec
@@ -9,8 +11,13 @@ namespace ExemploNfec
     /// </summary>
     public static class Host
     {
-        /// <summary>NF-e number nNF with two items (bolts and nuts, 30.00 in all), to a customer in SP.</summary>
-        public static string GeraNotaDoisItens(nfecsharp nfe, int nNF, bool assinar)
+        public const string CnpjCliente = "33009911002506";
+
+        /// <summary>
+        /// NF-e number nNF with two items (bolts and nuts, 30.00 in all), to a customer in SP; vNF is
+        /// the note's total the host computed.
+        /// </summary>
+        public static string GeraNotaDoisItens(nfecsharp nfe, int nNF, bool assinar, string vNF = "30.00")
         {
             string[] ide = Vazio(28), emit = Vazio(15), dest = Vazio(38), total = Vazio(30), transp = Vazio(28), infAdic = Vazio(5);
             string[,] detProd = new string[2, 112], cobr = new string[1, 6], med = new string[0, 6];
@@ -29,12 +36,26 @@ namespace ExemploNfec
             Item(detProd, 0, "001", "Parafuso sextavado", "10", "1.50", "2.70", "0.25", "1.14");
             Item(detProd, 1, "002", "Porca sextavada", "20", "0.75", "2.70", "0.25", "1.14");
 
-            string[] totais = { "30.00", "5.40", "0", "0", "30.00", "0", "0", "0", "0", "0", "0.50", "2.28", "0", "30.00" };
+            string[] totais = { "30.00", "5.40", "0", "0", "30.00", "0", "0", "0", "0", "0", "0.50", "2.28", "0", vNF };
             totais.CopyTo(total, 0);
             transp[0] = "9";
             infAdic[1] = "Documento emitido por exemplo do componente";
 
             return nfe.GeraNFe(ide, emit, dest, total, transp, detProd, cobr, infAdic, assinar, med);
+        }
+
+        /// <summary>
+        /// Issues NF-e number nNF and has it authorised (lot, receipt), as the host does before an
+        /// event on it; returns the key and the authorisation protocol.
+        /// </summary>
+        public static string[] NotaAutorizada(nfecsharp nfe, AmbienteNfe ambiente, int nNF)
+        {
+            string id = GeraNotaDoisItens(nfe, nNF, true);
+            string envio = nfe.NfeAutorizacao(nfe.GerarLote(ambiente.Arquivo(@"arquivos\assinado\" + id + "-assinado.xml"), nNF));
+            string nRec = envio.Substring(envio.IndexOf('#') + 1);
+            nfe.NfeRetAutorizacao(nRec);
+            string nProt = Regex.Match(File.ReadAllText(ambiente.Arquivo(@"retornos\" + nRec + "-pro-rec.xml")), "<nProt>(\\d+)</nProt>").Groups[1].Value;
+            return new[] { id.Substring(3), nProt };
         }
 
         /// <summary>One item of 15.00: ICMS CST 00 at 18%, PIS and COFINS CST 01.</summary>

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using BRIREVAN.Utilidades.DocumentoFiscalEletronico.Interfaces;
 using BRIREVAN.Utilidades.LeitorNFe.Intefaces;
 
@@ -98,6 +99,26 @@ namespace BRIREVAN.Utilidades.DocumentoFiscalEletronico.DominioProblema
         public int NumeroInicial { get; set; }
         public int NumeroFinal { get; set; }
         public string Justificativa { get; set; }
+    }
+
+    public class DadosEnvioEmail : IDadosEnvioEmail
+    {
+        public IDadosRemetenteEmail DadosRemetenteEmail { get; set; }
+        public IEnumerable<string> Destinatarios { get; set; }
+        public string Assunto { get; set; }
+        public string Mensagem { get; set; }
+        public string PathXML { get; set; }
+        public string PathPDF { get; set; }
+    }
+
+    public class DadosRemetenteEmail : IDadosRemetenteEmail
+    {
+        public string ServidorSMTP { get; set; }
+        public string Porta { get; set; }
+        public string SSL { get; set; }
+        public string Email { get; set; }
+        public string Senha { get; set; }
+        public string NomeExibicao { get; set; }
     }
 
     public class RetornoDocumentoFiscal : IRetornoDocumentoFiscal
