@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
-using System.Reflection;
-using System.Windows.Forms;
 using BRIREVAN.Utilidades.DocumentoFiscalEletronico.DominioProblema;
 using BRIREVAN.Utilidades.DocumentoFiscalEletronico.Interfaces;
 using ExemploZeusConector;
+using Exemplos.Comum;
 using ZeusConector;
 
 namespace ZeusConector.Tests
@@ -21,31 +19,14 @@ namespace ZeusConector.Tests
         public readonly AmbienteZeus Ambiente;
         public readonly ConfiguracaoDFe Configuracao;
         public readonly ConectorZeusDFe Conector = new ConectorZeusDFe();
-        public readonly List<string> Dialogos = new List<string>();
-        readonly System.Threading.Timer vigia;
+        public List<string> Dialogos => vigia.Dialogos;
+        readonly VigiaDeDialogos vigia = new VigiaDeDialogos();
         int numero;
 
         public AmbienteDeTeste()
         {
             Ambiente = new AmbienteZeus(Path.Combine(Path.GetTempPath(), "zeus-testes-" + Guid.NewGuid().ToString("N")));
             Configuracao = Host.Configuracao(Ambiente.Certificado.SerialNumber);
-            vigia = new System.Threading.Timer(_ => FechaDialogos(), null, 300, 300);
-        }
-
-        void FechaDialogos()
-        {
-            try
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-                    f.BeginInvoke(new Action(() =>
-                    {
-                        if (f.IsDisposed) return;
-                        object texto = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f);
-                        lock (Dialogos) Dialogos.Add(f.Text + ": " + texto);
-                        f.Close();
-                    }));
-            }
-            catch (Exception) { }
         }
 
         /// <summary>The next document number of this run.</summary>

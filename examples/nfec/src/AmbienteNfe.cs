@@ -3,11 +3,8 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Globalization;
 using System.IO;
-using System.Linq;
-using System.Reflection;
 using System.Security.Cryptography.X509Certificates;
 using System.Threading;
-using System.Windows.Forms;
 using Exemplos.Comum;
 using Microsoft.Win32;
 using SefazStandIn;
@@ -19,8 +16,7 @@ namespace ExemploNfec
     /// under PathPrincipal, the DANFE files the registry check looks for, a test certificate in the
     /// personal store, the HKCU\nfe settings, the SEFAZ stand-in on a free loopback port that the
     /// service addresses point at, and Debian's SMTP server on another that the e-mail settings point
-    /// at. It also plays the user in front of the component's message boxes: each is closed as OK
-    /// is clicked, its text shown on the console and kept in Dialogos.
+    /// at. VigiaDeDialogos plays the user in front of the component's message boxes (Dialogos).
     /// </summary>
     public class AmbienteNfe : IDisposable
     {
@@ -28,10 +24,10 @@ namespace ExemploNfec
         public readonly X509Certificate2 Certificado;
         /// <summary>The Maildir where the SMTP server keeps what it receives (files under new/).</summary>
         public readonly string PastaCorreio;
-        public readonly List<string> Dialogos = new List<string>();
+        public List<string> Dialogos => vigia.Dialogos;
         readonly ServidorSefaz sefaz;
         readonly Process smtp;
-        readonly System.Threading.Timer vigia;
+        readonly VigiaDeDialogos vigia;
 
         public AmbienteNfe(string pathPrincipal)
         {
@@ -52,7 +48,7 @@ namespace ExemploNfec
             smtp = MaquinaDeTeste.IniciaSmtp(PastaCorreio, out portaSmtp);
 
             GravaRegistro(url, portaSmtp);
-            vigia = new System.Threading.Timer(_ => FechaDialogos(), null, 300, 300);
+            vigia = new VigiaDeDialogos();
         }
 
         /// <summary>A file under PathPrincipal\nfe, named as the component names it.</summary>
@@ -68,24 +64,6 @@ namespace ExemploNfec
             smtp.WaitForExit();
             sefaz.Dispose();
             Registry.CurrentUser.DeleteSubKeyTree("nfe", false);
-        }
-
-        void FechaDialogos()
-        {
-            try
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-                    f.BeginInvoke(new Action(() =>
-                    {
-                        if (f.IsDisposed) return;
-                        object texto = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f);
-                        foreach (Control c in f.Controls) texto += " " + c.Text;
-                        Console.WriteLine("[" + f.Text + "] " + texto);
-                        lock (Dialogos) Dialogos.Add(f.Text + ": " + texto);
-                        f.Close();
-                    }));
-            }
-            catch (Exception) { }
         }
 
         void GravaRegistro(string sefaz, int portaSmtp)
