@@ -195,7 +195,7 @@ CREATE TABLE IF NOT EXISTS movimento_cabecalho_nota_fiscal_saida (
     empresa integer,
     sequencia integer,
     numero_nf varchar(20),
-    data_de_emissao timestamp,
+    data_de_emissao date,
     status smallint,
     cgc varchar(18),
     nome_do_cliente varchar(100),

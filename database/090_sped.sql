@@ -60,7 +60,7 @@ CREATE TABLE IF NOT EXISTS movimento_cabecalho_nota_fiscal_saida (empresa intege
 ALTER TABLE movimento_cabecalho_nota_fiscal_saida ADD COLUMN IF NOT EXISTS numero_nf varchar(20), ADD COLUMN IF NOT EXISTS serie varchar(3),
     ADD COLUMN IF NOT EXISTS modelo_nf varchar(2), ADD COLUMN IF NOT EXISTS codigo_situacao_sped varchar(2) DEFAULT '00',
     ADD COLUMN IF NOT EXISTS codigo_do_cliente bigint, ADD COLUMN IF NOT EXISTS cgc varchar(18), ADD COLUMN IF NOT EXISTS nome_do_cliente varchar(100),
-    ADD COLUMN IF NOT EXISTS data_de_emissao timestamp, ADD COLUMN IF NOT EXISTS data_saida date, ADD COLUMN IF NOT EXISTS chave_acesso_nfe varchar(44),
+    ADD COLUMN IF NOT EXISTS data_de_emissao date, ADD COLUMN IF NOT EXISTS data_saida date, ADD COLUMN IF NOT EXISTS chave_acesso_nfe varchar(44),
     ADD COLUMN IF NOT EXISTS total_da_nota numeric(15,2) DEFAULT 0, ADD COLUMN IF NOT EXISTS total_produtos numeric(15,2) DEFAULT 0,
     ADD COLUMN IF NOT EXISTS valor_desconto numeric(15,2) DEFAULT 0, ADD COLUMN IF NOT EXISTS valor_frete numeric(15,2) DEFAULT 0,
     ADD COLUMN IF NOT EXISTS valor_seguro numeric(15,2) DEFAULT 0, ADD COLUMN IF NOT EXISTS outras_despesas numeric(15,2) DEFAULT 0,

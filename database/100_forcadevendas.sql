@@ -141,7 +141,7 @@ ALTER TABLE contas_receber ADD COLUMN IF NOT EXISTS status varchar(1) DEFAULT 'A
 
 CREATE TABLE IF NOT EXISTS movimento_cabecalho_nota_fiscal_saida (empresa integer, sequencia integer, PRIMARY KEY (empresa, sequencia));
 ALTER TABLE movimento_cabecalho_nota_fiscal_saida ADD COLUMN IF NOT EXISTS numero_nf varchar(20);
-ALTER TABLE movimento_cabecalho_nota_fiscal_saida ADD COLUMN IF NOT EXISTS data_de_emissao timestamp;
+ALTER TABLE movimento_cabecalho_nota_fiscal_saida ADD COLUMN IF NOT EXISTS data_de_emissao date;
 ALTER TABLE movimento_cabecalho_nota_fiscal_saida ADD COLUMN IF NOT EXISTS codigo_do_cliente bigint;
 ALTER TABLE movimento_cabecalho_nota_fiscal_saida ADD COLUMN IF NOT EXISTS codigo_do_vendedor bigint;
 CREATE TABLE IF NOT EXISTS movimento_nota_fiscal_saida (empresa integer, sequencia integer, codigo_do_produto varchar(20));

@@ -49,7 +49,7 @@ ALTER TABLE empresas ADD COLUMN IF NOT EXISTS cep varchar(8);
 CREATE TABLE IF NOT EXISTS movimento_cabecalho_nota_fiscal_saida (empresa integer, sequencia integer, PRIMARY KEY (empresa, sequencia));
 ALTER TABLE movimento_cabecalho_nota_fiscal_saida ADD COLUMN IF NOT EXISTS numero_nf varchar(20);
 ALTER TABLE movimento_cabecalho_nota_fiscal_saida ADD COLUMN IF NOT EXISTS serie varchar(3);
-ALTER TABLE movimento_cabecalho_nota_fiscal_saida ADD COLUMN IF NOT EXISTS data_de_emissao timestamp;
+ALTER TABLE movimento_cabecalho_nota_fiscal_saida ADD COLUMN IF NOT EXISTS data_de_emissao date;
 ALTER TABLE movimento_cabecalho_nota_fiscal_saida ADD COLUMN IF NOT EXISTS codigo_do_cliente bigint;
 ALTER TABLE movimento_cabecalho_nota_fiscal_saida ADD COLUMN IF NOT EXISTS codigo_do_vendedor bigint;
 ALTER TABLE movimento_cabecalho_nota_fiscal_saida ADD COLUMN IF NOT EXISTS condicao_entrega varchar(3);

@@ -85,7 +85,7 @@ namespace BRIREVAN.Adapter.Servicos
             Queries["bem_imobilizado"] = @"SELECT B.*, PC.conta_contabilidade FROM bem_imobilizado B LEFT JOIN plano_conta PC ON PC.conta_reduzida = B.conta_reduzida
                 WHERE B.data_entrada <= '{1}' AND (B.data_entrada + (B.numero_parcelas || ' months')::interval) > '{0}' AND (B.data_baixa IS NULL OR B.data_baixa >= '{0}')
                 ORDER BY B.pk_bem_imobilizado";
-            Queries["bensimobilizadosperiodo"] = Queries["bem_imobilizado"].Replace("'{0}'", "@dataInicial").Replace("'{1}'", "@dataFinal");
+            Queries["bensimobilizadosperiodo"] = Queries["bem_imobilizado"].Replace("WHERE ", "WHERE B.empresa = @empresa AND ").Replace("'{0}'", "@dataInicial").Replace("'{1}'", "@dataFinal");
             Queries["utilizacao_bem"] = "SELECT B.fk_centro_custo, B.funcao AS descricao, B.vida_util FROM bem_imobilizado B WHERE B.pk_bem_imobilizado = {2} AND B.fk_centro_custo IS NOT NULL";
             Queries["contas_contabil_imobilizado"] = @"SELECT DISTINCT PC.data_contabilidade, PC.natureza_conta_contabilidade, PC.tipo_contabilidade, PC.nivel_contabilidade, PC.conta_contabilidade, PC.nome_contabilidade
                 FROM plano_conta PC INNER JOIN bem_imobilizado B ON B.conta_reduzida = PC.conta_reduzida
@@ -112,8 +112,8 @@ namespace BRIREVAN.Adapter.Servicos
                 complementos += (complementos == "" ? "" : " UNION ALL ") + "SELECT '" + n[0] + "' AS Operacao, N.sequencia, N.observacoes FROM " + n[1] + " N WHERE N.empresa = {0} AND " + n[4] + " BETWEEN '{1}' AND '{2}' AND COALESCE(N.observacoes, '') <> '' AND LPAD(N.modelo_nf, 2, '0') IN " + ModelosC100;
             Queries["informacaocomplementar_no"] = complementos + " ORDER BY 1, 2";
             Queries["informacaocomplementar_nf"] = "SELECT sequencia FROM {0} WHERE empresa = {1} AND sequencia = {2} AND COALESCE(observacoes, '') <> ''";
-            Queries["dadosComplementaresrNumeroNota"] = @"SELECT 'S' AS operacao, sequencia, observacoes AS txt_comp FROM movimento_cabecalho_nota_fiscal_saida WHERE empresa = {0} AND CAST(data_de_emissao AS date) = '{1}' AND CAST(numero_nf AS bigint) = {3} AND COALESCE(observacoes, '') <> ''
-                UNION ALL SELECT 'E', sequencia, observacoes FROM movimento_cabecalho_nota_fiscal_entrada WHERE empresa = {0} AND CAST(data_de_emissao AS date) = '{1}' AND CAST(numero_nf AS bigint) = {3} AND COALESCE(observacoes, '') <> ''";
+            Queries["dadosComplementaresrNumeroNota"] = @"SELECT 'S' AS operacao, sequencia, observacoes AS txt_comp FROM movimento_cabecalho_nota_fiscal_saida WHERE empresa = {0} AND data_de_emissao = '{1}' AND CAST(numero_nf AS bigint) = {3} AND COALESCE(observacoes, '') <> ''
+                UNION ALL SELECT 'E', sequencia, observacoes FROM movimento_cabecalho_nota_fiscal_entrada WHERE empresa = {0} AND data_de_emissao = '{1}' AND CAST(numero_nf AS bigint) = {3} AND COALESCE(observacoes, '') <> ''";
             string observacoes = "";
             foreach (var n in notas)
                 observacoes += (observacoes == "" ? "" : " UNION ALL ") + "SELECT N.codigo_obs_lancamento FROM " + n[1] + " N WHERE " + n[4] + " BETWEEN '{0}' AND '{1}'";
@@ -178,15 +178,15 @@ namespace BRIREVAN.Adapter.Servicos
 
             // C300-C390: consumer invoices (model 02) among the exits.
             const string consumidor = "FROM movimento_cabecalho_nota_fiscal_saida N INNER JOIN movimento_nota_fiscal_saida I ON I.empresa = N.empresa AND I.sequencia = N.sequencia WHERE N.empresa = {0} AND LPAD(N.modelo_nf, 2, '0') = '02' ";
-            Queries["resumodiarionfconsumidor"] = @"SELECT '02' AS modelo, N.serie, MIN(CAST(N.numero_nf AS bigint)) AS NumDocInicial, MAX(CAST(N.numero_nf AS bigint)) AS NumDocFinal, CAST(N.data_de_emissao AS date) AS DataEmissao,
+            Queries["resumodiarionfconsumidor"] = @"SELECT '02' AS modelo, N.serie, MIN(CAST(N.numero_nf AS bigint)) AS NumDocInicial, MAX(CAST(N.numero_nf AS bigint)) AS NumDocFinal, N.data_de_emissao AS DataEmissao,
                 SUM(N.total_da_nota) AS ValorTotal, SUM(N.valor_pis) AS ValorTotalPIS, SUM(N.valor_cofins) AS ValorTotalCOFINS, '' AS ContaContabil
                 FROM movimento_cabecalho_nota_fiscal_saida N WHERE N.empresa = {0} AND LPAD(N.modelo_nf, 2, '0') = '02' AND N.data_de_emissao BETWEEN '{1}' AND '{2}'
-                GROUP BY N.serie, CAST(N.data_de_emissao AS date) ORDER BY 5";
-            Queries["cancelamentonfconsumidor"] = "SELECT numero_nf AS NumDocCancelado FROM movimento_cabecalho_nota_fiscal_cancelada WHERE empresa = {0} AND LPAD(modelo_nf, 2, '0') = '02' AND CAST(data_de_emissao AS date) = '{1}'";
+                GROUP BY N.serie, N.data_de_emissao ORDER BY N.data_de_emissao";
+            Queries["cancelamentonfconsumidor"] = "SELECT numero_nf AS NumDocCancelado FROM movimento_cabecalho_nota_fiscal_cancelada WHERE empresa = {0} AND LPAD(modelo_nf, 2, '0') = '02' AND data_de_emissao = '{1}'";
             Queries["reganaliticodiarionfconsumidor"] = @"SELECT I.codigo_situacao_tributaria AS CST, I.codificacao_fiscal AS CFOP, I.porcentagem_do_icms AS AliqICMS, SUM(I.valor_total - I.valor_desconto) AS ValorOperacao,
-                SUM(I.base_calculo_icms) AS VlrBcICMS, SUM(I.valor_icms) AS VlrICMS, 0 AS VlrRedBC " + consumidor + "AND CAST(N.data_de_emissao AS date) = '{1}' GROUP BY 1, 2, 3";
+                SUM(I.base_calculo_icms) AS VlrBcICMS, SUM(I.valor_icms) AS VlrICMS, 0 AS VlrRedBC " + consumidor + "AND N.data_de_emissao = '{1}' GROUP BY 1, 2, 3";
             Queries["itensresumonfconsumidor"] = @"SELECT I.codigo_do_produto AS CodigoItem, SUM(I.quantidade) AS QtdeAcumulada, I.unidade, SUM(I.valor_total) AS ValorTotal, SUM(I.valor_desconto) AS VlrDesconto,
-                SUM(I.base_calculo_icms) AS VlrBcICMS, SUM(I.valor_icms) AS VlrICMS, SUM(I.valor_pis) AS VlrPIS, SUM(I.valor_cofins) AS VlrCofins " + consumidor + "AND CAST(N.data_de_emissao AS date) = '{1}' GROUP BY 1, 3";
+                SUM(I.base_calculo_icms) AS VlrBcICMS, SUM(I.valor_icms) AS VlrICMS, SUM(I.valor_pis) AS VlrPIS, SUM(I.valor_cofins) AS VlrCofins " + consumidor + "AND N.data_de_emissao = '{1}' GROUP BY 1, 3";
             Queries["notafiscalconsumidor"] = @"SELECT N.serie AS Serie, N.numero_nf AS NumeroDoc, N.data_de_emissao AS DataEmissao, N.cgc AS CNPJouCPF, N.total_produtos AS VlrMercadoria,
                 N.total_da_nota AS VlrDocumento, N.valor_desconto AS VlrDesconto, N.valor_pis AS ValorPIS, N.valor_cofins AS ValorCOFINS, N.sequencia
                 FROM movimento_cabecalho_nota_fiscal_saida N WHERE N.empresa = {0} AND LPAD(N.modelo_nf, 2, '0') = '02' AND N.data_de_emissao BETWEEN '{1}' AND '{2}' ORDER BY N.numero_nf";
@@ -204,15 +204,15 @@ namespace BRIREVAN.Adapter.Servicos
                 FROM reducao_z_totalizador WHERE empresa = {0} AND data = '{1}' AND caixa = {2} ORDER BY codigo_totalizador";
             const string cupons = "FROM movimento_cabecalho_nota_fiscal_saida N INNER JOIN movimento_nota_fiscal_saida I ON I.empresa = N.empresa AND I.sequencia = N.sequencia WHERE N.empresa = {0} AND N.numero_do_cupom > 0 ";
             Queries["resumoitensecf"] = @"SELECT I.codigo_do_produto AS CodItem, SUM(I.quantidade) AS Qtde, I.unidade, SUM(I.valor_total) AS VlrItem, SUM(I.valor_pis) AS VlrPIS, SUM(I.valor_cofins) AS VlrCOFINS "
-                + cupons + "AND CAST(N.data_de_emissao AS date) = '{1}' AND N.caixa = {2} GROUP BY 1, 3";
+                + cupons + "AND N.data_de_emissao = '{1}' AND N.caixa = {2} GROUP BY 1, 3";
             Queries["docemitidoecf"] = @"SELECT '2D' AS CodModelo, COALESCE(N.codigo_situacao_sped, '00') AS CodSituacao, N.numero_do_cupom AS NumCOO, N.data_de_emissao AS DataEmissao,
                 N.total_da_nota AS VlrDocumento, N.valor_pis AS VlrPIS, N.valor_cofins AS VlrCOFINS, COALESCE(N.cgc, '') AS CPFouCNPJ, COALESCE(N.nome_do_cliente, '') AS NomeAdquirinte, N.sequencia
-                FROM movimento_cabecalho_nota_fiscal_saida N WHERE N.empresa = {0} AND N.numero_do_cupom > 0 AND CAST(N.data_de_emissao AS date) = '{1}' AND N.caixa = {2} ORDER BY N.numero_do_cupom";
+                FROM movimento_cabecalho_nota_fiscal_saida N WHERE N.empresa = {0} AND N.numero_do_cupom > 0 AND N.data_de_emissao = '{1}' AND N.caixa = {2} ORDER BY N.numero_do_cupom";
             Queries["itensdoecftodospordatacaixa"] = @"SELECT I.sequencia AS Sequencia, I.codigo_do_produto AS CodItem, I.quantidade AS QtdeItem, 0 AS QtdeCancelada, I.unidade, I.valor_total AS VlrItem,
                 I.codigo_situacao_tributaria AS CstICMS, I.codificacao_fiscal AS CFOP, I.porcentagem_do_icms AS AliqICMS, I.valor_pis AS VlrPIS, I.valor_cofins AS VlrCOFINS "
                 + cupons + "AND N.data_de_emissao BETWEEN '{2}' AND '{3}' AND N.caixa = {4} ORDER BY I.sequencia, I.item";
             Queries["reganaliticoecf"] = @"SELECT I.codigo_situacao_tributaria AS CstICMS, I.codificacao_fiscal AS CFOP, I.porcentagem_do_icms AS AliqICMS, SUM(I.valor_total) AS VlrOperacao,
-                SUM(I.base_calculo_icms) AS VlrBcICMS, SUM(I.valor_icms) AS VlrICMS " + cupons + "AND CAST(N.data_de_emissao AS date) = '{1}' AND N.caixa = {2} GROUP BY 1, 2, 3";
+                SUM(I.base_calculo_icms) AS VlrBcICMS, SUM(I.valor_icms) AS VlrICMS " + cupons + "AND N.data_de_emissao = '{1}' AND N.caixa = {2} GROUP BY 1, 2, 3";
             foreach (var chave in new[] { "equipamentoecf", "reducaoz", "totalizadorpiscofins", "totalizadoresparciasecf", "resumoitensecf", "docemitidoecf", "itensdoecftodospordatacaixa" })
                 Queries[chave + "v11"] = Queries[chave];
 

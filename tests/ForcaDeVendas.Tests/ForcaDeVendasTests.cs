@@ -132,7 +132,7 @@ namespace ForcaDeVendas.Tests
             Assert.Equal(42m, (decimal)estoque["Quantidade"]);
             var ultima = servico.Poste(s, "PostDadosUltimaCompra", Mensagem(new { CodigoCliente = 9101, CodigoProduto = "FDV-P1" }))["ObjetoRetorno"];
             Assert.Equal("000501", (string)ultima["NumeroNotaFiscal"]);
-            Assert.Equal(new DateTime(2024, 3, 10, 14, 30, 0), (DateTime)ultima["DataEmissao"]);
+            Assert.Equal(new DateTime(2024, 3, 10), (DateTime)ultima["DataEmissao"]);
             Assert.Equal(4m, (decimal)ultima["Quantidade"]);
         }
 

@@ -49,7 +49,7 @@ namespace ForcaDeVendas.Tests
                 DELETE FROM movimento_cabecalho_nota_fiscal_saida WHERE empresa = 91;
                 DELETE FROM movimento_nota_fiscal_saida WHERE empresa = 91;
                 INSERT INTO movimento_cabecalho_nota_fiscal_saida (empresa, sequencia, numero_nf, data_de_emissao, codigo_do_cliente, codigo_do_vendedor)
-                    VALUES (91, 1, '000500', '2024-01-10', 9101, 9101), (91, 2, '000501', '2024-03-10 14:30', 9101, 9101);
+                    VALUES (91, 1, '000500', '2024-01-10', 9101, 9101), (91, 2, '000501', '2024-03-10', 9101, 9101);
                 INSERT INTO movimento_nota_fiscal_saida (empresa, sequencia, codigo_do_produto, quantidade, valor_unitario) VALUES (91, 1, 'FDV-P1', 3, 2.4), (91, 2, 'FDV-P1', 4, 2.5);");
 
             var saida = Path.GetDirectoryName(typeof(ServicoForcaDeVendas).Assembly.Location);

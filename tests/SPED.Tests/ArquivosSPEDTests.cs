@@ -1,4 +1,6 @@
+using System;
 using System.Linq;
+using SabreFramework.Persistencia.ConexaoBancoDados;
 using SPED.PrototipoCriador.Uteis.Enumeradores;
 using Xunit;
 
@@ -62,6 +64,41 @@ namespace SPED.Tests
                                  "|C190|000|1102|17,00|1000,00|1000,00|170,00|0,00|0,00|0,00|0,00||",
                                  "|C190|060|1403|0,00|300,00|0,00|0,00|0,00|0,00|0,00|0,00||" }, icms.Registros("C190"));
             Assert.Equal("|E110|76,50|0,00|0,00|0,00|170,00|0,00|0,00|0,00|0,00|0,00|0,00|0,00|93,50|0,00|", icms.Registros("E110").Single());
+        }
+
+        [Fact]
+        public void VendaDoUltimoDiaDoMesComHoraEntraNoArquivoENaApuracao()
+        {
+            // The host writes the moment of issue; a note of 31/03 at 15:30 belongs to March.
+            DadosSPED.Prepare("GO");
+            using (var comando = new Comando(@"INSERT INTO movimento_cabecalho_nota_fiscal_saida (empresa, sequencia, numero_nf, serie, modelo_nf, codigo_do_cliente, data_de_emissao, data_saida, total_da_nota, total_produtos, base_calculo_icms, valor_icms)
+                    VALUES (90, 2, '78', '1', '55', 9020, @emissao, @emissao, 300, 300, 300, 51);
+                INSERT INTO movimento_nota_fiscal_saida (empresa, sequencia, item, codigo_do_produto, quantidade, unidade, valor_total, codificacao_fiscal, codigo_situacao_tributaria, porcentagem_do_icms, base_calculo_icms, valor_icms, data_de_emissao)
+                    VALUES (90, 2, 1, 'SPED-1', 1, 'UN', 300, '5102', '000', 17, 300, 51, @emissao)"))
+                comando.AdicioneParametro("emissao", new DateTime(2024, 3, 31, 15, 30, 0)).Execute();
+
+            var linhas = DadosSPED.GereArquivo(ETipoDocumento.ICMSIPI);
+            Assert.Contains(linhas.Registros("C100"), l => l.StartsWith("|C100|1|0|C9020|55|00|001|78||31032024|31032024|300,00|"));
+            Assert.StartsWith("|E110|127,50|", linhas.Registros("E110").Single());
+            Assert.Equal(3, DadosSPED.GereArquivo(ETipoDocumento.PISCOFINS).Registros("C100").Length);
+        }
+
+        [Fact]
+        public void BlocoGSoComOsBensDaEmpresaESuasParcelasSomamAApuracao()
+        {
+            DadosSPED.Prepare("GO");
+            const string bens = "DELETE FROM bem_imobilizado WHERE pk_codigo IN ('BEM90', 'BEM91');";
+            using (var comando = new Comando(bens + @"INSERT INTO bem_imobilizado (empresa, pk_codigo, numero_nf, codigo_fornecedor, data_entrada, numero_parcelas, unidade, valor_icms, nome_do_produto)
+                VALUES (90, 'BEM90', 601, 9010, '2024-01-15', 48, 'UN', 480, 'Torno'), (91, 'BEM91', 602, 9010, '2024-02-10', 48, 'UN', 240, 'Prensa')"))
+                comando.Execute();
+
+            var linhas = DadosSPED.GereArquivo(ETipoDocumento.ICMSIPI);
+            using (var comando = new Comando(bens))
+                comando.Execute();
+            Assert.Equal("|G001|0|", linhas.Registros("G001").Single());
+            Assert.StartsWith("|G125|601BEM90", linhas.Registros("G125").Single());
+            Assert.EndsWith("|3|10,00|", linhas.Registros("G125").Single());
+            Assert.Equal("10,00", linhas.Registros("G110").Single().Split('|')[5]);
         }
 
         [Fact]
