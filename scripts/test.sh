@@ -12,10 +12,14 @@ export MONO_IOMAP=all
 runner="$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 resultados="$(mktemp -d)"
 falha=0
+# Each project gets a display number of its own: xvfb-run does not wait for its Xvfb to exit, and
+# the exiting server's clean-up can remove the socket of a new one started on the same number.
+tela=100
 for p in tests/*/*.csproj; do
     nome="$(basename "$p" .csproj)"
     dll="$(dirname "$p")/bin/Debug/net48/$nome.dll"
-    xvfb-run -a mono "$runner" "$dll" -noshadow -noappdomain -parallel none -xml "$resultados/$nome.xml" || falha=1
+    xvfb-run -n $tela -a mono "$runner" "$dll" -noshadow -noappdomain -parallel none -xml "$resultados/$nome.xml" || falha=1
+    tela=$((tela + 1))
 done
 
 python3 - "$resultados" <<'PY'
