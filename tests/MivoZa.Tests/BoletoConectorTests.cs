@@ -164,7 +164,8 @@ namespace MivoZa.Tests
             Assert.True(retorno.Status, retorno.Mensagem);
             string[] remessa = File.ReadAllLines(Path.Combine(diretorio, "RM1003.rem"));
             Assert.Equal("0JAB", new string(remessa.Where(l => l[7] == '0' || l[7] == '3').Select(l => l[7] == '0' ? '0' : l[13]).ToArray()));
-            Assert.Contains(remessa, l => l[13] == 'J' && l.Substring(17, 44) == "34195101600000151001090000012380057123457000" && l.Substring(152, 15) == "000000000015200");
+            Assert.Contains(remessa, l => l[13] == 'J' && l.Substring(17, 44) == "34195101600000151001090000012380057123457000" && l.Substring(152, 15) == "000000000015200"
+                && l.Substring(114, 15) == "000000000000100" && l.Substring(129, 15) == "000000000000200");
             // The bank answers with the same records: the slip paid ("00"), the transfer refused ("AG").
             var resposta = remessa.Select(l => l[7] == '3' && l[13] != 'B' ? l.Substring(0, 230) + (l[13] == 'J' ? "00" : "AG") + l.Substring(232) : l);
 

@@ -111,11 +111,10 @@ namespace BoletoConector.Utilitarios
             pagamentoNet.CodigoBarra.LinhaDigitavel = pagamento.LinhaDigitavel;
             pagamentoNet.ValorCobrado = decimal.Parse(pagamento.ValorDocumento.ToString());
             pagamentoNet.CodJurosMora = "1";
-            // Desconto is used as a percentage here, giving ValorDesconto = value × Desconto /
-            // 100.
+            // Desconto is an amount here, as in ValorPagamento below.
             if (pagamento.Desconto > 0)
             {
-                pagamentoNet.ValorDesconto = (decimal)(pagamento.ValorDocumento * pagamento.Desconto / 100);
+                pagamentoNet.ValorDesconto = (decimal)pagamento.Desconto;
             }
             pagamentoNet.EmRemessa = pagamento.EmRemessa;
             pagamentoNet.Segmento = pagamento.Segmento;
