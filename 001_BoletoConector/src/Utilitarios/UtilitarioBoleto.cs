@@ -260,6 +260,8 @@ namespace BoletoConector.Utilitarios
                     caminhoArquivo = configuracao.DiretorioArquivoRemessa + "\\" + nomeArquivo + ".rem";
 
                 StreamWriter arquivo = new StreamWriter(caminhoArquivo);
+                try
+                {
                 Boletos boletosBRemessa = new Boletos();
 
                 //Remessa modelo para gerar o cedente
@@ -291,6 +293,11 @@ namespace BoletoConector.Utilitarios
                 // must fit in an int.
                 arquivoRemessa.GerarArquivoRemessa("0", new Banco(configuracao.CodigoBanco), UtilitarioAdaptacaoBoletoNet.ObterCedentePreenchido(boletoAdapterRemessa), boletosBRemessa, arquivo.BaseStream, int.Parse(configuracao.SequenciaArquivoRemessa.ToString()), configuracao.VersaoLayoutArquivoRemessa);
                 return new Retorno(true);
+                }
+                finally
+                {
+                    arquivo.BaseStream.Dispose();
+                }
             }
             catch (Exception e)
             {
