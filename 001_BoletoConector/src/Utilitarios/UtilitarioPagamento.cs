@@ -50,6 +50,10 @@ namespace BoletoConector.Utilitarios
                 // existing file with the same name is overwritten.
                 string nomeAQrquivo = configuracao.DiretorioArquivoRemessa + "\\" + nomeArquivo + ".rem";
                 StreamWriter streamWriter = new StreamWriter(nomeAQrquivo);
+                // The remittance writer closes the stream on success; disposing the writer would flush
+                // into the closed stream, so only the stream is disposed here.
+                using (streamWriter.BaseStream)
+                {
 
                 Pagamentos _pagamentos = new Pagamentos();
                 // The beneficiary is placed in the Pagador field of a PagamentoAdapter so that it
@@ -81,6 +85,7 @@ namespace BoletoConector.Utilitarios
                 // outside the int range throws and is reported as a failed Retorno.
                 arquivoRemessa.GerarArquivoRemessaPagamento("0", new Banco(configuracao.CodigoBanco), UtilitarioAdaptacaoPagamento.ObterCedentePreenchido(cedente), _pagamentos, streamWriter.BaseStream, int.Parse(configuracao.SequenciaArquivoRemessa.ToString()));
                 return new Retorno(true); 
+                }
             }
             catch (Exception e)
             {
