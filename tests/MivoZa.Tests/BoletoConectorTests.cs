@@ -130,6 +130,9 @@ namespace MivoZa.Tests
             Assert.Equal("Arquivo incompatível!", UtilitarioRetorno.ObterRetorno(configuracao, Arquivo("misto.ret", new[] { Linha(240, 1, "0"), Linha(400, 1, "1") })).Retorno.Mensagem);
             Assert.Equal("O CNPJ ou CPF do retorno é diferente do CNPJ ou CPF do Beneficiario",
                 UtilitarioRetorno.ObterRetorno(configuracao, Arquivo("outro.ret", Retorno240("99888777000166"))).Retorno.Mensagem);
+            // A file that is not there is refused in the result, for slips and for payments.
+            Assert.False(UtilitarioRetorno.ObterRetorno(configuracao, Path.Combine(diretorio, "nenhum.ret")).Retorno.Status);
+            Assert.False(UtilitarioRetornoPagamento.ObterRetorno(configuracao, Path.Combine(diretorio, "nenhum.ret")).Retorno.Status);
         }
 
         [Theory]
