@@ -274,7 +274,8 @@ namespace ExportadorDeDados.Controle
 		public void GerarArquivoAutomatico()
 		{
             Configuracoes configuracoes = ObtenhaConfiguracoes();
-			foreach (IntegracaoNeoGrid item in configuracoes.IntegracaoNeoGrid)
+            Configuracoes = configuracoes;
+			foreach (IntegracaoNeoGrid item in configuracoes.IntegracaoNeoGrid.ToList())
 			{
                 // An interval of zero or less turns automatic export off for that company.
                 if (item.IntervaloExportacao > 0)
@@ -296,8 +297,8 @@ namespace ExportadorDeDados.Controle
                         dgglall.DataInicial = DateTime.Parse(item.DataUltimaExportacao);
                         dgglall.DataFinal = DateTime.Now;
                         dgglall.IntegracaoNeoGrid.Empresa = item.Empresa;
-                        // Configuracoes on this controller is not set from the loaded settings
-                        // here, so Salvar starts a new settings file on each automatic run.
+                        // Configuracoes on this controller holds the loaded settings, so Salvar
+                        // replaces only this company's entry.
                         GerarRelatorios(dgglall);
                     }
                 }
