@@ -115,7 +115,7 @@ namespace ExportadorDeDados.Tests
 
             var vendas = linhas("VENDAS");
             Assert.Equal(4, vendas.Length);
-            Assert.StartsWith("02|01|123|1|01|202603100000|71001|71001|SP|1001000|SP|1310100|CIF|28|", vendas[1].Replace(" ", ""));
+            Assert.StartsWith("02|01|123|1|01|202603100000|71001|71001|SP|01001000|SP|01310100|CIF|28|", vendas[1].Replace(" ", ""));
             Assert.StartsWith("03|123|1|01|NG-1|2.00000|3.50|N|7.00|6.00|", vendas[2].Replace(" ", ""));
             Assert.Contains("|NG-2|1.00000|2.25|S|", vendas[3].Replace(" ", ""));
 

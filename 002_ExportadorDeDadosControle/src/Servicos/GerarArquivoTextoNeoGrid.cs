@@ -262,9 +262,9 @@ namespace ExportadorDeDados.Controle.Servicos
                     _texto += ManipuladorDeDados.FormataDado(registro.CodigoVendedor, Prenchimento.Obrigatorio, 20, _separador);
                     _texto += ManipuladorDeDados.FormataDado(registro.CodigoCliente, Prenchimento.Obrigatorio, 20, _separador);
                     _texto += ManipuladorDeDados.FormataDado(registro.UFEmissor, Prenchimento.Obrigatorio, 2, _separador);
-                    _texto += ManipuladorDeDados.FormataDado(registro.CEPEmissor.ToString(), Prenchimento.Obrigatorio, 8, _separador);
+                    _texto += ManipuladorDeDados.FormataDado(registro.CEPEmissor.ToString().PadLeft(8, '0'), Prenchimento.Obrigatorio, 8, _separador);
                     _texto += ManipuladorDeDados.FormataDado(registro.UFDestinatario, Prenchimento.Obrigatorio, 2, _separador);
-                    _texto += ManipuladorDeDados.FormataDado(registro.CEPDestinatario.ToString(), Prenchimento.Obrigatorio, 8, _separador);
+                    _texto += ManipuladorDeDados.FormataDado(registro.CEPDestinatario.ToString().PadLeft(8, '0'), Prenchimento.Obrigatorio, 8, _separador);
                     _texto += ManipuladorDeDados.FormataDado(registro.CondicaoEntrega, Prenchimento.Obrigatorio, 3, _separador);
                     _texto += ManipuladorDeDados.FormataDado(registro.DiasPagamento.ToString(), Prenchimento.Obrigatorio, 3, _separador);
 
