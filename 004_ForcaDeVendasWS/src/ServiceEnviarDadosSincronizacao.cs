@@ -367,6 +367,10 @@ namespace ForcaDeVendasWS
             var credencialDto = ConvertJson.ConvertaObjetoJsonEmObjetoComunicacao<DTOCredencial>(objComJson);
             var credencial = credencialDto.ObjetoAutenticacao;
                 
+            var autenticado = new UtilitarioAutenticacao().AutenticarUsuarioEhAparelho(credencial as DTOCredencial);
+            if (!autenticado)
+                return ConvertJson.ConvertaObjetoComunicacaoEmObjetoJson(objetoComunicacao);
+
             PrepareArquivoJsons((credencial as DTOCredencial), dto);
             objetoComunicacao.Status = true;
 
