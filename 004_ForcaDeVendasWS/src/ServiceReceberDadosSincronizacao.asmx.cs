@@ -230,6 +230,7 @@ namespace ForcaDeVendasWS
             catch (Exception ex)
             {
                 Logger.UtilitarioLogSimples.CriarLog(new Log(ex.Message, nameof(ServiceReceberDadosSincronizacao), "PostAtualizaEstoque", ex.InnerException?.ToString() ?? string.Empty));
+                GerenteConexao.FecharConexaoWeb();
                 throw ex;
             }
             return retorno;
@@ -259,6 +260,7 @@ namespace ForcaDeVendasWS
             catch (Exception ex)
             {
                 Logger.UtilitarioLogSimples.CriarLog(new Log(ex.Message, nameof(ServiceReceberDadosSincronizacao), "PostDadosUltimaCompra", ex.InnerException?.ToString() ?? string.Empty));
+                GerenteConexao.FecharConexaoWeb();
                 throw ex;
             }
 
