@@ -23,7 +23,8 @@ namespace ForcaDeVendasWS
                 }
                 catch (Exception ex)
                 {
-                    return null;
+                    UtilitarioLogger.EscrevaLogErro("Falha ao ler o arquivo json.zip. Erro: " + ex.Message, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
+                    throw;
                 }
             }
         }
@@ -87,8 +88,10 @@ namespace ForcaDeVendasWS
 
         void AcceptCompleted(object sender, SocketAsyncEventArgs socketEvent)
         {
-
-            SendData(socketEvent);
+            if (socketEvent.SocketError == SocketError.OperationAborted)
+                return;
+            if (socketEvent.SocketError == SocketError.Success && socketEvent.AcceptSocket != null)
+                SendData(socketEvent);
             StartAccept(socketEvent);
         }
 
@@ -103,6 +106,11 @@ namespace ForcaDeVendasWS
             catch (SocketException ex)
             {
                 UtilitarioLogger.EscrevaLogErro(string.Format("Arquivo: json.zip não foi enviado. Código do erro {0}. Mensagem de erro: {1}. ", ex.ErrorCode, ex.Message), System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
+            }
+            catch (Exception ex)
+            {
+                UtilitarioLogger.EscrevaLogErro("Arquivo: json.zip não foi enviado. Mensagem de erro: " + ex.Message, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
+                s.Close();
             }
         }
 
