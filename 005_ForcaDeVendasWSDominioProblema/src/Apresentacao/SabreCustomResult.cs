@@ -13,15 +13,18 @@ namespace ForcaDeVendasWS.DominioProblema.Apresentacao
     {
         /// <summary>
         /// Static, so the last value set by any constructor or by ConvertJson applies to every
-        /// response.
+        /// call of ObtenhaJsonSerializerSettings.
         /// </summary>
         public static ReferenceLoopHandling ReferenceLoop { get; set; }
+
+        private readonly ReferenceLoopHandling referenceLoopResult;
 
         public SabreCustomResult(object data, ReferenceLoopHandling referenceLoop = ReferenceLoopHandling.Serialize)
         {
             this.Data = data;
             this.JsonRequestBehavior = JsonRequestBehavior.AllowGet;
             ReferenceLoop = referenceLoop;
+            this.referenceLoopResult = referenceLoop;
         }
 
         public override void ExecuteResult(ControllerContext context)
@@ -45,6 +48,7 @@ namespace ForcaDeVendasWS.DominioProblema.Apresentacao
             { return; }
 
             var scriptSerializer = ObtenhaJsonSerializerSettings();
+            scriptSerializer.ReferenceLoopHandling = this.referenceLoopResult;
             // The converters are added to a new settings object, so they apply only to this
             // response.
             scriptSerializer.Converters.Add(new Apresentacao.EnumeradorSeguroConverter());
