@@ -14,6 +14,8 @@ namespace ForcaDeVendasWS.DominioProblema.Uteis.Servicos
 
         private const string arquivoDadosSincronizacao = "SincronizacaoFWS.xml";
 
+        private static readonly object bloqueioSincronizacao = new object();
+
         #endregion
 
         #region Métodos Privados
@@ -63,21 +65,24 @@ namespace ForcaDeVendasWS.DominioProblema.Uteis.Servicos
         /// </summary>
         public Retorno SincronizacaoEstahDisponivel(string aparelho, string chaveAutenticacao)
         {
-            var sincrozinazacoEmExecucao = ObtenhaSincronizacao();
-            if (sincrozinazacoEmExecucao == null)
+            lock (bloqueioSincronizacao)
             {
-                return new Retorno(AtualizarArquivoSincronizacao(aparelho, chaveAutenticacao));
+                var sincrozinazacoEmExecucao = ObtenhaSincronizacao();
+                if (sincrozinazacoEmExecucao == null)
+                {
+                    return new Retorno(AtualizarArquivoSincronizacao(aparelho, chaveAutenticacao));
+                }
+                // Uses local time, both when writing the start time and when comparing against it.
+                var diferencaEmMinutos = (DateTime.Now - sincrozinazacoEmExecucao.DataInicio).TotalMinutes;
+                if (diferencaEmMinutos > 10 || sincrozinazacoEmExecucao.ChaveAutenticacao == chaveAutenticacao)
+                {
+                    return new Retorno(AtualizarArquivoSincronizacao(aparelho, chaveAutenticacao));
+                }
+                return new Retorno(false,
+                    "Por favor aguarde! Sincronizacão em andamento no aparelho: "
+                    + sincrozinazacoEmExecucao.Aparelho + ", Chave de autenticação: " +
+                    sincrozinazacoEmExecucao.ChaveAutenticacao);
             }
-            // Uses local time, both when writing the start time and when comparing against it.
-            var diferencaEmMinutos = (DateTime.Now - sincrozinazacoEmExecucao.DataInicio).TotalMinutes;
-            if (diferencaEmMinutos > 10 || sincrozinazacoEmExecucao.ChaveAutenticacao == chaveAutenticacao)
-            {
-                return new Retorno(AtualizarArquivoSincronizacao(aparelho, chaveAutenticacao));
-            }
-            return new Retorno(false,
-                "Por favor aguarde! Sincronizacão em andamento no aparelho: "
-                + sincrozinazacoEmExecucao.Aparelho + ", Chave de autenticação: " +
-                sincrozinazacoEmExecucao.ChaveAutenticacao);
         }
 
         public bool AtualizarArquivoSincronizacao(string aparelho, string chaveAutenticacao)
