@@ -1306,7 +1306,7 @@ namespace nfec
                 sw.WriteLine(@"		 <cUF>" + util.CodUFIBGE(key.GetValue("UnidadeFederada").ToString()) + "</cUF>");
                 // The value written here comes from ide[1], the same value passed to the key as
                 // the numeric code.
-                sw.WriteLine(@"			<cNF>" + string.Format("{0:D9}", ide[1]) + "</cNF>");
+                sw.WriteLine(@"			<cNF>" + string.Format("{0:D8}", Convert.ToInt32(ide[1])) + "</cNF>");
                 sw.WriteLine(@"			<natOp>" + util.LimpaTexto(ide[2]) + "</natOp>");
                 sw.WriteLine(@"			<indPag>" + ide[3] + "</indPag>");
                 sw.WriteLine(@"			<mod>" + ide[4] + "</mod>");
@@ -2606,6 +2606,7 @@ namespace nfec
             catch (Exception e)
             {
                 MessageBox.Show("Erro inesperado ao gerar NF-e\r\n" + e.Message, "NF-e", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return string.Empty;
             }
             finally
             {
@@ -2915,6 +2916,7 @@ namespace nfec
 			catch (Exception e)
 			{
 				MessageBox.Show("Erro inesperado ao tentar gerar arquivo de Lote. \r\n" + e.Message, "NF-e", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				strRetorno = string.Empty;
 			}
             finally
             {
@@ -3901,7 +3903,7 @@ namespace nfec
                 if (ativo != null)
                 {
                     //Libarando o objeto
-                    ativo.Dispose();
+                    message.Dispose();
                     ativo = null;
                     //EXCLUIR APÓS ENVIO DO EMAIL
                     Thread excArq = new Thread(new ThreadStart(ExcluirArquivo));
