@@ -168,7 +168,7 @@ namespace nfec
         public static string CortaTexto(string texto, int digitos)
         {
             if (texto.Length > digitos)
-                return texto.Substring(0, digitos - 1);
+                return texto.Substring(0, digitos);
             else
                 return texto;
         }
@@ -914,7 +914,7 @@ namespace nfec
                 strResultado = (Convert.ToString(RetornaValorTag(strResultado, "xMotivo")) + " " + Convert.ToString(RetornaValorTag(strResultado, "dhRecbto"))).Replace("<xMotivo xmlns=\"http://www.portalfiscal.inf.br/nfe\">", string.Empty).Replace("<dhRecbto xmlns=\"http://www.portalfiscal.inf.br/nfe\">", string.Empty).Trim() + (nProt == string.Empty ? string.Empty : "#" + nProt);
 
                 // Diminui o tamanho
-                string v_nfValor = RetornaValorTag(resultado.InnerXml, "cStat").Replace("<cStat xmlns=\"http://www.portalfiscal.inf.br/nfe\">", string.Empty);
+                string v_nfValor = RetornaValorTag((resultado.InnerXml == string.Empty ? resultado.InnerText : resultado.InnerXml).Replace("ns4:", String.Empty).Replace(":ns4", String.Empty), "cStat").Replace("<cStat xmlns=\"http://www.portalfiscal.inf.br/nfe\">", string.Empty);
 
                 // Baixar a procNFe
                 if (v_nfValor == "100")
