@@ -83,13 +83,13 @@ namespace GalraRex.NFSe.Service
             XmlNodeList xmlNodeList = xmlDocument.GetElementsByTagName("MensagemRetorno");
             // Only the first MensagemRetorno element is read, so any later ones are ignored.
             if (xmlNodeList.Count == 0) return "";
-            // Children are read three at a time. A child count that is not a multiple of three
-            // makes i + 1 or i + 2 go past the end and throw.
+            // Children are read three at a time. When the child count is not a multiple of three,
+            // the last group holds only the children that exist.
             for (int i = 0; i < xmlNodeList[0].ChildNodes.Count; i += 3)
             {
-                retorno += xmlNodeList[0].ChildNodes[i].InnerText + " - ";
-                retorno += xmlNodeList[0].ChildNodes[i + 1].InnerText + " - ";
-                retorno += xmlNodeList[0].ChildNodes[i + 2].InnerText;
+                retorno += xmlNodeList[0].ChildNodes[i].InnerText;
+                if (i + 1 < xmlNodeList[0].ChildNodes.Count) retorno += " - " + xmlNodeList[0].ChildNodes[i + 1].InnerText;
+                if (i + 2 < xmlNodeList[0].ChildNodes.Count) retorno += " - " + xmlNodeList[0].ChildNodes[i + 2].InnerText;
                 retorno += "\n\n\n";
             }
             return retorno;
