@@ -125,7 +125,7 @@ namespace GalraRex.NFSe.Service
             IdentificacaoNfse.CodigoMunicipio = _prestador.Cidade.CodigoMunicipioIbge;
             IdentificacaoNfse.CpfCnpj.ValorCpfCnpj = _prestador.Cnpj;
             IdentificacaoNfse.IncricaoMunicipal = _prestador.InscricaoMunicipal;
-            IdentificacaoNfse.Numero = _prestador.NumeroEndereco;
+            IdentificacaoNfse.Numero = _notaFiscal.NumeroNota.ToString();
         }
 
         /// <summary>
