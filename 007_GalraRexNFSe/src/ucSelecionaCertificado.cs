@@ -169,7 +169,7 @@ namespace GalraRex.NFSe
                 {
                     // Opening the file with the typed password throws on a wrong password or an
                     // unreadable file. Every exception counts as a failed password. On failure,
-                    // Certificado keeps whatever value it had before.
+                    // Certificado is cleared.
                     Certificado = new X509Certificate2(txtDiretorioCertificado.Text, txtSenhaCertificado.Text);
                     senhaCorreta = true;
                 }
@@ -183,6 +183,7 @@ namespace GalraRex.NFSe
                         txtSenhaCertificado.Text = "Senha incorreta!";
 
                     txtSenhaCertificado.ForeColor = System.Drawing.Color.Red;
+                    Certificado = null;
                     senhaCorreta = false;
                 }
             }
