@@ -426,6 +426,9 @@ public class FormConfiguracaoBoleto : FormCadastroCobranca
         txtDiasDevolucao.Text = "0";
         txtDiasNegativar.Text = "0";
         cboAmbiente.SelectedIndex = 0;
+        cboStatusRegistroOnline.SelectedIndex = 0;
+        txtClienteID.Text = "";
+        txtSecretPass.Text = "";
         txtCertificado.Text = "";
         // Cleared together with the text box so a previous record's serial number is not saved
         // with a new one.
@@ -701,19 +704,18 @@ public class FormConfiguracaoBoleto : FormCadastroCobranca
         txtClienteID.Text = objeto.ClienteId;
         txtSecretPass.Text = objeto.SecretPass;
 
-        // The beneficiary is fetched again from the code text box, which is filled only inside the
-        // Beneficiario block above. The certificate branch below depends on that code being
-        // present.
+        // The beneficiary is fetched again by the record's beneficiary code. When it is missing,
+        // the certificate fields keep whatever LimparCampos left in them.
         var controlador = (ControladorCadConfiguracaoBoleto)Controlador;
-        var benefeciario = controlador.ObterBeneficiario(long.Parse(txtCodigoBeneficiario.Text));
+        var benefeciario = objeto.Beneficiario != null ? controlador.ObterBeneficiario(objeto.Beneficiario.Codigo) : null;
         // This mirrors ObterObjetoTela. For bank code 1 the stored certificate text goes straight
         // into the box. For other banks the stored value is a serial number, which is looked up so
         // that the box shows the friendly name.
-        if (benefeciario.ContaCorrente.Banco.CodigoBanco == 1)
+        if (benefeciario != null && benefeciario.ContaCorrente.Banco.CodigoBanco == 1)
         {
             txtCertificado.Text = objeto.Certificado;
         }
-        else
+        else if (benefeciario != null)
         {
             // An empty stored certificate skips the lookup, so the box and Certificado keep
             // whatever LimparCampos left in them.
