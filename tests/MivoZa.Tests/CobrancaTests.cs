@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Windows.Forms;
 using GalraRex.DominioProblema.Financeiro;
 using MivoZa.CIH_WinForms.Movimentações;
@@ -182,6 +183,10 @@ namespace MivoZa.Tests
                 var linhas = Campo<DataGridView>(tela, "gridBoletos").Rows.Cast<DataGridViewRow>().ToList();
                 Assert.Equal(new object[] { true, false }, linhas.Select(l => l.Cells["X"].Value));
                 Assert.True(linhas[1].Cells["X"].ReadOnly);
+                // A click on the rejected (locked) row's mark changes no row.
+                var grade = Campo<DataGridView>(tela, "gridBoletos");
+                typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grade, new object[] { new DataGridViewCellEventArgs(1, linhas[1].Index) });
+                Assert.Equal(new object[] { true, false }, linhas.Select(l => l.Cells["X"].Value));
 
                 Assert.Equal(new[] { "Título(s) baixado(s) com sucesso!" }, Clicar(tela, "bBaixarTitulos"));
                 Assert.Empty(Clicar(tela, "bVisualizar"));

@@ -618,9 +618,9 @@ namespace MivoZa.CIH_WinForms.Movimentações
 
         private void gridBoletos_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
-            if (e.ColumnIndex == 1)
+            if (e.ColumnIndex == 1 && e.RowIndex >= 0 && !gridBoletos.Rows[e.RowIndex].Cells[1].ReadOnly)
             {
-                gridBoletos.CurrentRow.Cells[1].Value = !(bool)gridBoletos.CurrentRow.Cells[1].Value;
+                gridBoletos.Rows[e.RowIndex].Cells[1].Value = !(bool)gridBoletos.Rows[e.RowIndex].Cells[1].Value;
                 ContarSelecionados();
             }
         }
