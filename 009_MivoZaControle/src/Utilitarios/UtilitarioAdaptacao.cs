@@ -251,8 +251,8 @@ namespace MivoZa.Controle.Utilitarios
             pagamentoAdapter.NumeroDocumento = pagamento.NumeroDocumento;
 
             pagamentoAdapter.Pagador = ConverterBeneficiarioParaAdapter(pagamento.ConfiguracaoPagamento.Beneficiario);
-            // If the payment has no Favorecido, this call closes the whole application, so any
-            // conversion of a payment list can end the process.
+            // If the payment has no Favorecido, this call throws InvalidOperationException, so any
+            // conversion of a payment list can throw.
             pagamentoAdapter.Favorecido = ObterFavorecidoParaAdapter(pagamento);
             pagamentoAdapter.CodigoBanco = pagamento.ConfiguracaoPagamento.Beneficiario.ContaCorrente.Banco.CodigoBanco;
             pagamentoAdapter.LinhaDigitavel = pagamento.LinhaDigitavel;
@@ -432,9 +432,9 @@ namespace MivoZa.Controle.Utilitarios
             if (pagamento.Favorecido == null)
             {
                 MessageBox.Show("Ajuste o Cadastro do Favorecido.", "Atenção", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                // Exit code 0 ends the process after the message, so the caller never gets an
+                // After the message an exception is thrown, so the caller never gets an
                 // adapter back.
-                Environment.Exit(0);
+                throw new InvalidOperationException("Ajuste o Cadastro do Favorecido.");
                 
 
             }
