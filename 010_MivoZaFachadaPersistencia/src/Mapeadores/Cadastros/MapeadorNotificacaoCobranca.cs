@@ -196,7 +196,7 @@ namespace MivoZa.FachadaPersistencia.Mapeadores.Cadastros
             StringBuilder valores = new StringBuilder();
 
             // Boleto configuration and portador fill the two middle foreign keys; the branches
-            // below set one of them to null.
+            // below store at most one of them and set the other to null.
             campos.Append("descricao,inativo,fk_empresa,fk_tipo_documento,fk_configuracao_boleto,fk_portador,fk_configuracao_smtp");
 
             valores.Append("'" + TextoSQL(objeto.Descricao) + "',");
@@ -209,10 +209,15 @@ namespace MivoZa.FachadaPersistencia.Mapeadores.Cadastros
                 valores.Append(objeto.ConfiguracaoBoleto.Codigo.ToString() + ",");
                 valores.Append("null,");
             }
-            if (objeto.CodigoPortador > 0)
+            else if (objeto.CodigoPortador > 0)
             {
                 valores.Append("null,");
                 valores.Append(objeto.CodigoPortador.ToString() + ",");
+            }
+            else
+            {
+                valores.Append("null,");
+                valores.Append("null,");
             }
 
             valores.Append(objeto.ConfiguracaoSMTP.Codigo);
@@ -251,7 +256,7 @@ namespace MivoZa.FachadaPersistencia.Mapeadores.Cadastros
                 campos.Append("fk_configuracao_boleto = " + objeto.ConfiguracaoBoleto.Codigo.ToString() + ", ");               
                 campos.Append("fk_portador = null, ");
             }
-            if (objeto.CodigoPortador > 0)
+            else if (objeto.CodigoPortador > 0)
             { 
                 campos.Append("fk_configuracao_boleto = null, ");
                 campos.Append("fk_portador = " + objeto.CodigoPortador.ToString() + ", ");
