@@ -63,10 +63,9 @@ namespace MivoZa.FachadaPersistencia.Mapeadores.Movimentações
                 var sql = new StringBuilder();
                 sql.Append(" SELECT sequencia, numero_do_documento, codigo, nome, tipo_documento, nome_documento, data_de_emissao, empresa, ");
                 sql.Append(" data_do_vencimento, data_previsao, valor, desconto, valor_juros, nosso_numero, linha_digitavel, tipo_movimentacao, tipo_pessoa, ");
-                // SQL evaluates AND before OR, so each WHEN reads as "null, or (empty and
-                // condition)". A null linha_digitavel therefore always gives 'A', whatever codigo
-                // holds. The codigo test only takes part when the line is empty.
-                sql.Append(" case when linha_digitavel isnull or linha_digitavel = '' and codigo <> 0 then 'A' when codigo = 0 and linha_digitavel isnull or linha_digitavel = '' then 'N' ");
+                // Each WHEN groups the null and empty tests together, so a missing linha_digitavel
+                // gives 'A' when codigo is not 0 and 'N' when codigo is 0.
+                sql.Append(" case when (linha_digitavel isnull or linha_digitavel = '') and codigo <> 0 then 'A' when codigo = 0 and (linha_digitavel isnull or linha_digitavel = '') then 'N' ");
                 // Rows that reach this branch have a non-null, non-empty linha_digitavel. The row
                 // gets 'O' when codigo is 0 and 'J' otherwise.
                 sql.Append(" when codigo = 0 and linha_digitavel is not null then 'O' else 'J' end as segmento ");
@@ -510,9 +509,9 @@ namespace MivoZa.FachadaPersistencia.Mapeadores.Movimentações
 
                 else if (tipoPessoa == ETipoDefinicaoPessoa.Transportadora)
                 {
-                    campoNome = "nome";
+                    campoNome = "nome ";
 
-                    tabela = " transportadora tf left join tb_dados_bancarios_transportadora tbft on tbft.fk_transportadora = tf.codigo";
+                    tabela = " transportadora tf left join tb_dados_bancarios_transportadora tbft on tbft.fk_transportadora = tf.codigo ";
                 }
 
                 else
@@ -520,7 +519,7 @@ namespace MivoZa.FachadaPersistencia.Mapeadores.Movimentações
 
                 // The Fornecedor branch aliases razao_social as nome. Its trailing space keeps it
                 // apart from the FROM that is appended next. The Transportadora branch gives
-                // "nome" with no trailing space, so it sits directly against FROM.
+                // "nome " with a trailing space as well.
                 sql.Append("SELECT codigo, cgc, codigo_banco, agencia, agencia_dv, conta, conta_dv, endereco, bairro, uf, cep, cidade, " + campoNome);
                 // The join to tb_dados_bancarios is a LEFT JOIN. A payee with no bank details
                 // still returns a row, with null bank columns.
@@ -607,10 +606,9 @@ namespace MivoZa.FachadaPersistencia.Mapeadores.Movimentações
 
             sql.Append(" SELECT sequencia, numero_do_documento, codigo, nome, tipo_documento, nome_documento, data_de_emissao, empresa, ");
             sql.Append(" data_do_vencimento, data_previsao, valor, desconto, valor_juros, nosso_numero, linha_digitavel, tipo_movimentacao, tipo_pessoa, ");
-            sql.Append(" case when linha_digitavel isnull or linha_digitavel = '' and codigo <> 0 then 'A' when codigo = 0 and linha_digitavel isnull or linha_digitavel = '' then 'N' ");
-            // Unlike the listing query in ObterRegistros, the ELSE branch here also yields 'O'. A
-            // single title fetched by this method therefore never gets segment 'J'.
-            sql.Append(" when codigo = 0 and linha_digitavel is not null then 'O' else 'O' end as segmento ");
+            sql.Append(" case when (linha_digitavel isnull or linha_digitavel = '') and codigo <> 0 then 'A' when codigo = 0 and (linha_digitavel isnull or linha_digitavel = '') then 'N' ");
+            // As in the listing query in ObterRegistros, the ELSE branch here yields 'J'.
+            sql.Append(" when codigo = 0 and linha_digitavel is not null then 'O' else 'J' end as segmento ");
             sql.Append(" FROM contas_apagar cp LEFT JOIN tb_dados_pagamento_automatico_pagar tdpp on tdpp.fk_titulo_pagar = cp.sequencia ");
             sql.Append(" LEFT JOIN tb_dados_pagamento_automatico tdp on tdpp.fk_dados_pagamento = tdp.pk_id ");
 
