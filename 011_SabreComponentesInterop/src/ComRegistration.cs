@@ -115,7 +115,7 @@ namespace SabreComponentesInterop
 
         /// <summary>
         /// Adds the CLR class name to the message. It then writes a ComRegistrationException
-        /// wrapping ex to the application log.
+        /// wrapping ex to the application log and rethrows it.
         /// </summary>
         private static void LogAndRethrowException(string message, Type t, Exception ex)
         {
@@ -132,6 +132,7 @@ namespace SabreComponentesInterop
                 // NOTE: Fallback code here if you cannot log the error via tracing
                 My.MyProject.Application.Log.WriteException(e);
                 ProjectData.ClearProjectError();
+                throw;
             }
         }
     }

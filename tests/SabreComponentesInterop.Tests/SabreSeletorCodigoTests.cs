@@ -85,7 +85,10 @@ namespace SabreComponentesInterop.Tests
 
             // As regasm does: the class's key first, then the control's register function.
             Registry.ClassesRoot.CreateSubKey(chave + "\\InprocServer32").Close();
-            funcao(typeof(ComRegisterFunctionAttribute)).Invoke(null, new object[] { tipo });
+            // Mono gives the assembly no type library: the registration reports that, after the
+            // control's own keys are written.
+            var falha = Assert.Throws<TargetInvocationException>(() => funcao(typeof(ComRegisterFunctionAttribute)).Invoke(null, new object[] { tipo }));
+            Assert.IsType<ComRegistrationException>(falha.InnerException);
             using (var clsid = Registry.ClassesRoot.OpenSubKey(chave))
             {
                 Assert.NotNull(clsid.OpenSubKey("Control"));
