@@ -107,6 +107,7 @@ public class Popup : Form
 
     private EnumeradorTabelas _tipoTabela;
     private bool _operando;
+    private bool _reportado;
 
     public delegate void AfterSelectEventHandler(object sender, TreeNode no);
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -182,7 +183,10 @@ public class Popup : Form
         // _operando is set while Show or Hide runs, so selection changes during those calls are
         // not reported as picks.
         if (!_operando)
+        {
+            _reportado = true;
             AfterSelectEvent?.Invoke(sender, e.Node);
+        }
     }
 
     private void PopupLeave(object sender, EventArgs e)
@@ -210,14 +214,18 @@ public class Popup : Form
 
     private void TrvCodigosClick(object sender, EventArgs e)
     {
-        // With no node selected, a click only hides the popup.
-        if (!Information.IsNothing(trvCodigos.SelectedNode))
+        // With no node selected, a click only hides the popup. A click that changes the selection is
+        // reported once, by AfterSelect, whether the tree selects before the click or after it.
+        TreeNode noClicado = trvCodigos.GetNodeAt(trvCodigos.PointToClient(Control.MousePosition));
+        if (!_reportado && !Information.IsNothing(trvCodigos.SelectedNode) && (noClicado is null || ReferenceEquals(noClicado, trvCodigos.SelectedNode)))
             AfterSelectEvent?.Invoke(sender, trvCodigos.SelectedNode);
+        _reportado = false;
         Fechar();
     }
 
     public void Abrir()
     {
+        _reportado = false;
         _operando = true;
         Show();
         _operando = false;
