@@ -41,6 +41,10 @@ namespace DradaRix.DominioProblema
 
         public static bool operator ==(Bairro bairro, Object obj)
         {
+            if (ReferenceEquals(bairro, null))
+            {
+                return ReferenceEquals(obj, null);
+            }
             return bairro.Equals(obj);
         }
 
