@@ -31,7 +31,7 @@ namespace DradaRix.DominioProblema
 
         public static bool operator ==(Cidade cidade, Object obj)
         {
-            return cidade.Equals(obj);
+            return ReferenceEquals(cidade, null) ? ReferenceEquals(obj, null) : cidade.Equals(obj);
         }
 
         public static bool operator !=(Cidade cidade, Object obj)
