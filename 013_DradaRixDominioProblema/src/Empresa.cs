@@ -105,7 +105,7 @@ namespace DradaRix.DominioProblema
 
         public static bool operator ==(Empresa empresa, Object obj)
         {
-            return empresa.Equals(obj);
+            return ReferenceEquals(empresa, null) ? ReferenceEquals(obj, null) : empresa.Equals(obj);
         }
 
         public static bool operator !=(Empresa empresa, Object obj)
