@@ -125,6 +125,10 @@ namespace DradaRix.DominioProblema
 
         public static bool operator ==(Endereco endereco, Object obj)
         {
+            if (ReferenceEquals(endereco, null))
+            {
+                return ReferenceEquals(obj, null);
+            }
             return endereco.Equals(obj);
         }
 
