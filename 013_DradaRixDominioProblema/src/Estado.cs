@@ -36,7 +36,7 @@ namespace DradaRix.DominioProblema
 
         public static bool operator ==(Estado estado, Object obj)
         {
-            return estado.Equals(obj);
+            return ReferenceEquals(estado, null) ? ReferenceEquals(obj, null) : estado.Equals(obj);
         }
 
         public static bool operator !=(Estado estado, Object obj)
