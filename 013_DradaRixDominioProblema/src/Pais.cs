@@ -70,6 +70,10 @@ namespace DradaRix.DominioProblema
 
         public static bool operator ==(Pais pais, Object obj)
         {
+            if (ReferenceEquals(pais, null))
+            {
+                return ReferenceEquals(obj, null);
+            }
             return pais.Equals(obj);
         }
 
