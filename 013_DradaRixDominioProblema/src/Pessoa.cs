@@ -110,7 +110,7 @@ namespace DradaRix.DominioProblema
 
         public static bool operator ==(Pessoa pessoa, Object obj)
         {
-            return pessoa.Equals(obj);
+            return ReferenceEquals(pessoa, null) ? ReferenceEquals(obj, null) : pessoa.Equals(obj);
         }
 
         public static bool operator !=(Pessoa pessoa, Object obj)
