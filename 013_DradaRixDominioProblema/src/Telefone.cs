@@ -92,6 +92,8 @@ namespace DradaRix.DominioProblema
 
         public static bool operator ==(Telefone receita, Object obj)
         {
+            if (Object.ReferenceEquals(receita, null))
+                return Object.ReferenceEquals(obj, null);
             return receita.Equals(obj);
         }
 
