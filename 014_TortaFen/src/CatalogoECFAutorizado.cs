@@ -219,7 +219,8 @@ namespace TortaFen
         {
             foreach (var controle in this.Controls)
             {
-                if (controle is Control)
+                // The group boxes keep their captions; the controller's Novo clears the fields inside them.
+                if (controle is Control && !(controle is GroupBox))
                     (controle as Control).Text = string.Empty;
             }
 
