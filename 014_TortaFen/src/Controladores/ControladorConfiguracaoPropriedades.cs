@@ -40,18 +40,19 @@ namespace TortaFen.Controladores
         }
 
         /// <summary>
-        /// This constructor does not set _tela, so members that use the screen fail on an instance
-        /// built this way.
+        /// This constructor sets _tela from the given screen, as the single-argument one does.
         /// </summary>
         public ControladorConfiguracaoPropriedades(ITela tela, bool EhControladorPadrao)
             : base(tela, EhControladorPadrao)
-        { }
+        {
+            _tela = tela as IPropriedadesAplicacao;
+        }
 
         private bool CarregarXmlPropriedades()
         {
-            _tela.DialogoCaminho.ShowDialog();
-            // An empty file name means the dialog was cancelled; nothing is loaded and false is
-            // returned.
+            if (_tela.DialogoCaminho.ShowDialog() != DialogResult.OK)
+                return false;
+            // A cancelled dialog or an empty file name loads nothing and returns false.
             if (!string.IsNullOrEmpty(_tela.DialogoCaminho.FileName))
             {
                 UtilitarioDeXML utilitarioXML =
@@ -117,14 +118,12 @@ namespace TortaFen.Controladores
 
         public string ObtenhaCaminho()
         {
-            _tela.FolderBrowserDialog.ShowDialog();
-            return _tela.FolderBrowserDialog.SelectedPath;
+            return _tela.FolderBrowserDialog.ShowDialog() == DialogResult.OK ? _tela.FolderBrowserDialog.SelectedPath : _tela.CaminhoAplicacao;
         }
 
         public string ObtenhaArquivoConfServidor()
         {
-            _tela.DialogoCaminho.ShowDialog();
-            return _tela.DialogoCaminho.SafeFileName;
+            return _tela.DialogoCaminho.ShowDialog() == DialogResult.OK ? _tela.DialogoCaminho.SafeFileName : _tela.ArquivoConfServidor;
         }
 
         public void AdicioneModulo(string modulo)
@@ -158,9 +157,11 @@ namespace TortaFen.Controladores
 
         public void ExcluirModuloSelecionado(string modulo)
         {
-            // Removed only when the user confirms, but the assembly grid is cleared either way.
+            // Removed only when the user confirms; the module list is refilled and the assembly grid
+            // cleared either way.
             if (GerenciadorMensagem.Instancia.PubliqueMensagem("Exclusão de Módulo", string.Format("Confirma a exclusão do módulo {0}?", modulo), EnumeradorTipoMensagem.INTERROGATIVA).Equals(EnumeradorResultadoDialogo.RESULTADO_SIM))
                 _dicionarioAssemblies.Remove(modulo);
+            _tela.Modulos = _dicionarioAssemblies.Keys.ToList();
             _tela.GradeAssemblies.DataSource = new List<AssemblyModulo>();
         }
 
@@ -178,7 +179,8 @@ namespace TortaFen.Controladores
         private string ObtenhaArquivo(string filtro)
         {
             _tela.DialogoCaminho.DefaultExt = filtro;
-            _tela.DialogoCaminho.ShowDialog();
+            if (_tela.DialogoCaminho.ShowDialog() != DialogResult.OK)
+                return string.Empty;
             return _tela.DialogoCaminho.FileName;
         }
 
@@ -202,8 +204,9 @@ namespace TortaFen.Controladores
                 AddExtension = true,
                 DefaultExt = "xml"
             };
-            dialogoCaminho.ShowDialog();
-            // A cancelled dialog still calls save, with an empty file name.
+            // A cancelled dialog saves nothing.
+            if (dialogoCaminho.ShowDialog() != DialogResult.OK)
+                return;
             SalvarPropriedadesAplicacao.SalvarPropriedadesAplicacao(dialogoCaminho.FileName);
         }
 
@@ -215,6 +218,12 @@ namespace TortaFen.Controladores
             PropriedadesAplicacao.Instancia.Configuracoes.Versao = new SinalizadorVersao(_tela.Versao);
             PropriedadesAplicacao.Instancia.Configuracoes.ObjetosDistribuidos = _tela.ServidorEstahRemoto;
             PropriedadesAplicacao.Instancia.Configuracoes.CaminhoAplicacao = _tela.CaminhoAplicacao;
+            if (!ReferenceEquals(PropriedadesAplicacao.Instancia.Configuracoes.DicionarioAssmblies, _dicionarioAssemblies))
+            {
+                PropriedadesAplicacao.Instancia.Configuracoes.DicionarioAssmblies.Clear();
+                foreach (KeyValuePair<string, IList<AssemblyModulo>> par in _dicionarioAssemblies)
+                    PropriedadesAplicacao.Instancia.Configuracoes.DicionarioAssmblies.Add(par.Key, par.Value);
+            }
             // Rebuilt from the screen; every identifier is marked active and default.
             PropriedadesAplicacao.Instancia.Configuracoes.ListaIdentificadores.Clear();
             IdentificadorDadosConexao identificador = null;
@@ -272,7 +281,8 @@ namespace TortaFen.Controladores
                 AddExtension = true,
                 DefaultExt = "xml"
             };
-            dialogoCaminho.ShowDialog();
+            if (dialogoCaminho.ShowDialog() != DialogResult.OK)
+                return;
             SalvarPropriedadesAplicacao.SalvarPropriedadesAplicacao(dialogoCaminho.FileName);
         }
 
