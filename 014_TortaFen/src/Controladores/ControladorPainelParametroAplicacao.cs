@@ -46,16 +46,24 @@ namespace TortaFen.Controladores
         {
             _tela.TxtDescricao.Text = parametro.Descricao;
             _tela.TxtNomeParamentro.Text = parametro.Nome;
-            // Binds a copy of the values, so grid removals do not change parameter.Valores.
+            // Binds a copy of the values; ExcluirValorParametro removes from parameter.Valores itself.
             _tela.GradeValores.DataSource = new List<IValorParametroAplicacao>(parametro.Valores.Values);
         }
 
         public bool ExcluirValorParametro()
         {
-            // Removes only from the bound list; the parameter's own value dictionary keeps the
-            // entry.
+            // Removes the value from the parameter's own value dictionary and rebinds a fresh list
+            // so the grid refreshes.
             if (_tela.GradeValores.DataSource != null && _tela.GradeValores.SelectedRows.Count > 0)
-                return ((IList<IValorParametroAplicacao>)_tela.GradeValores.DataSource).Remove(_tela.GradeValores.SelectedRows[0].DataBoundItem as IValorParametroAplicacao);
+            {
+                IValorParametroAplicacao valor = _tela.GradeValores.SelectedRows[0].DataBoundItem as IValorParametroAplicacao;
+                IList<IValorParametroAplicacao> listaDeValores = new List<IValorParametroAplicacao>((IList<IValorParametroAplicacao>)_tela.GradeValores.DataSource);
+                if (!listaDeValores.Remove(valor)) return false;
+                foreach (var par in _parametro.Valores)
+                    if (par.Value == valor) { _parametro.Valores.Remove(par.Key); break; }
+                _tela.GradeValores.DataSource = listaDeValores;
+                return true;
+            }
             return false;
         }
 
