@@ -322,6 +322,7 @@ namespace ZennoVio.Controladores.Movimentos
                         }
                     }
 
+                    componentes.Clear();
                     foreach (var ET in centro.EstacoesTrabalho)
                     {
                         ComponenteCentroTrabalho novoComponente = new ComponenteCentroTrabalho();
@@ -605,22 +606,28 @@ namespace ZennoVio.Controladores.Movimentos
                 return retorno;
             foreach (var movimento in movimentos)
             {
-                // Only the result of the last movement reaches the check below. An earlier failure
-                // followed by a later success still proceeds to cancel the order.
+                // The loop stops at the first movement that fails to cancel, and that failure
+                // reaches the check below, so the order is not cancelled.
                 if (movimento.Status != (int)EStatus.Cancelado)
                     retorno = new FachadaApontamentos().CancelarApontamento(movimento);
                 else
                     retorno = new Retorno(true, "Apontamento já foi cancelado!");
+                if (!retorno.Status)
+                    break;
             }
 
             // An order with no movements is cancelled directly.
             if (retorno.Status || movimentos.Count == 0)
             {
-                // Component statuses are saved first, then the order status, then the log. Each
-                // step overwrites the result, so the returned status is the log write's. The
-                // message is replaced even when that write failed.
-                AtualizarStatusComponentesOPCancelamento(ordem);
+                // Component statuses are saved first, then the order status, then the log. A
+                // failure in either of the first two steps is returned at once; otherwise the
+                // returned status is the log write's. The message is replaced even when that write failed.
+                retorno = AtualizarStatusComponentesOPCancelamento(ordem);
+                if (!retorno.Status)
+                    return retorno;
                 retorno = new FachadaMovimentos().AtualizarStatusOrdemProducao(EStatus.Cancelado, ordem.Codigo);
+                if (!retorno.Status)
+                    return retorno;
                 retorno = new FachadaConfiguracoes().GravarLogSenhas("Cancelamento da Ordem de Produção Código: " + ordem.Codigo.ToString(), UtlGeral.ObterUsuarioLogado(), "", "Ordem de Produção");
                 retorno.Mensagem = "Ordem de Produção Cancelada";
             }
