@@ -35,9 +35,9 @@ namespace ZennoVio.DominioProblema.Entidades
         #region Construtores
         public override string ToString()
         {
-            // Throws NullReferenceException when Sigla is null, as it is right after the
+            // Returns an empty string when Sigla is null, as it is right after the
             // parameterless constructor.
-            return Sigla.ToString();
+            return Sigla ?? string.Empty;
         }
 
         public UnidadeMedida()
