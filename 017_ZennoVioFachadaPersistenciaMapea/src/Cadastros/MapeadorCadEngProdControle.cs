@@ -158,7 +158,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
             // Inner joins drop any check that lacks a type, a technical owner or a link row, so
             // such checks never appear in the list.
             sb.Append(" INNER JOIN tb_pcp_eng_controle tec ON tpc.pk_id = tec.fk_controle ");
-            sb.Append(" INNER JOIN tb_pcp_engenharia_produto_tb_pcp_eng_controle tpcet ON tpcet.controle_pkid = tpc.pk_id ");
+            sb.Append(" INNER JOIN tb_pcp_engenharia_produto_tb_pcp_eng_controle tpcet ON tpcet.controle_pkid = tec.pk_id ");
             sb.Append(" INNER JOIN tb_pcp_tipo_controle tptc ON tpc.fk_tipocontrole = tptc.pk_id ");
             sb.Append(" INNER JOIN tb_pcp_responsavel_tecnico tprt ON tprt.pk_id = tpc.fk_responsaveltecnico");
 
