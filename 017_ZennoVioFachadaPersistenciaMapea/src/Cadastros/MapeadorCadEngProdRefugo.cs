@@ -110,7 +110,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
             IRefugo refugo = new Refugo();
 
             sb.Append("select er.pk_id, er.fk_refugo as codigo_refugo, ref.fk_produto, pd.descricao as nome, ref.codigo_personalizado, er.quantidade, ");
-            sb.Append(" er.percentual, ref.tipo_refugo, ref.tipo_tratamento, pd.custo as custo_unitario, pd.custo_medio as custo_medio_unitario, ");
+            sb.Append(" er.percentual, er.tipo_refugo, er.tipo_tratamento, pd.custo as custo_unitario, pd.custo_medio as custo_medio_unitario, ");
             sb.Append(" ref.fk_unidade, un.descricao as nome_unidade, un.unidade As sigla, coalesce(US.fator_conversao, 1) as fator_conversao, ct.pk_id as fk_centrotrabalho  ");
             sb.Append(" FROM tb_pcp_eng_refugo er");
             sb.Append(" INNER JOIN tb_pcp_refugo ref ON ref.pk_id = er.fk_refugo ");
