@@ -128,9 +128,11 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
             if (retorno.Status)
             {
                 retorno = DestruirRegistro(codigoEstacao);
-                // The success message is set even when DestruirRegistro fails, so Status must be
-                // checked and not the message.
-                retorno.Mensagem = "Cadastro Exlcuído!";
+                // The success message is set only when DestruirRegistro succeeds.
+                if (retorno.Status)
+                    retorno.Mensagem = "Cadastro Exlcuído!";
+                else
+                    retorno.Mensagem = "Não foi possível excluir o cadastro. " + retorno.Mensagem;
             }
             else
                 retorno.Mensagem = "Não foi possível excluir o cadastro. " + retorno.Mensagem;
