@@ -249,7 +249,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
 
         /// <summary>
         /// Child links are deleted before the task row so the parent delete is not blocked by
-        /// references. Both steps run separately with no transaction.
+        /// references. Both steps run in one transaction, so a failed task delete keeps the links.
         /// </summary>
         public Retorno Destruir(long Codigo) {
             Retorno retorno = new Retorno();
@@ -258,8 +258,9 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
 
             try
             {
+                IniciarTransacao();
                 base.ObtenhaComando(str.ToString()).Execute();
-                retorno = base.DestruirRegistro(Codigo);
+                retorno = FinalizarTransacao(base.DestruirRegistro(Codigo));
                 if (retorno.Status)
                     retorno.Mensagem = "Cadastro excluido!";
                 else
@@ -267,6 +268,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
             }
             catch (Exception ex)
             {
+                RejeitarTransacao();
                 return new Retorno(false, ex.Message);
             }
 
