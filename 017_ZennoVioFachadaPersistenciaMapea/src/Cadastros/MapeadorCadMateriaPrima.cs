@@ -70,6 +70,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
             ICursor c = ObtenhaComando(b.ToString()).ObtenhaCursor();
             if (c.Proximo())
                 mp = PreencherDominioProblema(c);
+            c.Dispose();
             return mp;
         }
 
@@ -141,6 +142,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
 
             while (c.Proximo())
                 mps.Add(PreencherDominioProblema(c));
+            c.Dispose();
             return mps;
         }
 
@@ -214,8 +216,10 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
                 cursor.Proximo();
                 retorno.Mensagem = "Esta Matéria Prima está em uso na Ordem de Produção código: " + cursor.ObtenhaLongo("fk_ordemproducao").ToString();
                 retorno.Status = false;
+                cursor.Dispose();
                 return retorno;
             }
+            cursor.Dispose();
 
             // A fresh Retorno(true) is returned; the local retorno is used only on the failure
             // paths.
