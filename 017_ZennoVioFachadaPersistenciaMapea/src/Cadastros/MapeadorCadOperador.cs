@@ -100,12 +100,12 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
                     {
                         int k = ObtenhaComando(builder.ToString()).Execute();
                         retorno.Status = k > 0;
-                        // The builder is cleared only after a successful execute. After a failure
-                        // the next insert text is appended to the previous one.
+                        // The builder is cleared after each execute, whether it succeeds or fails.
                         builder.Clear();
                     }
                     catch (Exception ex)
                     {
+                        builder.Clear();
                         retorno.Status = false;
                         retorno.Mensagem = ex.Message;
                     }
@@ -136,6 +136,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
                     }
                     catch (Exception ex)
                     {
+                        builder.Clear();
                         retorno.Status = false;
                         retorno.Mensagem = ex.Message;
                     }
@@ -166,6 +167,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
                     }
                     catch (Exception ex)
                     {
+                        builder.Clear();
                         retorno.Status = false;
                         retorno.Mensagem = ex.Message;
                     }
