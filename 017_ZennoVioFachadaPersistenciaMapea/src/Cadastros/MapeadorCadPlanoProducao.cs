@@ -40,11 +40,11 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
                     // The new key must be set on the object before the links are written, because
                     // each link row stores it as fk_planoproducao.
                     objeto.Codigo = retorno.CodigoRegistro;
-                    // The returned Retorno is replaced by the result of the last link written, so
-                    // the "Cadastro salvo!" message is overwritten; with no work centres an empty
-                    // Retorno comes back.
-                    retorno = ManterVinculoCentrosTrabalho(objeto.CentrosTrabalho, objeto.Codigo);
-                    // Restores the plan key, since the link result does not carry it.
+                    // The returned Retorno is replaced by the result of the last link written only
+                    // when that link fails; otherwise the "Cadastro salvo!" result is kept.
+                    Retorno retornoVinculo = ManterVinculoCentrosTrabalho(objeto.CentrosTrabalho, objeto.Codigo);
+                    if (objeto.CentrosTrabalho.Count > 0 && !retornoVinculo.Status) retorno = retornoVinculo;
+                    // Ensures the plan key is set, since a link result does not carry it.
                     retorno.CodigoRegistro = objeto.Codigo;
                 }
                 return retorno;
@@ -72,8 +72,9 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
                 else
                 {
                     retorno.Mensagem = "Cadastro alterado!";
-                    // As in Criar, the final result reflects only the last work centre processed.
-                    retorno = ManterVinculoCentrosTrabalho(objeto.CentrosTrabalho, objeto.Codigo);
+                    // As in Criar, a link result replaces this one only when that link fails.
+                    Retorno retornoVinculo = ManterVinculoCentrosTrabalho(objeto.CentrosTrabalho, objeto.Codigo);
+                    if (objeto.CentrosTrabalho.Count > 0 && !retornoVinculo.Status) retorno = retornoVinculo;
                     retorno.CodigoRegistro = objeto.Codigo;
                 }
                 return retorno;
