@@ -51,15 +51,16 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
                 // written, because each row stores it as fk_turno.
                 objeto.Codigo = retorno.CodigoRegistro;
 
-                // Each row is edited when it already has a code and inserted otherwise. Only the
-                // last row's result is kept, so an earlier failure can be hidden by a later
-                // success.
+                // Each row is edited when it already has a code and inserted otherwise. The loop
+                // stops at the first row that fails, so its result is the one returned.
                 foreach (var item in objeto.CargaHoraria)
                 {
                     if (item.Codigo > 0)
                         retorno = EditarCargaHoraria(item, objeto.Codigo);
                     else
                         retorno = CriarCargaHoraria(item, objeto.Codigo);
+                    if (!retorno.Status)
+                        break;
                 }
 
                 // Set after the loop because saving the hour rows overwrites retorno and its
@@ -97,13 +98,15 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
                 retorno.Mensagem = "Cadastro alterado!";
 
                 // Rows removed from the list are not deleted from the table; only the rows present
-                // are inserted or updated.
+                // are inserted or updated, and the loop stops at the first row that fails.
                 foreach (var item in objeto.CargaHoraria)
                 {
                     if (item.Codigo > 0)
                         retorno = EditarCargaHoraria(item, objeto.Codigo);
                     else
                         retorno = CriarCargaHoraria(item, objeto.Codigo);
+                    if (!retorno.Status)
+                        break;
                 }
 
                 retorno.CodigoRegistro = objeto.Codigo;
@@ -152,9 +155,8 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
             StringBuilder campos = new StringBuilder();
             StringBuilder valores = new StringBuilder();
 
-            // Switches the shared table and key fields to the hours table; the mapper is not reset
-            // to tb_pcp_turno afterwards. Editar leaves the fields the same way, so a later header
-            // operation on this instance targets the hours table.
+            // Switches the shared table and key fields to the hours table; the table is reset to
+            // tb_pcp_turno once the row has been written, as EditarCargaHoraria also does.
             base.Tabela = "tb_pcp_turno_carga_horaria";
             base.CampoIdentificador = "pk_id";
 
@@ -187,6 +189,10 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
                 retorno.Status = false;
                 return retorno;
             }
+            finally
+            {
+                base.Tabela = "tb_pcp_turno";
+            }
 
             return retorno;
         }
@@ -218,6 +224,10 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
             catch (Exception e)
             {
                 return new Retorno(false, e.Message);
+            }
+            finally
+            {
+                base.Tabela = "tb_pcp_turno";
             }
 
             return retorno;
