@@ -242,7 +242,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
                     }
                 case EConsultaIndustria.Funcionarios:
                     {
-                        return "and inativo = 0 ";
+                        return " AND inativo = 0 ";
                     }
 				 case EConsultaIndustria.Fornecedores:
 					{
