@@ -121,8 +121,8 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
 
             script.Append(" SELECT * FROM tb_pcp_eng_centro_trabalho_tb_pcp_eng_controle ");
             // The row-value comparison matches both columns at once; it relies on the database
-            // supporting tuple comparison. The check id is read from CodigoNoMovimento, while the
-            // insert uses Codigo.
+            // supporting tuple comparison. The check side is compared with CodigoNoMovimento, the
+            // eng_controle key a loaded check carries, as in the workstation and machine mappers.
             script.Append("WHERE (engcontrolepk_id, engcentrotrabalhopk_id) = (" + objeto.CodigoNoMovimento + "," + objeto.CodigoDeVinculo + ")");
             ICursor cursor = ObtenhaComando(script.ToString()).ObtenhaCursor();
             if (cursor.ExisteProximo())
@@ -149,8 +149,8 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
             script.Append(" (tprt.assinatura) AS assinatura_responsavel ");
             script.Append(" FROM tb_pcp_controle tpc ");
             script.Append(" INNER JOIN tb_pcp_eng_controle tec ON tpc.pk_id = tec.fk_controle ");
-            // The link table is joined on the catalogue check id, not on the eng_controle row id.
-            script.Append(" INNER JOIN tb_pcp_eng_centro_trabalho_tb_pcp_eng_controle tpcet ON tpcet.engcontrolepk_id = tpc.pk_id ");
+            // The link table is joined on the eng_controle row id, not on the catalogue check id.
+            script.Append(" INNER JOIN tb_pcp_eng_centro_trabalho_tb_pcp_eng_controle tpcet ON tpcet.engcontrolepk_id = tec.pk_id ");
             script.Append(" INNER JOIN tb_pcp_tipo_controle tptc ON tpc.fk_tipocontrole = tptc.pk_id ");
             // The inner joins drop checks that have no type or no technical responsible.
             script.Append(" INNER JOIN tb_pcp_responsavel_tecnico tprt ON tprt.pk_id = tpc.fk_responsaveltecnico");
