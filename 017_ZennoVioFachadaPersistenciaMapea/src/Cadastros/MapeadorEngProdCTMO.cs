@@ -175,15 +175,28 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
     /// </summary>
     private Retorno ManterVinculoMaoDeObraComponente(IMaoDeObra objeto)
     {
-      // Work-centre labour reports true from the check, so it returns success here without
-      // touching any link table.
-      if(!VerificarSeExisteVinculoComponente(objeto))
+      // Work-centre labour only has any earlier workstation or machine link removed, then returns
+      // success without adding a link.
+      if(objeto.TipoComponente == ETipoComponente.CentroTrabalho || !VerificarSeExisteVinculoComponente(objeto))
       {
-        if (objeto.TipoComponente == ETipoComponente.CentroTrabalho)
-          return new Retorno(true);
-
         StringBuilder vComando = new StringBuilder();
         Retorno vRetorno = new Retorno();
+
+        try
+        {
+          // Any earlier link is dropped so the labour stays tied to a single component.
+          ObtenhaComando("DELETE FROM tb_pcp_eng_mao_obra_estacao_trabalho WHERE fk_eng_mao_obra = " + objeto.Codigo.ToString() + ";").Execute();
+          ObtenhaComando("DELETE FROM tb_pcp_eng_mao_obra_maquina WHERE fk_eng_mao_obra = " + objeto.Codigo.ToString() + ";").Execute();
+        }
+        catch (Exception e)
+        {
+          vRetorno.Mensagem = e.Message;
+          vRetorno.Status = false;
+          return vRetorno;
+        }
+
+        if (objeto.TipoComponente == ETipoComponente.CentroTrabalho)
+          return new Retorno(true);
 
         string vTabela = objeto.TipoComponente == ETipoComponente.EstacaoTrabalho ? "tb_pcp_eng_mao_obra_estacao_trabalho" : "tb_pcp_eng_mao_obra_maquina";
         string vNomeColuna = objeto.TipoComponente == ETipoComponente.EstacaoTrabalho ? "fk_eng_estacao_trabalho" : "fk_eng_maquina";
