@@ -161,7 +161,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
             query.Append(" INNER JOIN tb_pcp_eng_controle tec ON tpc.pk_id = tec.fk_controle ");
             // Because of the inner joins, a check without a type or a technical responsible is
             // left out of the result.
-            query.Append(" INNER JOIN tb_pcp_eng_estacao_trabalho_tb_pcp_eng_controle tpcet ON tpcet.engcontrolepk_id = tpc.pk_id ");
+            query.Append(" INNER JOIN tb_pcp_eng_estacao_trabalho_tb_pcp_eng_controle tpcet ON tpcet.engcontrolepk_id = tec.pk_id ");
             query.Append(" INNER JOIN tb_pcp_tipo_controle tptc ON tpc.fk_tipocontrole = tptc.pk_id ");
             query.Append(" INNER JOIN tb_pcp_responsavel_tecnico tprt ON tprt.pk_id = tpc.fk_responsaveltecnico");
             query.Append(" WHERE engestacaotrabalhopk_id = " + codigoEstacao);
