@@ -147,7 +147,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
             query.Append(" FROM tb_pcp_controle tpc ");
             query.Append(" INNER JOIN tb_pcp_eng_controle tec ON tpc.pk_id = tec.fk_controle ");
             // Inner joins drop checks that have no type or no technical responsible.
-            query.Append(" INNER JOIN tb_pcp_eng_maquina_tb_pcp_eng_controle tpcet ON tpcet.engcontrolepk_id = tpc.pk_id ");
+            query.Append(" INNER JOIN tb_pcp_eng_maquina_tb_pcp_eng_controle tpcet ON tpcet.engcontrolepk_id = tec.pk_id ");
             query.Append(" INNER JOIN tb_pcp_tipo_controle tptc ON tpc.fk_tipocontrole = tptc.pk_id ");
             query.Append(" INNER JOIN tb_pcp_responsavel_tecnico tprt ON tprt.pk_id = tpc.fk_responsaveltecnico");
             query.Append(" WHERE engmaquinapk_id = " + codigoMaquina);
