@@ -284,6 +284,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
             catch (Exception ex)
             {
                 Ret.Mensagem = "Não foi possível excluir o cadastro!" + ex.Message;
+                Ret.Status = false;
                 return Ret;
             }
 
