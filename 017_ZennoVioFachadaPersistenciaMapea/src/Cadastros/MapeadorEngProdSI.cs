@@ -63,7 +63,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
 
         /// <summary>
         /// Updates fk_engenharia and fk_produtoacabado of the row whose pk_id is CodigoNoMovimento;
-        /// the engineering link is taken from CodigoVinculoCT.
+        /// the engineering link is taken from CodigoVinculoEng.
         /// </summary>
         public override Retorno Editar(IProdutoAcabado objeto)
         {
@@ -73,7 +73,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
 
             // The text built here ends with a comma and a space, and is passed unchanged to
             // EditarRegistro.
-            campos.Append(" fk_engenharia = " + objeto.CodigoVinculoCT.ToString() + ", ");
+            campos.Append(" fk_engenharia = " + objeto.CodigoVinculoEng.ToString() + ", ");
             campos.Append(" fk_produtoacabado = '" + (objeto.Codigo ?? "").Replace("'", "''") + "', ");
             try
             {
@@ -238,23 +238,26 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
         }
 
         /// <summary>
-        /// An empty list succeeds; otherwise only the last DestruirRegistro result sets the final
-        /// status, and an exception stops the remaining deletions.
+        /// An empty list succeeds; otherwise every row is deleted and the first failed
+        /// DestruirRegistro result sets the final status; an exception stops the remaining deletions.
         /// </summary>
         public Retorno ExcluirPSsEng(List<IProdutoAcabado> PSs)
         {
-            Retorno Ret = new Retorno();
+            Retorno Ret = new Retorno(true);
             if (PSs.Count == 0) return new Retorno(true);
             try
             {
                 foreach (IProdutoAcabado ps in PSs)
                 {
-                    Ret = base.DestruirRegistro(ps.CodigoNoMovimento);
+                    Retorno retornoExclusao = base.DestruirRegistro(ps.CodigoNoMovimento);
+                    if (Ret.Status)
+                        Ret = retornoExclusao;
                 }
             }
             catch (Exception ex)
             {
                 Ret.Mensagem = "Não foi possível excluir o cadastro!" + ex.Message;
+                Ret.Status = false;
                 return Ret;
             }
 
