@@ -94,10 +94,14 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
                 {
                     retorno.Mensagem = "Cadastro Alterado!";
 
-                    // The link is only ever added here, never replaced. A changed component is
-                    // inserted next to any existing link row for this entry.
-                    if (objeto.TipoComponenteVinculo != "")
+                    // Any existing link row for this entry is removed before the current component
+                    // is written, so a changed component replaces the old link.
+                    if (objeto.TipoComponenteVinculo != "" && objeto.TipoComponenteVinculo != null)
+                    {
+                        ObtenhaComando("DELETE FROM tb_pcp_eng_mp_maquina WHERE fk_eng_mp = " + objeto.CodigoMPMov.ToString()).Execute();
+                        ObtenhaComando("DELETE FROM tb_pcp_eng_mp_estacao_trabalho WHERE fk_eng_mp = " + objeto.CodigoMPMov.ToString()).Execute();
                         retorno = ManterVinculoMaquinaEstacao(objeto);
+                    }
                 }
                 return retorno;
             }
@@ -407,14 +411,16 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
 
                     if (!retorno.Status) return retorno;
 
-                    // This result is not checked inside the loop. Only the last entry's
-                    // DestruirRegistro result decides the final status and message.
+                    // The loop stops at the first entry whose DestruirRegistro fails, and that
+                    // result decides the final status and message.
                     retorno = DestruirRegistro(mp.CodigoMPMov);
+                    if (!retorno.Status) break;
                 }
             }
             catch (Exception e)
             {
                 retorno.Mensagem = "Não foi possível excluir o cadastro!" + e.Message;
+                retorno.Status = false;
                 return retorno;
             }
 
