@@ -294,6 +294,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
                 retorno = new MapeadorEngProdCT(objeto.Codigo).Destruir(centro.CodigoNoMovimento);
                 retorno = new MapeadorEngProdSI(0).ExcluirPSsEng(centro.ProdutosSimilares);
             }
+            retorno = new MapeadorEngProdSI(0).ExcluirPSsEng(objeto.ProdutoSimilares);
             // Engineering-level controls have to go before the main row. If this removal fails,
             // the engineering is kept.
             retorno = new MapeadorCadEngProdControle().ExcluirControlesEngenharia(objeto.Codigo);
