@@ -70,8 +70,15 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
 
             try
             {
-                // The product code string is passed as the record key here, not a numeric pk_id.
-                retorno = EditarRegistro(campos.ToString(), objeto.Codigo);
+                // The pk_id of the row holding this product code is looked up and passed as the record key.
+                ICursor cursorChave = ObtenhaComando("select pk_id from " + Tabela + " where fk_produtoacabado = '" + Escapar(objeto.Codigo) + "'").ObtenhaCursor();
+                if (!cursorChave.Proximo())
+                {
+                    retorno.Mensagem = "Não foi possível Alterar o cadastro! Cadastro não encontrado.";
+                    retorno.Status = false;
+                    return retorno;
+                }
+                retorno = EditarRegistro(campos.ToString(), cursorChave.ObtenhaLongo("pk_id"));
                 if (retorno.Status == false)
                     retorno.Mensagem = "Não foi possível Alterar o cadastro! " + retorno.Mensagem;
                 else
