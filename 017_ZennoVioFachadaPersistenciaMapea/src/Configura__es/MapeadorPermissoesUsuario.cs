@@ -44,6 +44,8 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Configurações
                             Cmd.Append("AND fk_funcionalidade = " + permissaoFuncionalidades.Codigo.ToString() + " ");
                             Cmd.Append("AND fk_liberacao = " + permissaoLiberacoes.Codigo.ToString() + " ");
                         }
+                        if (Cmd.Length == 0)
+                            continue;
                         try
                         {
                             var ret = ObtenhaComando(Cmd.ToString()).Execute();
