@@ -31,8 +31,8 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Configuração
             try
             {
                 ContextoSessao.Conexao.Close();
-                this.AbrirConexao(ContextoSessao.Login.BancoDados);
-                return new Retorno(true);
+                Retorno ret = this.AbrirConexao(ContextoSessao.Login.BancoDados);
+                return ret;
             }
             catch (Exception ex)
             {
