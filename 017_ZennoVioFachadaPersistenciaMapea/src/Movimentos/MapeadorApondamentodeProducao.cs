@@ -95,10 +95,16 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
                     custo_medio = iCursor.ObtenhaDecimal("custo_medio");
                 }
             }
-            catch { }
-            // custo_unitario and quantidade_nova are still zero here, so the new quantity and unit
-            // cost passed in are always zero.
-            calculo = UtlCalculo.CalcularCustoMedio(quantidade, custo_medio, 1, custo_unitario, quantidade_nova);
+            catch (Exception ex)
+            {
+                retorno.Mensagem = ex.Message;
+                retorno.Status = false;
+                return retorno;
+            }
+            // The new quantity and unit cost come from the production entry being recorded.
+            quantidade_nova = Convert.ToDecimal(objeto.QuantidadeAprovada);
+            custo_unitario = Convert.ToDecimal(objeto.CustoPorUnidade);
+            calculo = UtlCalculo.CalcularCustoMedio(quantidade, custo_medio, 1, quantidade_nova, custo_unitario);
             sqlSelect.Clear();
             sqlSelect.Append("UPDATE produto set custo = " + objeto.CustoPorUnidade.ToString().Replace(",", ".") + ", ");
             sqlSelect.AppendLine("custo_medio = " + calculo.ToString().Replace(",", "."));
