@@ -80,8 +80,8 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
                 // The key must be set before the link calls below, because each of them copies
                 // objeto.Codigo into its child rows.
                 objeto.Codigo = retorno.CodigoRegistro;
-                // The link helpers do not return a result here. A failed child insert does not
-                // roll back the header, and only an exception reaches the catch block.
+                // The link helpers do not return a result here. A failed child insert throws, so
+                // the catch block rolls back the header.
                 ManterVinculoApontamentoControle(objeto);
                 ManterVinculoApontamentoProduto(objeto);           
                 ManterVinculoApontamentoComponente(objeto);
@@ -134,6 +134,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
             }
             catch (Exception ex)
             {
+                RejeitarTransacao();
                 retorno.Mensagem = retorno.Mensagem + ex.Message;
                 return retorno;
             }
@@ -153,12 +154,12 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
 
                 retorno = LancarCancelamentoVinculoApontamentoProducao(objeto);
 
-                retorno = LancarCancelamentoVinculoApontamentoProduto(objeto);
+                if (retorno.Status) retorno = LancarCancelamentoVinculoApontamentoProduto(objeto);
 
-                retorno = LancarCancelamentoVinculoApontamentoComponente(objeto);
+                if (retorno.Status) retorno = LancarCancelamentoVinculoApontamentoComponente(objeto);
 
-                // Each step above replaces retorno. The status tested here is therefore the one
-                // returned by the component step.
+                // Each step runs only when the previous one succeeded. The status tested here is
+                // therefore the one from the first failing step, or from the component step.
                 if (retorno.Status)
                 {
                     AceitarTransacao();
@@ -262,6 +263,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
                     // insert.
                     item.CodigoVinculoApontamento = objeto.Codigo;
                     Retorno retorno = mapeadorApontamentoComponente.Criar(item);
+                    if (!retorno.Status) throw new Exception(retorno.Mensagem);
                     // The operation status is only changed when the link row was saved. The result
                     // of the status update itself is not checked.
                     if (retorno.Status)
@@ -300,6 +302,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
                     MapeadorApontamentoProducao mapeadorApontamentoProducao = new MapeadorApontamentoProducao(AtualizarCusto);
                     item.CodigoVinculo = objeto.Codigo;
                     Retorno retorno = mapeadorApontamentoProducao.Criar(item);
+                    if (!retorno.Status) throw new Exception(retorno.Mensagem);
                     if (retorno.Status)
                     {
                         MapeadorOrdemProducao mapeadorOrdemProducao = new MapeadorOrdemProducao(false);
@@ -323,8 +326,8 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
         /// </summary>
         private Retorno LancarCancelamentoVinculoApontamentoProducao(Apontamento objeto)
         {
-            // With no production links, the result is a default Retorno.
-            Retorno retorno = new Retorno();
+            // With no production links, the result is a successful Retorno.
+            Retorno retorno = new Retorno(true);
             if (objeto.ApontamentoProducoes.Count > 0)
             {
                 foreach (var item in objeto.ApontamentoProducoes)
@@ -348,11 +351,11 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
         }
         /// <summary>
         /// This stops at the first product link that fails to cancel and returns that failure. With
-        /// no product links, it returns a default Retorno with the cancel message.
+        /// no product links, it returns a successful Retorno with the cancel message.
         /// </summary>
         private Retorno LancarCancelamentoVinculoApontamentoProduto(Apontamento objeto)
         {
-            Retorno retorno = new Retorno();
+            Retorno retorno = new Retorno(true);
             if (objeto.ApontamentoProdutos.Count > 0)
             {
                 foreach (var item in objeto.ApontamentoProdutos)
@@ -371,7 +374,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
         }
         /// <summary>
         /// This starts from a successful Retorno, so an entry without component links passes this
-        /// step. With several links, only the last result is returned.
+        /// step. With several links, it stops at the first one that fails and returns that failure.
         /// </summary>
         private Retorno LancarCancelamentoVinculoApontamentoComponente(Apontamento objeto)
         {
@@ -382,13 +385,17 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
                 {
                     MapeadorApontamentoComponente mapeadorApontamentoComponente = new MapeadorApontamentoComponente(item.TipoApontamento);
                     retorno = mapeadorApontamentoComponente.CancelarApontamentoComponente(item);
+                    if (!retorno.Status)
+                    {
+                        return retorno;
+                    }
                 }
             }
             return retorno;
         }
 
         /// <summary>
-        /// This inserts one control link per item. The insert result is ignored.
+        /// This inserts one control link per item. A failed insert throws.
         /// </summary>
         private void ManterVinculoApontamentoControle(Apontamento objeto)
         {
@@ -398,14 +405,15 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
                 {
                     MapeadorApontamentoControle mapeadorApontamentoControle = new MapeadorApontamentoControle();
                     item.CodigoVinculo = objeto.Codigo;
-                    mapeadorApontamentoControle.Criar(item);
+                    Retorno retorno = mapeadorApontamentoControle.Criar(item);
+                    if (!retorno.Status) throw new Exception(retorno.Mensagem);
                 }
             }
         }
 
         /// <summary>
-        /// This inserts one product link per item, scoped to the entry's production order. The
-        /// insert result is ignored.
+        /// This inserts one product link per item, scoped to the entry's production order. A
+        /// failed insert throws.
         /// </summary>
         private void ManterVinculoApontamentoProduto(Apontamento objeto)
         {
@@ -415,7 +423,8 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
                 {
                     MapeadorApontamentoProduto mapeadorApontamentoProduto = new MapeadorApontamentoProduto(objeto.OrdemProducao);
                     item.CodigoVinculo = objeto.Codigo;
-                    mapeadorApontamentoProduto.Criar(item);
+                    Retorno retornoProduto = mapeadorApontamentoProduto.Criar(item);
+                    if (!retornoProduto.Status) throw new Exception(retornoProduto.Mensagem);
                 }
             }
 
@@ -515,13 +524,13 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
             // The catalogue code is the order key for production and control entries, the product
             // code for product-based entries, and the catalogue key for work centres, stations and
             // machines. Every branch yields text so that the CASE has a single type.
-            sql.Append(" case when aptp.fk_apontamento is not null then cast(op.pk_id as char) ");
-            sql.Append(" when aptc.fk_apontamento is not null then cast(op.pk_id as char) ");
+            sql.Append(" case when aptp.fk_apontamento is not null then cast(op.pk_id as varchar) ");
+            sql.Append(" when aptc.fk_apontamento is not null then cast(op.pk_id as varchar) ");
             sql.Append(" when aptpa.fk_apontamentoproduto is not null then aptprod.fk_produto ");
             sql.Append(" when aptr.fk_apontamentoproduto is not null then aptprod.fk_produto ");
-            sql.Append(" when aptct.fk_apontamento is not null then cast(ct.pk_id as char)");
-            sql.Append(" when aptet.fk_apontamento is not null then cast(et.pk_id as char) ");
-            sql.Append(" when aptm.fk_apontamento is not null then cast(m.pk_id as char) ");
+            sql.Append(" when aptct.fk_apontamento is not null then cast(ct.pk_id as varchar)");
+            sql.Append(" when aptet.fk_apontamento is not null then cast(et.pk_id as varchar) ");
+            sql.Append(" when aptm.fk_apontamento is not null then cast(m.pk_id as varchar) ");
             sql.Append(" when aptmp.fk_apontamentoproduto is not null then aptprod.fk_produto  ");
             sql.Append(" when aptpi.fk_apontamentoproduto is not null then aptprod.fk_produto  ");
             sql.Append("else '0' end as codigo_comp_cadastro, ");
@@ -789,7 +798,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
             sql.AppendLine("\t\tgroup by componente, codigo_componente , nome_componente, tempo_previsto, custo_previsto) as tab_groupcomp ");
             sql.AppendLine("\t group by componente, codigo_componente, nome_componente, tempo_previsto, custo_previsto) as tab_custoscomponentes ");
             sql.AppendLine("\t union all ");
-            sql.AppendLine("\t \tselect componente , codigo_componente , nome_componente , quantidade , quantidade_prevista, custo_previsto ");
+            sql.AppendLine("\t \tselect componente , codigo_componente , nome_componente , sum(quantidade) as quantidade , quantidade_prevista, custo_previsto ");
             sql.AppendLine("\t \tfrom ( ");
             sql.AppendLine(" \t\tselect 'MATÉRIA PRIMA' as componente, pd.codigo  as codigo_componente, pd.descricao  as nome_componente, ");
             sql.AppendLine(" \t\t\tapprod.quantidade as quantidade, opmp.quantidade as quantidade_prevista, opmp.custo_total as custo_previsto ");
@@ -830,9 +839,9 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
             sql.AppendLine("\t\t\tinner join tb_chf_apontamento_produto_acabado apa  on apa.fk_apontamentoproduto = approd.pk_id ");
             sql.AppendLine("\t\t\tinner join produto pd on pd.codigo = apa.fk_produto_acabado ");
             sql.AppendLine("\t\twhere approd.status_operacao < 3 and ap.fk_ordemproducao  = " + codigoOP.ToString() + ") as tab_itemprodutos ");
-            // Grouping on every column, including quantity, only removes identical rows. Two
-            // entries with the same quantity for the same product count once.
-            sql.AppendLine(" \tgroup by componente, codigo_componente ,nome_componente , quantidade, quantidade_prevista, custo_previsto  ) as tab_custos ");
+            // Rows are grouped per product and planned values, and the entered quantities are
+            // summed, so two entries with the same quantity for the same product both count.
+            sql.AppendLine(" \tgroup by componente, codigo_componente ,nome_componente , quantidade_prevista, custo_previsto  ) as tab_custos ");
             sql.AppendLine(" order by componente ");
 
             // Any failure, including a bad tempo_previsto layout, returns whatever rows were read,

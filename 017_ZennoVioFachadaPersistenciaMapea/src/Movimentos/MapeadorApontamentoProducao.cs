@@ -116,9 +116,9 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
             decimal custoCorrente = 0;
             decimal quantidadeNova;
             decimal custoNovo;
-            Retorno ret = new Retorno();
+            Retorno ret = new Retorno(true);
             StringBuilder parametros = new StringBuilder();
-            // With no finished products, a default Retorno is returned.
+            // With no finished products, a successful Retorno is returned.
             if (objeto.ProdutosSaidaPA.Count > 0)
             {
                 foreach (var item in objeto.ProdutosSaidaPA)
