@@ -239,7 +239,9 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
             {
                 // Work-centre entries load their component through a separate query keyed by the
                 // entry code. Station and machine entries get no component list here.
-                objeto.ApontamentoComponentes.Add(new MapeadorApontamentoComponente(objeto.TipoApontamento).ObterComponenteApontamento(objeto.Codigo));
+                var componente = new MapeadorApontamentoComponente(objeto.TipoApontamento).ObterComponenteApontamento(objeto.Codigo);
+                componente.TipoApontamento = objeto.TipoApontamento;
+                objeto.ApontamentoComponentes.Add(componente);
             }
             // Product links are always loaded for every type, with a second query per entry, so
             // each row costs at least one extra query.

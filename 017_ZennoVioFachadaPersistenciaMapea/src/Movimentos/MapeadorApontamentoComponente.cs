@@ -131,6 +131,9 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
         public ApontamentoComponente ObterComponenteApontamento(long codigoApontamento)
         {
             StringBuilder sql = new StringBuilder();
+            sql.Append("select " + CampoIdentificador + " as codigo, fk_apontamento as codigo_apontamento, ");
+            sql.Append(NomeCampoComponente + " as codigo_componente, status_operacao");
+            sql.Append(" from " + Tabela + " where fk_apontamento = " + codigoApontamento.ToString());
             try
             {
                 ICursor cursor = ObtenhaComando(sql.ToString()).ObtenhaCursor();
