@@ -25,8 +25,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
             // Values must match the column list one for one in count and order.
             campos.Append("fk_apontamento_controle, valor");
             valores.Append(objeto.CodigoVinculo.ToString() + ", ");
-            valores.Append(objeto.Valor.ToString().Replace(",", ".") + ", ");
-            valores.Append(objeto.ValorFinal.ToString().Replace(",", "."));
+            valores.Append(objeto.Valor.ToString().Replace(",", "."));
             try
             {
                 ret = CriarRegistro(campos.ToString(), valores.ToString());
