@@ -48,8 +48,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
                     ret.Mensagem = "Apontamento salvo!";
                     objeto.Codigo = ret.CodigoRegistro;
                     // The child record runs only after the header exists, because it needs the new
-                    // key. Its result is not checked, so the header stays saved even if the child
-                    // fails.
+                    // key. A child failure is returned as a failure, though the header stays saved.
                     switch (objeto.TipoApontamento)
                     {
                         case ETipoApontamento.OrdemManutencao:
@@ -105,6 +104,8 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
                 // The order status follows the child's status only if the child was saved.
                 ret = mapeadorOrdemManutencao.AtualizarStatusOrdemManutencao(apontamento.Status, objeto.OrdemProducao);
             }
+            if (!ret.Status)
+                throw new System.Exception(ret.Mensagem);
         }
 
         private void ManterVinculoApontamentoProdutoConsumo(ApontamentoOM objeto)
@@ -132,6 +133,8 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
                     }
                 }
             }
+            if (!ret.Status)
+                throw new System.Exception(ret.Mensagem);
         }
 
         public List<ApontamentoOM> ObterListaApontamento(long codigoOM)
