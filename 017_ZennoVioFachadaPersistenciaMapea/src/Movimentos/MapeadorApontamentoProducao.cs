@@ -124,6 +124,9 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
                 foreach (var item in objeto.ProdutosSaidaPA)
                 {
                     string codigoProduto = EscaparTexto(item.CodigoProduto);
+                    quantidadeCorrente = 0;
+                    custoMedioCorrente = 0;
+                    custoCorrente = 0;
                     parametros.Clear();
                     parametros.Append(" SELECT p.codigo, p.descricao, e.quantidade, p.custo, p.custo_medio ");
                     parametros.AppendLine("FROM produto p ");
@@ -132,8 +135,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
                     try
                     {
                         ICursor cursor = ObtenhaComando(parametros.ToString()).ObtenhaCursor();
-                        // A product with no stock row keeps the values of the previous item, or
-                        // zeros for the first, as the basis for the average.
+                        // A product with no stock row uses zeros as the basis for the average.
                         if (cursor.ExisteProximo())
                         {
                             cursor.Proximo();
