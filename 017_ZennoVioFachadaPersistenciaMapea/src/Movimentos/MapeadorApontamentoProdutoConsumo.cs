@@ -29,9 +29,9 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
             valores.Append(objeto.CodigoVinculo.ToString() + ", ");
             valores.Append("'" + objeto.Produto.Codigo?.Replace("'", "''") + "', ");
             valores.Append(objeto.CodigoUnidade.ToString() + ", ");
-            // Unlike the main item mapper, commas are not turned into dots here, so under a
-            // comma-decimal culture 2,5 would be read as two values.
-            valores.Append(objeto.Quantidade.ToString() + ", ");
+            // As in the main item mapper, commas are turned into dots here, so that under a
+            // comma-decimal culture 2,5 is not read as two values.
+            valores.Append(objeto.Quantidade.ToString().Replace(",", ".") + ", ");
             valores.Append((int)objeto.Status);
 
             try
