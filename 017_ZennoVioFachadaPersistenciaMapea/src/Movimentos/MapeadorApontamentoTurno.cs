@@ -70,6 +70,8 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
             ApontamentoTurnoOperador dp = new ApontamentoTurnoOperador();
             dp = turno.TurnoOperador;
             Retorno retorno = new MapeadorApontamentoTurnoOperador().Criar(dp);
+            if (retorno == null || !retorno.Status)
+                throw new Exception("Não foi possível salvar o vínculo do operador! Motivo: " + retorno?.Mensagem);
         }
 
         public List<ApontamentoTurno> ObterListaApontamentosPorOperador(long codigo)
