@@ -76,12 +76,12 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
             lancaTurno.CodigoTurno = cursor.ObtenhaLongo("fk_turno");
             lancaTurno.NomeTurno = cursor.ObtenhaString("nome");
             lancaTurno.DataCriacao = cursor.ObtenhaData("data");
-            // The column is read as a date-time and its long time string is parsed back into a
-            // TimeSpan, so the parse depends on the current culture's time format.
-            lancaTurno.HoraEntrada = TimeSpan.Parse(cursor.ObtenhaData("hora_entrada").ToLongTimeString());
-            lancaTurno.HoraSaidaIntervalo = TimeSpan.Parse(cursor.ObtenhaData("hora_saida_intervalo").ToLongTimeString());
-            lancaTurno.HoraRetornoIntervalo = TimeSpan.Parse(cursor.ObtenhaData("hora_retorno_intervalo").ToLongTimeString());
-            lancaTurno.HoraSaida = TimeSpan.Parse(cursor.ObtenhaData("hora_saida").ToLongTimeString());
+            // The column is read as a date-time and its time of day is taken directly as a
+            // TimeSpan, so the value does not depend on the current culture's time format.
+            lancaTurno.HoraEntrada = cursor.ObtenhaData("hora_entrada").TimeOfDay;
+            lancaTurno.HoraSaidaIntervalo = cursor.ObtenhaData("hora_saida_intervalo").TimeOfDay;
+            lancaTurno.HoraRetornoIntervalo = cursor.ObtenhaData("hora_retorno_intervalo").TimeOfDay;
+            lancaTurno.HoraSaida = cursor.ObtenhaData("hora_saida").TimeOfDay;
 
             MapeadorTurnoOperador mapTurnoOpe = new MapeadorTurnoOperador();
             // Each filled entry triggers its own query for the shift's operators, so reading many
@@ -113,7 +113,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
             }
             catch
             {
-                return lancaTurno;
+                throw;
             }
 
             return lancaTurno;
