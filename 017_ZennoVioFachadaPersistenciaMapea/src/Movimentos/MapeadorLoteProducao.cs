@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text;
 using GalraRex.FachadaPersistencia.Mapeadores;
 using SabreFramework.DominioProblema;
@@ -31,10 +32,9 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
             // A null batch number is stored as an empty string; single quotes are doubled so the
             // value stays one SQL literal.
             strValores.Append("'" + (objeto.NumeroLote ?? "").Replace("'", "''") + "', ");
-            // ToShortDateString follows the current culture, so the stored date depends on the
-            // database accepting that format.
-            strValores.Append("'" + objeto.DataCriacao.ToShortDateString() + "', ");
-            strValores.Append("'" + objeto.DataEntrega.ToShortDateString() + "', ");
+            // Dates are written in ISO form so the stored date does not depend on the current culture.
+            strValores.Append("'" + objeto.DataCriacao.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) + "', ");
+            strValores.Append("'" + objeto.DataEntrega.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) + "', ");
             strValores.Append((int)objeto.Status);
 
             try
@@ -49,12 +49,12 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
                     objeto.Codigo = retorno.CodigoRegistro;
                     if(objeto.Solicitacoes.Count > 0)
                     {
-                        // The link result replaces the insert result, so Status here reflects only
-                        // the last link step.
+                        // The link result replaces the insert result, so Status here reflects the
+                        // link step.
                         retorno = ManterVinculoSolicitacao(objeto.Solicitacoes, objeto.Codigo);
                     }
                
-                    retorno.Mensagem = "movimento salvo!";
+                    retorno.Mensagem = retorno.Status ? "movimento salvo!" : "Não foi possível vincular as solicitações ao lote! Motivo: " + retorno.Mensagem;
                     // Reassigned because the Retorno from the link step carries no record code.
                     retorno.CodigoRegistro = objeto.Codigo;
                 }
@@ -80,8 +80,8 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
             StringBuilder strValores = new StringBuilder();
 
             strValores.Append("numero_lote = '" + (objeto.NumeroLote ?? "").Replace("'", "''") + "', ");
-            strValores.Append("data_criacao = '" + objeto.DataCriacao.ToShortDateString() + "', ");
-            strValores.Append("data_entrega = '" + objeto.DataEntrega.ToShortDateString() + "', ");
+            strValores.Append("data_criacao = '" + objeto.DataCriacao.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) + "', ");
+            strValores.Append("data_entrega = '" + objeto.DataEntrega.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) + "', ");
             strValores.Append("status = " + ((int)objeto.Status).ToString());
 
             try
@@ -97,7 +97,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
                         retorno = ManterVinculoSolicitacao(objeto.Solicitacoes, objeto.Codigo);
                     }
 
-                    retorno.Mensagem = "Cadastro Alterado!";
+                    retorno.Mensagem = retorno.Status ? "Cadastro Alterado!" : "Não foi possível vincular as solicitações ao lote! Motivo: " + retorno.Mensagem;
                     retorno.CodigoRegistro = objeto.Codigo;
                 }
 
@@ -118,7 +118,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
         /// </summary>
         private Retorno ManterVinculoSolicitacao(List<SolicitacaoProducao> solicitacoes, long codigoLote)
         {
-            Retorno retorno = new Retorno();
+            Retorno retorno = new Retorno(true);
 
             foreach (SolicitacaoProducao solicitacao in solicitacoes)
             {
@@ -136,17 +136,19 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
                         try
                         {
                             int r = ObtenhaComando(strInsert.ToString()).Execute();
-                            retorno = new Retorno(r > 0);
+                            if (retorno.Status)
+                                retorno = new Retorno(r > 0);
                         }
                         catch (Exception ex)
                         {
-                            retorno = new Retorno(false, ex.Message);
+                            if (retorno.Status)
+                                retorno = new Retorno(false, ex.Message);
                         }
                     }
                 }
-                // Set after each request, so the method ends with Status true whenever the list is
-                // non-empty, even if some inserts failed.
-                retorno = new Retorno(true);
+                // Stays true only while every insert so far has succeeded.
+                if (retorno.Status)
+                    retorno = new Retorno(true);
             }
 
             return retorno;
