@@ -64,6 +64,9 @@ namespace ZennoVio.Tests
             var mrp = new ControladorMRP().ObterProvisionamentoMP(new List<FiltrosConsulta>()).Single(m => m.MP.Codigo == materia);
             Assert.Equal(7, mrp.QuantidadeDemanda);
             Assert.Equal(3, mrp.QuantidadeProvisionamento);
+            // A raw material with no stock row is provisioned from zero stock.
+            Ambiente.Valor("DELETE FROM estoque WHERE codigo_do_produto = @p0", materia);
+            Assert.Equal(7, new ControladorMRP().ObterProvisionamentoMP(new List<FiltrosConsulta>()).Single(m => m.MP.Codigo == materia).QuantidadeProvisionamento);
 
             Assert.True(controlador.AtualizarStatusOrdemProducao(EStatus.EmAndamento, ordem.Codigo).Status);
             Assert.Contains(new CtrlPainelMonitorProducao().ObterOrdensProducaoEmAndamento(), o => o.Codigo == ordem.Codigo);

@@ -23,14 +23,14 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
             // 50, minimum 10, stock 45 gives 15.
             strSql.AppendLine(" select codigo, nome_produto,sigla, qtde_demanda, qtde_estoque, estoque_minimo, ((qtde_demanda + estoque_minimo) - qtde_estoque) as qtde_provisionar from (");
             strSql.AppendLine("     select tcomp.fk_materiaprima as codigo, pd.descricao as nome_produto, u.unidade as sigla,");
-            strSql.AppendLine("         sum(tcomp.quantidade) as qtde_demanda, pd.estoque_minimo, es.quantidade as qtde_estoque");
+            strSql.AppendLine("         sum(tcomp.quantidade) as qtde_demanda, pd.estoque_minimo, coalesce(es.quantidade, 0) as qtde_estoque");
             strSql.AppendLine("         from tb_chf_op_materia_prima tcomp");
             strSql.AppendLine("         inner join tb_chf_ordem_producao op on op.pk_id = tcomp.fk_ordemproducao ");
             strSql.AppendLine("         inner join produto pd on pd.codigo = tcomp.fk_materiaprima");
             strSql.AppendLine("         inner join cadastro_unidades u on u.codigo = pd.codigo_unidade");
-            // Inner join with estoque drops materials that have no stock row, so they never appear
-            // in the result.
-            strSql.AppendLine("         inner join estoque es on es.codigo_do_produto = pd.codigo");
+            // Left join with estoque keeps materials that have no stock row, counting their stock
+            // as zero.
+            strSql.AppendLine("         left join estoque es on es.codigo_do_produto = pd.codigo");
             // Only components with status below 2 count toward demand.
             strSql.AppendLine("     where tcomp.status < 2");
             if(filtros.Count > 0)
@@ -52,7 +52,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
             }
             catch
             {
-                return provisionamentos;
+                throw;
             }
 
             return provisionamentos;
