@@ -132,7 +132,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
             }
             catch
             {
-                return listaOM_Consumo;
+                throw;
             }
 
             return listaOM_Consumo;
