@@ -178,7 +178,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
             sb.Append(" (etpc.pk_id) as codigo_movimento, tpc.fk_tipocontrole,(tptc.nome) AS tipo_controle, ");
             sb.Append(" tpc.fk_responsaveltecnico, tpc.nome, ");
             sb.Append(" tpc.tipo_informacao, etpc.tipo_checagem, etpc.exigido, ");
-            sb.Append(" tpc.validar_checagem, tpc.ponto_checagem, ");
+            sb.Append(" etpc.validar_checagem, etpc.ponto_checagem, ");
             sb.Append(" (tprt.nome) AS nome_responsavel, (tprt.registro) AS registro_responsavel, ");
             sb.Append(" (tprt.assinatura) AS assinatura_responsavel ");
             sb.Append(" FROM tb_chf_controle etpc ");
