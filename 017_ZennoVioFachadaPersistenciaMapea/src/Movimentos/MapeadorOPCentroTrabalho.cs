@@ -445,14 +445,14 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
 
         /// <summary>
         /// Returns an empty CentroTrabalho, not null, when the key is missing or the query fails.
-        /// This query reads no saida_pa column.
+        /// This query also reads the saida_pa column.
         /// </summary>
         public ICentroTrabalho ObterCentroTrabalhoOPPorCodigo(long codigoCT)
         {
             var centroTrabalho = new CentroTrabalho();
             StringBuilder sb = new StringBuilder();
             sb.Append(" select oct.pk_id, oct.fk_centrotrabalho, ct.nome, oct.custo_operacao, oct.tempo as tempo_producao, ");
-            sb.Append(" oct.sequencia_producao, oct.fk_planoproducao, oct.fk_ordemproducao, oct.status ");
+            sb.Append(" oct.sequencia_producao, oct.fk_planoproducao, oct.fk_ordemproducao, oct.status, oct.saida_pa ");
             sb.Append(" FROM tb_chf_op_centro_trabalho oct ");
             sb.Append(" INNER JOIN tb_pcp_centro_trabalho ct ON ct.pk_id = oct.fk_centrotrabalho ");
             sb.Append(" WHERE oct.pk_id = " + codigoCT.ToString());
@@ -475,9 +475,8 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
 
         /// <summary>
         /// Fills the centre and then loads every child list with a separate query per list. If any
-        /// read fails, for example the missing saida_pa column when called from
-        /// ObterCentroTrabalhoOPPorCodigo, the partly filled entity is returned and the later lists
-        /// keep their defaults.
+        /// read fails, for example a column missing from the query, the partly filled entity is
+        /// returned and the later lists keep their defaults.
         /// </summary>
         protected override ICentroTrabalho PreencherDominioProblema(ICursor cursor)
         {
