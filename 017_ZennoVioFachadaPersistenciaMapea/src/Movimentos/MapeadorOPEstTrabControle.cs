@@ -162,10 +162,9 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
             sql.Append(" (tprt.assinatura) AS assinatura_responsavel ");
             sql.Append(" FROM tb_chf_controle etpc ");
             sql.Append(" INNER JOIN tb_pcp_controle tpc ON tpc.pk_id = etpc.fk_controle");
-            // The join is made on tpc.pk_id, the register control key, not on etpc.pk_id, the
-            // order control row. This differs from the key stored by
-            // ManterVinculoOrdemProducaoControle and by VerificarSeExisteVinculo.
-            sql.Append(" INNER JOIN tb_chf_controle_tb_chf_op_estacao_trabalho tpcet ON tpcet.chfcontrolepk_id = tpc.pk_id ");
+            // The join is made on etpc.pk_id, the order control row key. This matches the key
+            // stored by ManterVinculoOrdemProducaoControle and by VerificarSeExisteVinculo.
+            sql.Append(" INNER JOIN tb_chf_controle_tb_chf_op_estacao_trabalho tpcet ON tpcet.chfcontrolepk_id = etpc.pk_id ");
             sql.Append(" INNER JOIN tb_pcp_tipo_controle tptc ON tpc.fk_tipocontrole = tptc.pk_id ");
             // These are inner joins, so a control without a type or a technical owner is left out
             // of the result.
