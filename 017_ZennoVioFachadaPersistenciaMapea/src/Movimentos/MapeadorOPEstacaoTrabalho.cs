@@ -202,6 +202,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
 
             Estacao.Codigo = cursor.ObtenhaLongo("fk_estacaotrabalho");
             Estacao.CodigoNoMovimento = cursor.ObtenhaLongo("pk_id");
+            Estacao.CodigoVinculoCTrabalho = cursor.ObtenhaLongo("fk_centrotrabalho");
             Estacao.Nome = cursor.ObtenhaString("nome");
             Estacao.CustoOperacao = cursor.ObtenhaDecimal("custo_operacao");
             Estacao.SequenciaCTrabalho = cursor.ObtenhaInteiro("sequencia_ct");
