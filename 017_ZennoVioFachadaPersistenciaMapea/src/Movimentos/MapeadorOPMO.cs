@@ -109,8 +109,8 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
 
             try
             {
-                // Editing only touches the labor row; an existing component link is never removed
-                // or moved here, only added when missing.
+                // Editing touches the labor row; when the component link changes, the old link rows
+                // are removed before the new one is added.
                 resposta = this.EditarRegistro(parametros.ToString(), objeto.Codigo);
                 if (!resposta.Status)
                     resposta.Mensagem = "Não foi possível alterar o cadastro! Motivo: " + resposta.Mensagem;
@@ -119,6 +119,11 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
                 {
                     // A failed link insert is still reported as "Cadastro alterado!", because the
                     // message is overwritten after the call; Status keeps the real outcome.
+                    if (!VerificarSeExisteVinculo(objeto))
+                    {
+                        this.ObtenhaComando("DELETE FROM tb_chf_op_mao_obra_estacao_trabalho WHERE fk_op_mao_obra = " + objeto.Codigo.ToString()).Execute();
+                        this.ObtenhaComando("DELETE FROM tb_chf_op_mao_obra_maquina WHERE fk_op_mao_obra = " + objeto.Codigo.ToString()).Execute();
+                    }
                     resposta = ManterVinculoMaoDeObraComponente(objeto);
                     resposta.Mensagem = "Cadastro alterado!";
                 }
