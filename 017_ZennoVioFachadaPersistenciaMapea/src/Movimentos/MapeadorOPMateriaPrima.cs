@@ -85,8 +85,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
             }
         }
         /// <summary>
-        /// Updates the row by CodigoMPMov. A changed component adds a new link but the old link is
-        /// left in place.
+        /// Updates the row by CodigoMPMov. A changed component replaces the old link with a new one.
         /// </summary>
         public override Retorno Editar(IMateriaPrima objeto)
         {
@@ -112,7 +111,14 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
                 {
                     retorno.Mensagem = "Cadastro Alterado!";
                     if (objeto.TipoComponenteVinculo != "")
+                    {
+                        if (!VerificarExistenciaVinculoMaquinaEstacao(objeto).Status)
+                        {
+                            ObtenhaComando("DELETE FROM tb_chf_op_mp_maquina WHERE fk_op_mp = " + objeto.CodigoMPMov.ToString()).Execute();
+                            ObtenhaComando("DELETE FROM tb_chf_op_mp_estacao_trabalho WHERE fk_op_mp = " + objeto.CodigoMPMov.ToString()).Execute();
+                        }
                         retorno = ManterVinculoMaquinaEstacao(objeto);
+                    }
                 }
 
                 return retorno;
@@ -366,13 +372,10 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
         public Retorno Destruir(long Codigo)
         {
             /* Remover todos os vinculos com os componentes */
-            var mp = ObterMateriaPrimaOrdemProducaoPorCodigo(Codigo);
+            ObtenhaComando("DELETE FROM tb_chf_op_mp_maquina WHERE fk_op_mp = " + Codigo.ToString()).Execute();
+            ObtenhaComando("DELETE FROM tb_chf_op_mp_estacao_trabalho WHERE fk_op_mp = " + Codigo.ToString()).Execute();
 
-            Retorno retorno = VerificarExistenciaVinculoMaquinaEstacao(mp);
-            if (retorno.Status)
-                retorno = ExcluirVinculoMPComponente(mp);
-
-            retorno = DestruirRegistro(Codigo);
+            Retorno retorno = DestruirRegistro(Codigo);
 
             if (retorno.Status)
                 retorno.Mensagem = "Matéria Prima excluida!";
