@@ -81,7 +81,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
 
       campos.Append("fk_refugo = '" + objeto.Codigo?.Replace("'", "''") + "', ");
       // The value written here is whatever CodigoVinculoCT holds. Reads fill that field from the
-      // work centre reached through the joins.
+      // stored er.fk_centrotrabalho.
       campos.Append("fk_centrotrabalho = " + objeto.CodigoVinculoCT + ", ");
       campos.Append("percentual = " + objeto.Percentual.ToString().Replace(",", ".") + ", ");
       campos.Append("quantidade = " + objeto.Quantidade.ToString().Replace(",", ".") + ", ");
@@ -117,9 +117,9 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
 
       sql.Append("select er.pk_id, er.fk_refugo as codigo_refugo, pd.descricao as nome, er.quantidade, ");
       sql.Append(" er.percentual, er.tipo_refugo, er.tipo_tratamento, er.status, er.custo_unitario, er.custo_total, ");
-      // fk_centrotrabalho is selected as ct.pk_id from tb_pcp_centro_trabalho, reached through
-      // tb_chf_op_centro_trabalho, and not as er.fk_centrotrabalho itself.
-      sql.Append(" pd.codigo_unidade as fk_unidade, un.descricao as nome_unidade, coalesce(US.fator_conversao, 1) as fator_conversao, ct.pk_id as fk_centrotrabalho  ");
+      // fk_centrotrabalho is selected as er.fk_centrotrabalho itself, the key into
+      // tb_chf_op_centro_trabalho.
+      sql.Append(" pd.codigo_unidade as fk_unidade, un.descricao as nome_unidade, coalesce(US.fator_conversao, 1) as fator_conversao, er.fk_centrotrabalho as fk_centrotrabalho  ");
       sql.Append(" FROM tb_chf_op_refugo er");
       sql.Append(" INNER JOIN produto pd ON pd.codigo = er.fk_refugo ");
       sql.Append(" INNER JOIN tb_chf_op_centro_trabalho ect ON ect.pk_id = er.fk_centrotrabalho ");
@@ -153,15 +153,15 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
       // quantity 4 at cost 2.50 gives custo_total 10.00. Otherwise the stored values are returned.
       // Each branch ends with its own comma so the next select fragment joins correctly.
       sql.Append(CustosAtualizados ? "pd.custo as custo_unitario, (er.quantidade * pd.custo) as custo_total," : "er.custo_unitario, er.custo_total, ");
-      sql.Append(" pd.codigo_unidade as fk_unidade, un.descricao as nome_unidade, coalesce(US.fator_conversao, 1) as fator_conversao, ct.pk_id as fk_centrotrabalho  ");
+      sql.Append(" pd.codigo_unidade as fk_unidade, un.descricao as nome_unidade, coalesce(US.fator_conversao, 1) as fator_conversao, er.fk_centrotrabalho as fk_centrotrabalho  ");
       sql.Append(" FROM tb_chf_op_refugo er");
       sql.Append(" INNER JOIN produto pd ON pd.codigo = er.fk_refugo ");
       sql.Append(" INNER JOIN tb_chf_op_centro_trabalho ect ON ect.pk_id = er.fk_centrotrabalho ");
       sql.Append(" INNER JOIN tb_pcp_centro_trabalho ct ON ct.pk_id = ect.fk_centrotrabalho ");
-      // A product with several secondary units makes the same scrap entry appear once per unit in
+      // Secondary units are reduced to one row per product, so each scrap entry appears once in
       // this list.
-      sql.Append(" LEFT JOIN tb_unidadesecundaria_codigobarras RUC ON RUC.fk_produto = pd.codigo ");
-      sql.Append(" LEFT JOIN tb_unidade_secundaria US ON US.pk_codigo = RUC.fk_unidade_secundaria ");
+      sql.Append(" LEFT JOIN (SELECT RUC.fk_produto, MIN(US2.fator_conversao) AS fator_conversao FROM tb_unidadesecundaria_codigobarras RUC ");
+      sql.Append(" INNER JOIN tb_unidade_secundaria US2 ON US2.pk_codigo = RUC.fk_unidade_secundaria GROUP BY RUC.fk_produto) US ON US.fk_produto = pd.codigo ");
       sql.Append(" INNER JOIN cadastro_unidades UN ON UN.codigo = pd.codigo_unidade ");
       sql.Append(" WHERE er.fk_centrotrabalho = " + codigoCT + "");
       // Entries come back in ascending id order.
