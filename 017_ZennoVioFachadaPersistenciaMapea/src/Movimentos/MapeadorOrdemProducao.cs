@@ -75,7 +75,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
                     objeto.Codigo = retorno.CodigoRegistro;
                     retorno = ManterCentrosDeTrabalho(objeto.Plano.CentrosTrabalho, objeto.Codigo);
 
-                    if (objeto.ProdutoSimilar.Count > 0)
+                    if ((retorno.Status || objeto.Plano.CentrosTrabalho.Count == 0) && objeto.ProdutoSimilar.Count > 0)
                         retorno = ManterProdutoSimilar(objeto.ProdutoSimilar, objeto.Codigo);
 
                     if (retorno.Status)
@@ -142,7 +142,8 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
                 else
                 {
                     retorno = ManterCentrosDeTrabalho(objeto.Plano.CentrosTrabalho, objeto.Codigo);
-                    retorno = ManterProdutoSimilar(objeto.ProdutoSimilar, objeto.Codigo);
+                    if (retorno.Status || objeto.Plano.CentrosTrabalho.Count == 0)
+                        retorno = ManterProdutoSimilar(objeto.ProdutoSimilar, objeto.Codigo);
 
                     if (retorno.Status)
                     {
@@ -185,6 +186,9 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
                         retorno = _mapeadorOPctPlano.Criar(ct);
                     else
                         retorno = _mapeadorOPctPlano.Editar(ct);
+
+                    if (!retorno.Status)
+                        break;
                 }
             }
 
@@ -210,6 +214,9 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
                         retorno = _mapeadorOpPdac.Criar(similar);
                     else
                         retorno = _mapeadorOpPdac.Editar(similar);
+
+                    if (!retorno.Status)
+                        break;
                 }
             }
             else
