@@ -56,7 +56,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
         }
 
         /// <summary>
-        /// Only the starting value is updated; valor_final keeps whatever Criar stored.
+        /// Updates both the starting value and valor_final.
         /// </summary>
         public override Retorno Editar(ProcessoControleValor objeto)
         {
@@ -65,7 +65,8 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
             var campos = new StringBuilder();
             var valores = new StringBuilder();
 
-            campos.Append($"valor = {objeto.Valor.ToString().Replace(",", ".")}");
+            campos.Append($"valor = {objeto.Valor.ToString().Replace(",", ".")}, ");
+            campos.Append($"valor_final = {objeto.ValorFinal.ToString().Replace(",", ".")}");
 
 
             try
