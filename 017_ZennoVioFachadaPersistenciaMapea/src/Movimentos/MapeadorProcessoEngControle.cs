@@ -435,8 +435,8 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
         {
             var retorno = new Retorno(true);
 
-            // Each iteration overwrites the result, so it reflects only the last check handled; an
-            // empty list returns success with no message.
+            // A failure is kept over later successes; an empty list returns success with no
+            // message.
             foreach (var controle in controles)
             {
                 var nomeTabela = "";
@@ -490,7 +490,8 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
                         // deletes in place.
                         resultado = this.ObtenhaComando($"delete from tb_pcp_eng_controle where pk_id = {controle.Codigo}").Execute();
 
-                        retorno = new Retorno(true, "Controles excluídos com sucesso!");
+                        if (retorno.Status)
+                            retorno = new Retorno(true, "Controles excluídos com sucesso!");
                     }
                     catch (Exception e)
                     {
