@@ -59,9 +59,14 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
                     // The new primary key must be copied before the follow-up steps, because both
                     // item and link rows are written against CodigoNoMovimento.
                     objeto.Controle.CodigoNoMovimento = retorno.CodigoRegistro;
-                    // The item mapper's result is not checked; only a failed link row turns the
-                    // overall result to false, and the check row already saved stays in place.
-                    ManterVinculoControleItem(objeto);
+                    // A failed item or link row turns the overall result to false; the check row
+                    // already saved stays in place.
+                    var retornoItem = ManterVinculoControleItem(objeto);
+                    if (!retornoItem.Status)
+                    {
+                        retorno.Mensagem += retornoItem.Mensagem;
+                        retorno.Status = false;
+                    }
                     var retornoTipo = ManterVinculoTipo(objeto);
                     if (!retornoTipo.Status)
                     {
@@ -190,10 +195,10 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
         /// <summary>
         /// Item rows are created by MapeadorProcessoEngControleItem from the same check object.
         /// </summary>
-        private void ManterVinculoControleItem(ProcessoControle objeto)
+        private Retorno ManterVinculoControleItem(ProcessoControle objeto)
         {
             var mapeadorControleItem = new MapeadorProcessoEngControleItem();
-            mapeadorControleItem.Criar(objeto);
+            return mapeadorControleItem.Criar(objeto);
         }
         /// <summary>
         /// Writes the row tying the component in CodigoDeVinculo to the new check; the table

@@ -44,8 +44,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
                     // The new key is set before the child links run so later code on this object
                     // sees the saved item.
                     objeto.Codigo = retorno.CodigoRegistro;
-                    // The three child saves ignore their own Retorno, so a failed child write
-                    // still leaves this call reporting success.
+                    // A failed child insert throws, so this call reports the failure.
                     ManterVinculoProcessoControleBoleano(objeto);
                     ManterVinculoProcessoControleValor(objeto);
                     ManterVinculoProcessoControlePeriodo(objeto);
@@ -74,7 +73,11 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
                     boleano.CodigoVinculo = objeto.Controle.CodigoNoMovimento;
 
                     if (!mapBoleano.VerificarSeExisteVinculo(boleano))
-                        mapBoleano.Criar(boleano);
+                    {
+                        Retorno retornoFilho = mapBoleano.Criar(boleano);
+                        if (!retornoFilho.Status)
+                            throw new Exception(retornoFilho.Mensagem);
+                    }
                     else
                     {
                         // On edit, every flag takes the value of the first flag in the list, so
@@ -98,7 +101,11 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
                     MapeadorProcessoEngControleValor mapValor = new MapeadorProcessoEngControleValor();
                     valor.CodigoVinculo = objeto.Controle.CodigoNoMovimento;
                     if (!mapValor.VerificarSeExisteVinculo(valor))
-                        mapValor.Criar(valor);
+                    {
+                        Retorno retornoFilho = mapValor.Criar(valor);
+                        if (!retornoFilho.Status)
+                            throw new Exception(retornoFilho.Mensagem);
+                    }
                     else
                         mapValor.Editar(valor);
                 }
@@ -117,7 +124,11 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
                     MapeadorProcessoEngControlePeriodo mapPeriodo = new MapeadorProcessoEngControlePeriodo();
                     periodo.CodigoVinculo = objeto.Controle.CodigoNoMovimento;
                     if (!mapPeriodo.VerificarSeExisteVinculo(periodo))
-                        mapPeriodo.Criar(periodo);
+                    {
+                        Retorno retornoFilho = mapPeriodo.Criar(periodo);
+                        if (!retornoFilho.Status)
+                            throw new Exception(retornoFilho.Mensagem);
+                    }
                     else
                         mapPeriodo.Editar(periodo);
                 }
