@@ -115,6 +115,8 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
             var apontamento = new ApontamentoTurno();
             apontamento = turno.Apontamento;
             var Ret = new MapeadorApontamentoTurno().Criar(apontamento);
+            if (!Ret.Status)
+                throw new Exception(Ret.Mensagem);
         }
         #endregion
 
@@ -137,7 +139,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
             }
             catch
             {
-                return Lista;
+                throw;
             }
             return Lista;
         }
