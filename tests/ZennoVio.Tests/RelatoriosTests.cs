@@ -69,6 +69,9 @@ namespace ZennoVio.Tests
             var porProduto = relatorios.ObterRelatorioProducaoPorProduto(filtros).Single();
             Assert.Equal(4, porProduto.QtdeProduzida);
             Assert.Equal(3, porProduto.QtdeEstoque);
+            // With no filters, every order and the production of every product.
+            Assert.Contains(relatorios.ObterListaOrdemProducao(new List<FiltroRelatorio>()), o => o.Codigo == ordem.Codigo);
+            Assert.NotEmpty(relatorios.ObterRelatorioProducaoPorProduto(new List<FiltroRelatorio>()));
         }
     }
 }

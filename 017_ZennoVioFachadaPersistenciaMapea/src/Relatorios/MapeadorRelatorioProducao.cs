@@ -315,6 +315,9 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Relatorios
         {
             StringBuilder filtroWhere = new StringBuilder();
 
+            if (filtros.Count == 0)
+                return " 1 = 1 ";
+
             for (int i = 0; i < filtros.Count; i++)
             {
                 FiltroRelatorio item = filtros[i];
