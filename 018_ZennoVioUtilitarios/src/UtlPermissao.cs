@@ -26,7 +26,7 @@ namespace ZennoVio.Utilitarios
                     List<PermissaoLiberacoes> ListacLiberacoes = dados.PermissaoLiberacoes.FindAll(x => x.eLiberacao == eLiberacao);
                     foreach (var liberacao in ListacLiberacoes)
                     {
-                        Permissao = liberacao.Status;
+                        Permissao = Permissao || liberacao.Status;
                     }
                 }
 
