@@ -84,7 +84,7 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
         public bool ExcluirCategoria(ICategoriaAtributos categoria)
         {
             // Returns false and deletes nothing while the category is still in use; in use here
-            // means some attribute of the category is linked to a patient.
+            // means some attribute belongs to the category.
             if (ExisteAssociacao(categoria))
             {
                 return false;
@@ -143,12 +143,10 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
         /// <returns>Indica se está sendo utilizado</returns>
         private bool ExisteAssociacao(ICategoriaAtributos categoria)
         {
-            // Attributes that belong to the category but are linked to no patient do not block
-            // deletion, and the DELETE below removes only the category row, leaving those atributo
-            // rows pointing at a code that no longer exists.
+            // Any attribute that belongs to the category blocks deletion, since the DELETE below
+            // removes only the category row.
             string strSelect = "SELECT COUNT(codigotipo) AS count FROM atributo " + 
-                               "WHERE codigotipo = " + categoria.Codigo + 
-                               " AND codigo IN (SELECT codigoatributo FROM atributopaciente)";
+                               "WHERE codigotipo = " + categoria.Codigo;
             
             using (ICursor cursor = ObtenhaComando(strSelect).ObtenhaCursor())
             {
