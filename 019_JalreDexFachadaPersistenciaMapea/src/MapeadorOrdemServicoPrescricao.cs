@@ -292,6 +292,7 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
             sql.Append("INNER JOIN produto pro ON pro.codigo = rast.codigoproduto ");
             sql.Append("WHERE os.data BETWEEN '" + dataInicial.ToString("yyyy-MM-dd"));
             sql.Append("' AND '" + dataFinal.ToString("yyyy-MM-dd") + "' ");
+            sql.Append("AND os.empresa = " + empresa.Codigo + " ");
             sql.Append("ORDER BY os.numero");
 
             using(SabreFramework.Persistencia.Interfaces.ICursor cursor = this.ObtenhaComando(sql.ToString()).ObtenhaCursorDesconectado())

@@ -118,6 +118,10 @@ namespace JalreDex.Tests
             Assert.Equal(os.Rastreabilidades[0].Produto.Codigo + " - Visão Clara", registro.MarcaLente);
             Assert.Equal("-1.50", registro.Longe.OlhoEsquerdo.ESF);
             Assert.Equal("+2.00", registro.Perto.OlhoDireito.Adicao);
+
+            // Another company's order of the same day is not in this company's register.
+            Dados.Sql("UPDATE ordemservico SET empresa = 81 WHERE numero = " + os.Codigo);
+            Assert.DoesNotContain(mapeador.ObtenhaRegistrosAviamentoReceituarioOptico(Dados.Empresa, DateTime.Today, DateTime.Today), r => r.NumeroOS == os.Codigo);
         }
 
         [Fact]
