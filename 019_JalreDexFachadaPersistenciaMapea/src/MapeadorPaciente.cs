@@ -35,7 +35,7 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
                 paciente.Pessoa.Codigo + ")";
 
             base.ObtenhaComando(insert).Execute();
-            paciente.Codigo = this.ObtenhaUltimoCodigo();
+            paciente.Codigo = this.ObtenhaUltimoCodigoPessoa(paciente.Pessoa.Codigo);
 
             this.SalvarAtributosPaciente(paciente);
 
@@ -333,6 +333,21 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
         private long ObtenhaUltimoCodigo()
         {
             string select = "SELECT MAX(codigo) AS maxcod FROM paciente";
+
+            using (ICursor cursor = base.ObtenhaComando(select).ObtenhaCursor())
+            {
+                if (cursor.Proximo())
+                {
+                    return cursor.ObtenhaLongo("maxcod");
+                }
+            }
+
+            return 0;
+        }
+
+        private long ObtenhaUltimoCodigoPessoa(long codigoPessoa)
+        {
+            string select = "SELECT MAX(codigo) AS maxcod FROM paciente WHERE codigopessoa = " + codigoPessoa;
 
             using (ICursor cursor = base.ObtenhaComando(select).ObtenhaCursor())
             {
