@@ -117,8 +117,8 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
         }
 
         /// <summary>
-        /// Deletes only the item rows for this record; the row in tb_reg_painel_controle itself
-        /// stays, and true is returned whenever no exception occurs.
+        /// Deletes the item rows for this record and then its row in tb_reg_painel_controle;
+        /// true is returned whenever no exception occurs.
         /// </summary>
         public bool Excluir(IRegistroPainelControle registro)
         {
@@ -136,6 +136,7 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
                     this.ExcluirItens(i);
                 }
                 this.ObtenhaComando(string.Format(s.ToString(), registro.Codigo)).Execute();
+                this.ObtenhaComando("DELETE FROM tb_reg_painel_controle WHERE pk_reg_painel_controle = " + registro.Codigo).Execute();
                 this.AceiteTransacao();
             }
             catch (Exception exc)

@@ -198,7 +198,7 @@ namespace JalreDex.Tests
             Assert.Contains(mapeadorPainel.ObtenhaTodos(), r => r.Codigo == registro.Codigo);
 
             Assert.True(mapeadorPainel.Excluir(lido));
-            Assert.Empty(mapeadorPainel.Obtenha(ETipoRegistroPainelControle.ReceituarioOptico).ItensRegistro);
+            Assert.Null(mapeadorPainel.Obtenha(ETipoRegistroPainelControle.ReceituarioOptico));
         }
     }
 }
