@@ -53,7 +53,7 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
 
         /// <summary>
         /// Rewrites every column, including fk_empresa, from the given object, matched by primary
-        /// key only.
+        /// key and company.
         /// </summary>
         public IPeriodoRegistroAviamento Alterar(IPeriodoRegistroAviamento periodo)
         {
@@ -61,7 +61,7 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
             s.Append("UPDATE tb_periodo_aviamento SET data_inicio_periodo = '{0}',")
                 .Append(" data_termino_periodo = '{1}', descricao = '{2}', ")
                 .Append(" status = {3}, fk_empresa = {4}")
-                .Append(" WHERE pk_periodo_aviamento = {5}");
+                .Append(" WHERE pk_periodo_aviamento = {5} AND fk_empresa = {4}");
             try
             {
                 this.ObtenhaComando(string.Format(s.ToString(), periodo.Inicio.ToString("yyyy-MM-dd"),
@@ -95,16 +95,16 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
         }
 
         /// <summary>
-        /// Deletes by primary key without a company filter and always returns false, even on
-        /// success.
+        /// Deletes by primary key within the period's company and returns true once the delete
+        /// has run.
         /// </summary>
         public bool Excluir(IPeriodoRegistroAviamento periodo)
         {
             StringBuilder s =  new StringBuilder();
-            s.Append("DELETE FROM tb_periodo_aviamento WHERE pk_periodo_aviamento = {0}");
+            s.Append("DELETE FROM tb_periodo_aviamento WHERE pk_periodo_aviamento = {0} AND fk_empresa = {1}");
 
-            this.ObtenhaComando(string.Format(s.ToString(), periodo.Codigo)).Execute(true);
-            return false;
+            this.ObtenhaComando(string.Format(s.ToString(), periodo.Codigo, periodo.Empresa.Codigo)).Execute(true);
+            return true;
         }
 
         /// <summary>
