@@ -107,9 +107,8 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
             List<IPrescricao> lista = new List<IPrescricao>();
             StringBuilder sql = new StringBuilder();
             sql.Append("SELECT r.codigo, r.data, r.tipo, r.codigopaciente, r.codigomedico, r.fontearmacao, ");
-            sql.Append("r.tipolenteoculos, dr.codigo AS codigodetreceita, dr.posicaoocular, dr.definicaoocular, ");
-            sql.Append("dr.adicao, dr.alt, dr.cil, dr.curva, dr.diametro, dr.dnp, dr.eixo, dr.esf ");
-            sql.Append("FROM receita r INNER JOIN detalhereceita dr ON r.codigo = dr.codigoreceita ");
+            sql.Append("r.tipolenteoculos ");
+            sql.Append("FROM receita r ");
             sql.Append("ORDER BY r.codigo");
 
             using (ICursor cursor = this.ObtenhaComando(sql.ToString()).ObtenhaCursor())
@@ -146,19 +145,39 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
             if (receita.Longe != null)
             {
                 if (receita.Longe.OlhoDireito != null)
-                    this.AlterarPrescricaoLongeOD(receita);
+                {
+                    if (this.ExisteDetalheReceita(receita, receita.Longe, receita.Longe.OlhoDireito))
+                        this.AlterarPrescricaoLongeOD(receita);
+                    else
+                        this.SalvarPrescricaoLongeOD(receita);
+                }
 
                 if (receita.Longe.OlhoEsquerdo != null)
-                    this.AlterarPrescricaoLongeOE(receita);
+                {
+                    if (this.ExisteDetalheReceita(receita, receita.Longe, receita.Longe.OlhoEsquerdo))
+                        this.AlterarPrescricaoLongeOE(receita);
+                    else
+                        this.SalvarPrescricaoLongeOE(receita);
+                }
             }
 
             if (receita.Perto != null)
             {
                 if (receita.Perto.OlhoDireito != null)
-                    this.AlterarPrescricaoPertoOD(receita);
+                {
+                    if (this.ExisteDetalheReceita(receita, receita.Perto, receita.Perto.OlhoDireito))
+                        this.AlterarPrescricaoPertoOD(receita);
+                    else
+                        this.SalvarPrescricaoPertoOD(receita);
+                }
 
                 if (receita.Perto.OlhoEsquerdo != null)
-                    this.AlterarPrescricaoPertoOE(receita);
+                {
+                    if (this.ExisteDetalheReceita(receita, receita.Perto, receita.Perto.OlhoEsquerdo))
+                        this.AlterarPrescricaoPertoOE(receita);
+                    else
+                        this.SalvarPrescricaoPertoOE(receita);
+                }
             }
 
             if (receita.AcuidadeVisual != null)
@@ -423,6 +442,20 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
         private bool ExisteAcuidadeVisual(IPrescricao receita)
         {
             string sql = "SELECT COUNT(codigo) AS count FROM acuidadevisual WHERE codigoreceita = " + receita.Codigo;
+
+            using (ICursor cursor = this.ObtenhaComando(sql).ObtenhaCursor())
+            {
+                if (cursor.Proximo())
+                    return cursor.ObtenhaLongo("count") > 0;
+            }
+            return false;
+        }
+
+        private bool ExisteDetalheReceita(IPrescricao receita, IDistanciaPrescricao distancia, IDefinicaoOcular olho)
+        {
+            string sql = "SELECT COUNT(codigo) AS count FROM detalhereceita WHERE codigoreceita = " + receita.Codigo +
+                         " AND definicaoocular = '" + this.ObtenhaTextoToBD(distancia.Posicao.Descricao) +
+                         "' AND posicaoocular = '" + this.ObtenhaTextoToBD(olho.Posicao.Descricao) + "'";
 
             using (ICursor cursor = this.ObtenhaComando(sql).ObtenhaCursor())
             {
