@@ -45,9 +45,8 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
             ObtenhaComando(strBuilder.ToString()).Execute(true);
 
             // The code must be set before the clinic links are written, because they are inserted
-            // with medico.Codigo; it is read as MAX(codigo), so concurrent inserts would mix it
-            // up.
-            Prescritor.Codigo = ObtenhaUltimoCodigo();
+            // with medico.Codigo; it is read as the highest codigo among this person's rows.
+            Prescritor.Codigo = ObtenhaCodigoPorPessoa(Prescritor.Pessoa.Codigo);
 
             AtualizarClinicasPrescritor(Prescritor);
 
@@ -171,13 +170,20 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
             using (ICursor cursor = ObtenhaComando(strBuilder.ToString()).ObtenhaCursorDesconectado(100))
             {
                 // Turns off clinic loading in ObtenhaBMO for the search rows; the flag is set on
-                // the instance and is never reset here, so later Consultar calls on the same
-                // mapper also skip clinics.
+                // the instance and restored afterwards, so later Consultar calls load clinics.
+                var lazyLoadAnterior = UsarLazyLoad;
                 UsarLazyLoad = true;
-                while (cursor.Proximo())
+                try
                 {
-                    IPrescritor medico = ObtenhaBMO(cursor);
-                    medicos.Add(medico);
+                    while (cursor.Proximo())
+                    {
+                        IPrescritor medico = ObtenhaBMO(cursor);
+                        medicos.Add(medico);
+                    }
+                }
+                finally
+                {
+                    UsarLazyLoad = lazyLoadAnterior;
                 }
             }
 
@@ -267,6 +273,26 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
         private long ObtenhaUltimoCodigo()
         {
             string strSelect = "SELECT MAX(codigo) AS maxcod FROM medico";
+
+            using (ICursor cursor = ObtenhaComando(strSelect).ObtenhaCursor())
+            {
+                if (cursor.Proximo())
+                {
+                    return cursor.ObtenhaLongo("maxcod");
+                }
+            }
+
+            return 0;
+        }
+
+        /// <summary>
+        /// Obtém o maior código de médico da pessoa informada
+        /// </summary>
+        /// <param name="codigoPessoa">Código da pessoa</param>
+        /// <returns>O maior código de médico da pessoa</returns>
+        private long ObtenhaCodigoPorPessoa(long codigoPessoa)
+        {
+            string strSelect = "SELECT MAX(codigo) AS maxcod FROM medico WHERE codigopessoa = " + codigoPessoa;
 
             using (ICursor cursor = ObtenhaComando(strSelect).ObtenhaCursor())
             {
