@@ -502,7 +502,7 @@ namespace BRIREVAN.Adapter.Servicos
                             string.Empty
                         });
 
-                dicstring.Add(chaveDictionary, registros0205);
+                dicstring[chaveDictionary] = registros0205;
             }
             curAlteracaoProduto.Dispose();
             return registros0205.Count;
@@ -527,7 +527,7 @@ namespace BRIREVAN.Adapter.Servicos
                                     string.Empty
                                 });
                     /*adiciona registro pai*/
-                    dicstring.Add(chaveDictionary + _empresa, registros0205);
+                    dicstring[chaveDictionary + _empresa] = registros0205;
                 }
                 curAlteracaoProduto.Dispose();
                 _lng0205 = registros0205.Count == 0 ? 1 : registros0205.Count;
