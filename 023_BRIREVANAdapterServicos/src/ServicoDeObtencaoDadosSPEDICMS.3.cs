@@ -36,9 +36,27 @@ namespace BRIREVAN.Adapter.Servicos
 
             // Field 30 of the parent picks the note kind: "S", "DV", "E", and any other value is
             // read with the cancelled-notes query. The DV, E and other branches empty the other
-            // kinds' caches and reset _lngC190 so the period is queried again. "S" clears nothing.
+            // kinds' caches and reset _lngC190 so the period is queried again. "S" does the same.
             if (dadoPai.Valor.ObtenhaValor(30) == "S")
             {
+                if (_dicionarioAnaliticoC190Dv.Count > 0)
+                {
+                    _dicionarioAnaliticoC190Dv.Clear();
+                    _lngC190 = 0;
+                }
+
+                if (_dicionarioAnaliticoC190E.Count > 0)
+                {
+                    _dicionarioAnaliticoC190E.Clear();
+                    _lngC190 = 0;
+                }
+
+                if (_dicionarioAnaliticoC190C.Count > 0)
+                {
+                    _dicionarioAnaliticoC190C.Clear();
+                    _lngC190 = 0;
+                }
+
                 strQuery = "registroanaliticosaidatodos";
             }
             else if (dadoPai.Valor.ObtenhaValor(30) == "DV")
@@ -55,6 +73,12 @@ namespace BRIREVAN.Adapter.Servicos
                     _lngC190 = 0;
                 }
 
+                if (_dicionarioAnaliticoC190C.Count > 0)
+                {
+                    _dicionarioAnaliticoC190C.Clear();
+                    _lngC190 = 0;
+                }
+
                 strQuery = "registroanaliticodevolucaotodos";
             }
             else if (dadoPai.Valor.ObtenhaValor(30) == "E")
@@ -68,6 +92,12 @@ namespace BRIREVAN.Adapter.Servicos
                 if (_dicionarioAnaliticoC190Dv.Count > 0)
                 {
                     _dicionarioAnaliticoC190Dv.Clear();
+                    _lngC190 = 0;
+                }
+
+                if (_dicionarioAnaliticoC190C.Count > 0)
+                {
+                    _dicionarioAnaliticoC190C.Clear();
                     _lngC190 = 0;
                 }
 
@@ -95,6 +125,9 @@ namespace BRIREVAN.Adapter.Servicos
 
                 strQuery = "registroanaliticocanceladatodos";
             }
+
+            // A period query that returned no rows is run again on the next call.
+            if (this._lngC190 < 0) this._lngC190 = 0;
 
             if (this._lngC190 == 0)
             {
@@ -196,7 +229,7 @@ namespace BRIREVAN.Adapter.Servicos
                     }
 
                     // Each row goes to the cache of the current kind. Any kind other than S, DV or
-                    // E goes to the C cache, which none of the branches above empty.
+                    // E goes to the C cache, which only the S, DV and E branches above empty.
                     if (dadoPai.Valor.ObtenhaValor(30) == "S")
                     {
                         if (this._dicionarioAnaliticoC190.ContainsKey(sequenciaNota))
@@ -253,8 +286,8 @@ namespace BRIREVAN.Adapter.Servicos
 
                 cursorC190.Dispose();
                 // c190 holds only the last row built, so this stores 13 when any row was read and
-                // -1 when none. Both are nonzero, so later calls reuse the caches instead of
-                // querying again until a branch above resets the counter to 0.
+                // -1 when none. While it is positive, later calls reuse the caches instead of
+                // querying again until a branch above resets the counter to 0; -1 is reset to 0.
                 this._lngC190 = c190.Count == 0 ? -1 : c190.Count;
             }
 
