@@ -94,15 +94,18 @@ namespace BRIREVAN.Adapter.Servicos
             // gives "2024". Dates must be "yyyy-MM-dd" strings, or Substring(0, 4) and
             // Substring(5, 2) pick the wrong parts.
             _wdataanoinventario = (Convert.ToInt32(_dataFinal.Substring(0, 4)) + ((!_dataInicial.Substring(5, 2).Equals("12")) ? (-1) : 0)).ToString();
-            // Only the first three digits of the CNAE code are used. A code shorter than three
-            // characters, or one that does not start with digits, makes Substring or int.Parse
-            // throw. When there is no row, cnae stays 0 and only the industrial branch test
-            // applies.
+            // Only the first three digits of the CNAE code are used, and other characters are
+            // skipped. When there is no row, or the code has fewer than three digits, cnae stays
+            // 0 and only the industrial branch test applies.
             ICursor c = this.ObtenhaComando("SELECT codigo_cnae FROM empresa_adicional WHERE id_empresa = " + this._empresa)   .ObtenhaCursor();
 
             int cnae = 0;
             if (c.Proximo())
-                cnae = int.Parse(c.ObtenhaString("codigo_cnae").Substring(0,3));
+            {
+                string digitosCnae = new string((c.ObtenhaString("codigo_cnae") ?? "").Where(char.IsDigit).ToArray());
+                if (digitosCnae.Length >= 3)
+                    int.TryParse(digitosCnae.Substring(0, 3), out cnae);
+            }
 
             c.Dispose();
             // Industrial companies, and CNAE groups 462 to 469, get units drawn from industrial
