@@ -307,7 +307,15 @@ namespace BoletoConector.Utilitarios
         /// </summary>
         public static RetornoConsulta<RetornoAdapter> ObterRetorno(ConfiguracaoAdapter configuracao, String diretorioArquivo)
         {
-            String layout = VerificaCNABArquivo(diretorioArquivo);
+            String layout;
+            try
+            {
+                layout = VerificaCNABArquivo(diretorioArquivo);
+            }
+            catch (Exception ex)
+            {
+                return new RetornoConsulta<RetornoAdapter>(ex.Message);
+            }
             switch (layout)
             {
                 case "CNAB240":
