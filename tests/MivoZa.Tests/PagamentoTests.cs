@@ -142,6 +142,9 @@ namespace MivoZa.Tests
                     typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grade, new object[] { new DataGridViewCellEventArgs(1, pago.Index) });
                     Assert.Equal(quantidade, Campo<Control>(tela, "txtQtdTotal").Text);
                 }
+                // A click on the refused (locked) row's mark changes no row.
+                typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grade, new object[] { new DataGridViewCellEventArgs(1, recusado.Index) });
+                Assert.Equal(new object[] { true, false }, new[] { pago.Cells["X"].Value, recusado.Cells["X"].Value });
 
                 Assert.Equal(new[] { "Título(s) baixado(s) com sucesso!" }, Teclar(tela, Keys.F2));
             }

@@ -550,10 +550,10 @@ namespace MivoZa.CIH_WinForms.Movimentações {
         }
 
         private void gridBoletos_CellContentClick(object sender, DataGridViewCellEventArgs e) {
-            if (e.ColumnIndex == 1) {
+            if (e.ColumnIndex == 1 && e.RowIndex >= 0 && !gridBoletos.Rows[e.RowIndex].Cells[1].ReadOnly) {
                 // The checkbox is toggled by hand and recounted at once, so the totals follow each
-                // click. Locked rows are read-only, so clicks on them do not change the selection.
-                gridBoletos.CurrentRow.Cells[1].Value = !(bool)gridBoletos.CurrentRow.Cells[1].Value;
+                // click. Locked rows are read-only and are skipped here.
+                gridBoletos.Rows[e.RowIndex].Cells[1].Value = !(bool)gridBoletos.Rows[e.RowIndex].Cells[1].Value;
                 ContarSelecionados();
             }
         }
