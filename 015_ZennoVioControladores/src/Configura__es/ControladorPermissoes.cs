@@ -36,12 +36,15 @@ namespace ZennoVio.Controladores.Configurações
         }
 
         /// <summary>
-        /// Permission check. The result comes only from UtlPermissao.ValidarPermissao. When access
+        /// Permission check against the given user's definition, loaded when another user's (or
+        /// none) is held. The result comes only from UtlPermissao.ValidarPermissao. When access
         /// is denied and SolicitarPermissao is true, a false Retorno is returned; that is the same
         /// outcome as without the flag.
         /// </summary>
         public Retorno ValidarPermissao(long CodUsuario, EPermissaoFuncionalidade ePermissao, EPermissaoLiberacao eLiberacao, bool SolicitarPermissao = false)
         {
+            if (UtlPermissao.Liberacoes == null || UtlPermissao.Liberacoes.Codigo != CodUsuario)
+                UtlPermissao.Liberacoes = ObterDefinicaoUsuario(CodUsuario);
             bool bRetorno = UtlPermissao.ValidarPermissao(CodUsuario, ePermissao, eLiberacao);
             if (bRetorno || !SolicitarPermissao)
                 return new Retorno(bRetorno);
