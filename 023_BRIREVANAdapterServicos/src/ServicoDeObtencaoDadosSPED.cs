@@ -327,7 +327,11 @@ namespace BRIREVAN.Adapter.Servicos
                 ICursor codAtividadeSql = ObtenhaComando("SELECT codigo_cnae FROM empresa_adicional WHERE id_empresa = " + _empresa).ObtenhaCursor();
                 int codigoAtividade = 0;
                 if (codAtividadeSql.Proximo())
-                    codigoAtividade = int.Parse(codAtividadeSql.ObtenhaString("codigo_cnae").Substring(0, 3));
+                {
+                    string digitosCnae = new string((codAtividadeSql.ObtenhaString("codigo_cnae") ?? "").Where(char.IsDigit).ToArray());
+                    if (digitosCnae.Length >= 3)
+                        int.TryParse(digitosCnae.Substring(0, 3), out codigoAtividade);
+                }
                 codAtividadeSql.Dispose();
 
                 if (((ERamoAtividade)Contexto.Get(EIdentificadoresContexto.RAMO_ATIVIDADE)).Equals(ERamoAtividade.INDUSTRIAL) ||
