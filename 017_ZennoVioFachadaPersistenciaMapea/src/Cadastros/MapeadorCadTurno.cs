@@ -255,10 +255,10 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
                     {
                         Codigo = cursor.ObtenhaLongo("pk_id"),
                         DiaSemana = cursor.ObtenhaInteiro("dia_semana"),
-                        HoraEntradaInicio = TimeSpan.Parse(cursor.ObtenhaData("hora_entrada_inicio").ToLongTimeString()),
-                        HoraSaidaIntervalo = TimeSpan.Parse(cursor.ObtenhaData("hora_saida_intervalo").ToLongTimeString()),
-                        HoraEntradaIntervalo = TimeSpan.Parse(cursor.ObtenhaData("hora_entrada_Intervalo").ToLongTimeString()),
-                        HoraSaidaFinal = TimeSpan.Parse(cursor.ObtenhaData("hora_saida_final").ToLongTimeString())
+                        HoraEntradaInicio = cursor.ObtenhaData("hora_entrada_inicio").TimeOfDay,
+                        HoraSaidaIntervalo = cursor.ObtenhaData("hora_saida_intervalo").TimeOfDay,
+                        HoraEntradaIntervalo = cursor.ObtenhaData("hora_entrada_Intervalo").TimeOfDay,
+                        HoraSaidaFinal = cursor.ObtenhaData("hora_saida_final").TimeOfDay
                     });
                 }
             }

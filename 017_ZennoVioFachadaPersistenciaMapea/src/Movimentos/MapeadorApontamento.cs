@@ -195,10 +195,8 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
             objeto.Numero = cursor.ObtenhaString("numero");
             objeto.DataCriacao = cursor.ObtenhaData("data_criacao");
             objeto.DataApontamento = cursor.ObtenhaData("data_apontamento");
-            // hora_apontamento is read as a date-time and turned back into a TimeSpan through its
-            // long time text, so seconds are kept. The parse relies on the current culture's time
-            // format.
-            objeto.HoraApontamento = TimeSpan.Parse(cursor.ObtenhaData("hora_apontamento").ToLongTimeString());
+            // hora_apontamento is read as a date-time and its time of day is kept, with seconds.
+            objeto.HoraApontamento = cursor.ObtenhaData("hora_apontamento").TimeOfDay;
             objeto.Responsavel = cursor.ObtenhaLongo("fk_funcionario");
             objeto.NomeResponsavel = cursor.ObtenhaString("nome");
             objeto.Observacao = cursor.ObtenhaString("observacao");
@@ -710,7 +708,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
             Apontamento objeto = new Apontamento();
 
             objeto.DataApontamento = cursor.ObtenhaData("data_apontamento");
-            objeto.HoraApontamento = TimeSpan.Parse(cursor.ObtenhaData("hora_apontamento").ToLongTimeString());
+            objeto.HoraApontamento = cursor.ObtenhaData("hora_apontamento").TimeOfDay;
             objeto.Observacao = cursor.ObtenhaString("observacao");
             objeto.Responsavel = cursor.ObtenhaLongo("fk_funcionario");
 

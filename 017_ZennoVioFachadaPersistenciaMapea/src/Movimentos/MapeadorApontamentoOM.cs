@@ -84,7 +84,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
             protoApontamento.DataCriacao = cursor.ObtenhaData("data_criacao");
             protoApontamento.DataApontamento = cursor.ObtenhaData("data_apontamento");
             // The stored time is read as a date-time, and only its time-of-day part is kept.
-            protoApontamento.HoraApontamento = TimeSpan.Parse(cursor.ObtenhaData("hora_apontamento").ToLongTimeString());
+            protoApontamento.HoraApontamento = cursor.ObtenhaData("hora_apontamento").TimeOfDay;
             protoApontamento.Responsavel = cursor.ObtenhaLongo("fk_funcionario");
             protoApontamento.NomeResponsavel = cursor.ObtenhaString("nome");
             protoApontamento.Observacao = cursor.ObtenhaString("observacao");
@@ -158,7 +158,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
                 ApontamentoOM om = new ApontamentoOM();
                 om.Numero = cursor.ObtenhaString("numero");
                 om.DataApontamento = cursor.ObtenhaData("data_apontamento");
-                om.HoraApontamento = TimeSpan.Parse(cursor.ObtenhaData("hora_apontamento").ToLongTimeString());
+                om.HoraApontamento = cursor.ObtenhaData("hora_apontamento").TimeOfDay;
                 om.Status = cursor.ObtenhaInteiro("status");
                 lista.Add(om);
             }

@@ -57,7 +57,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
             dominioProblema.CodigoVinculo       = cursor.ObtenhaLongo("fk_chf_turno");
             dominioProblema.DataCriacao         = cursor.ObtenhaData("data_criacao");
             dominioProblema.DataApontamento     = cursor.ObtenhaData("data_apontamento");
-            dominioProblema.HoraApontamento     = TimeSpan.Parse(cursor.ObtenhaData("hora_apontamento").ToLongTimeString());
+            dominioProblema.HoraApontamento     = cursor.ObtenhaData("hora_apontamento").TimeOfDay;
             dominioProblema.Observacao          = cursor.ObtenhaString("observacao");
             dominioProblema.Numero              = cursor.ObtenhaString("numero");
             dominioProblema.TurnoOperador.CodigoOperador = cursor.ObtenhaLongo("fk_operador");

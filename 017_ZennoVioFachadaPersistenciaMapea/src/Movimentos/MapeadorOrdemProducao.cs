@@ -883,9 +883,9 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
                     retorno.Concluida = cursor.ObtenhaData("data_conclusao").ToShortDateString() != "01/01/0001";
                     retorno.CodigoOP = cursor.ObtenhaLongo("codigo_componente");
                     retorno.DataInicio = cursor.ObtenhaData("data_inicio");
-                    retorno.HoraInicio = TimeSpan.Parse(cursor.ObtenhaData("hora_inicio").ToLongTimeString());
+                    retorno.HoraInicio = cursor.ObtenhaData("hora_inicio").TimeOfDay;
                     retorno.DataConclusao = cursor.ObtenhaData("data_conclusao");
-                    retorno.HoraConclusao = TimeSpan.Parse(cursor.ObtenhaData("hora_conclusao").ToLongTimeString());
+                    retorno.HoraConclusao = cursor.ObtenhaData("hora_conclusao").TimeOfDay;
                     retorno.TempoPausa = ObterTempoPausaPorOP(CodigoOP);
                     retorno.TempoGasto = UtlCalculo.CalcularIntervalo(DateTime.Parse(retorno.DataInicio.ToShortDateString() + " " + retorno.HoraInicio.ToString()),
                                                                                      DateTime.Parse(retorno.DataConclusao.ToShortDateString() + " " + retorno.HoraConclusao.ToString()));

@@ -103,8 +103,8 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
             obj.Codigo = cursor.ObtenhaLongo("pk_id");
             obj.CodigoVinculo = cursor.ObtenhaLongo("fk_turno_operador");
             obj.TipoAtividade = (ETipoComponente)cursor.ObtenhaInteiro("tipo_componente");
-            obj.HoraInicio = TimeSpan.Parse(cursor.ObtenhaData("horario_inicial").ToLongTimeString());
-            obj.HoraFinal = TimeSpan.Parse(cursor.ObtenhaData("horario_final").ToLongTimeString());
+            obj.HoraInicio = cursor.ObtenhaData("horario_inicial").TimeOfDay;
+            obj.HoraFinal = cursor.ObtenhaData("horario_final").TimeOfDay;
             
             obj.Status = (EStatusComponente)cursor.ObtenhaInteiro("status");
 

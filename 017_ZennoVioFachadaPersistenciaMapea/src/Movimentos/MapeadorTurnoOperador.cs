@@ -100,10 +100,10 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
             obj.Codigo = cursor.ObtenhaLongo("pk_id");
             obj.CodigoOperador = cursor.ObtenhaLongo("fk_operador");
             obj.NomeOperador = cursor.ObtenhaString("nome");
-            obj.HoraEntrada = TimeSpan.Parse(cursor.ObtenhaData("hora_entrada").ToLongTimeString());
-            obj.HoraSaidaIntervalo = TimeSpan.Parse(cursor.ObtenhaData("hora_saida_intervalo").ToLongTimeString());
-            obj.HoraRetornoIntervalo = TimeSpan.Parse(cursor.ObtenhaData("hora_retorno_intervalo").ToLongTimeString());
-            obj.HoraSaida = TimeSpan.Parse(cursor.ObtenhaData("hora_saida").ToLongTimeString());
+            obj.HoraEntrada = cursor.ObtenhaData("hora_entrada").TimeOfDay;
+            obj.HoraSaidaIntervalo = cursor.ObtenhaData("hora_saida_intervalo").TimeOfDay;
+            obj.HoraRetornoIntervalo = cursor.ObtenhaData("hora_retorno_intervalo").TimeOfDay;
+            obj.HoraSaida = cursor.ObtenhaData("hora_saida").TimeOfDay;
             
             return obj;
         }

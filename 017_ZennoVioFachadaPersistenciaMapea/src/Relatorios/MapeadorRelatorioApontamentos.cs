@@ -77,10 +77,8 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Relatorios
                 apontamento.NomeResponsavel = cursor.ObtenhaString("nome");
                 apontamento.DataApontamento = cursor.ObtenhaData("data_apontamento");
                 // Only the time of day is kept. For example, a stored value read as 14:05:30
-                // becomes a TimeSpan of 14 h 5 min 30 s, and the date part is dropped. The round
-                // trip relies on the current culture's long time format being one that
-                // TimeSpan.Parse accepts.
-                apontamento.HoraApontamento = TimeSpan.Parse(cursor.ObtenhaData("hora_apontamento").ToLongTimeString());
+                // becomes a TimeSpan of 14 h 5 min 30 s, and the date part is dropped.
+                apontamento.HoraApontamento = cursor.ObtenhaData("hora_apontamento").TimeOfDay;
                 apontamento.Observacao = cursor.ObtenhaString("observacao");
                 apontamento.QuantidadeAprovada = cursor.ObtenhaDecimal("quantidade_aprovada");
                 // The cast is not range-checked. A stored integer with no matching EStatus member
@@ -114,7 +112,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Relatorios
                 apontamento.Responsavel = cursor.ObtenhaLongo("fk_funcionario");
                 apontamento.NomeResponsavel = cursor.ObtenhaString("nome");
                 apontamento.DataApontamento = cursor.ObtenhaData("data_apontamento");
-                apontamento.HoraApontamento = TimeSpan.Parse(cursor.ObtenhaData("hora_apontamento").ToLongTimeString());
+                apontamento.HoraApontamento = cursor.ObtenhaData("hora_apontamento").TimeOfDay;
                 apontamento.Observacao = cursor.ObtenhaString("observacao");
                 apontamento.Status = (EStatus)cursor.ObtenhaInteiro("status_operacao");
                 retorno.Add(apontamento);
@@ -141,7 +139,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Relatorios
                 apontamento.Responsavel = cursor.ObtenhaLongo("fk_funcionario");
                 apontamento.NomeResponsavel = cursor.ObtenhaString("nome");
                 apontamento.DataApontamento = cursor.ObtenhaData("data_apontamento");
-                apontamento.HoraApontamento = TimeSpan.Parse(cursor.ObtenhaData("hora_apontamento").ToLongTimeString());
+                apontamento.HoraApontamento = cursor.ObtenhaData("hora_apontamento").TimeOfDay;
                 apontamento.Observacao = cursor.ObtenhaString("observacao");
                 apontamento.status = (EStatus)cursor.ObtenhaInteiro("status_operacao");
                 retorno.Add(apontamento);
@@ -169,7 +167,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Relatorios
                 apontamento.Responsavel = cursor.ObtenhaLongo("fk_funcionario");
                 apontamento.NomeResponsavel = cursor.ObtenhaString("nome");
                 apontamento.DataApontamento = cursor.ObtenhaData("data_apontamento");
-                apontamento.HoraApontamento = TimeSpan.Parse(cursor.ObtenhaData("hora_apontamento").ToLongTimeString());
+                apontamento.HoraApontamento = cursor.ObtenhaData("hora_apontamento").TimeOfDay;
                 apontamento.Observacao = cursor.ObtenhaString("observacao");
                 apontamento.Status = (EStatus)cursor.ObtenhaInteiro("status_operacao");
                 retorno.Add(apontamento);
@@ -203,7 +201,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Relatorios
                 apontamento.Responsavel = cursor.ObtenhaLongo("fk_funcionario");
                 apontamento.NomeResponsavel = cursor.ObtenhaString("nome");
                 apontamento.DataApontamento = cursor.ObtenhaData("data_apontamento");
-                apontamento.HoraApontamento = TimeSpan.Parse(cursor.ObtenhaData("hora_apontamento").ToLongTimeString());
+                apontamento.HoraApontamento = cursor.ObtenhaData("hora_apontamento").TimeOfDay;
                 apontamento.Observacao = cursor.ObtenhaString("observacao");
                 // quantidade is unqualified in the select, so only one joined table may have a
                 // column of that name.
@@ -235,7 +233,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Relatorios
                 apontamento.Responsavel = cursor.ObtenhaLongo("fk_funcionario");
                 apontamento.NomeResponsavel = cursor.ObtenhaString("nome");
                 apontamento.DataApontamento = cursor.ObtenhaData("data_apontamento");
-                apontamento.HoraApontamento = TimeSpan.Parse(cursor.ObtenhaData("hora_apontamento").ToLongTimeString());
+                apontamento.HoraApontamento = cursor.ObtenhaData("hora_apontamento").TimeOfDay;
                 apontamento.Observacao = cursor.ObtenhaString("observacao");
                 apontamento.Quantidade = cursor.ObtenhaDecimal("quantidade");
                 apontamento.Status = (EStatus)cursor.ObtenhaInteiro("status_operacao");
@@ -265,7 +263,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Relatorios
                 apontamento.Responsavel = cursor.ObtenhaLongo("fk_funcionario");
                 apontamento.NomeResponsavel = cursor.ObtenhaString("nome");
                 apontamento.DataApontamento = cursor.ObtenhaData("data_apontamento");
-                apontamento.HoraApontamento = TimeSpan.Parse(cursor.ObtenhaData("hora_apontamento").ToLongTimeString());
+                apontamento.HoraApontamento = cursor.ObtenhaData("hora_apontamento").TimeOfDay;
                 apontamento.Observacao = cursor.ObtenhaString("observacao");
                 apontamento.Quantidade = cursor.ObtenhaDecimal("quantidade");
                 apontamento.Status = (EStatus)cursor.ObtenhaInteiro("status_operacao");
@@ -299,7 +297,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Relatorios
                 apontamento.Responsavel = cursor.ObtenhaLongo("fk_funcionario");
                 apontamento.NomeResponsavel = cursor.ObtenhaString("nome");
                 apontamento.DataApontamento = cursor.ObtenhaData("data_apontamento");
-                apontamento.HoraApontamento = TimeSpan.Parse(cursor.ObtenhaData("hora_apontamento").ToLongTimeString());
+                apontamento.HoraApontamento = cursor.ObtenhaData("hora_apontamento").TimeOfDay;
                 apontamento.Observacao = cursor.ObtenhaString("observacao");
                 // This reads the scrap quantity selected as aptPA.quantidade, because the driver
                 // drops the table prefix from the result column name.
