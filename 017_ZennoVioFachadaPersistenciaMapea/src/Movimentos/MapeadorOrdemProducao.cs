@@ -48,8 +48,8 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
             colunas.AppendLine("numero, data_criacao, data_entrega, status, quantidade, fk_pcp_produtoacabado, fk_pcp_planoproducao, fk_loteproducao, fk_engenharia, tempo_producao, producao_sequenciada, quantidade_carga, lote_minimo ");
 
             valores.AppendLine($"'{objeto.Numero?.Replace("'", "''")}', ");
-            valores.AppendLine($"'{objeto.DataCriacao.ToShortDateString()}', ");
-            valores.AppendLine($"'{objeto.DataEntrega.ToShortDateString()}', ");
+            valores.AppendLine($"'{objeto.DataCriacao.ToString("yyyy-MM-dd")}', ");
+            valores.AppendLine($"'{objeto.DataEntrega.ToString("yyyy-MM-dd")}', ");
             valores.AppendLine($"{((int)objeto.Status).ToString()}, ");
             valores.AppendLine($"{objeto.Quantidade.ToString().Replace(",", ".")}, ");
             valores.AppendLine($"'{objeto.ProdutoAcabado.Codigo?.Replace("'", "''")}', ");
@@ -117,8 +117,8 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
             StringBuilder colunas = new StringBuilder();
 
             colunas.AppendLine($"numero = '{objeto.Numero?.Replace("'", "''")}', ");
-            colunas.AppendLine($"data_criacao = '{objeto.DataCriacao.ToShortDateString()}', ");
-            colunas.AppendLine($"data_entrega = '{objeto.DataEntrega.ToShortDateString()}', ");
+            colunas.AppendLine($"data_criacao = '{objeto.DataCriacao.ToString("yyyy-MM-dd")}', ");
+            colunas.AppendLine($"data_entrega = '{objeto.DataEntrega.ToString("yyyy-MM-dd")}', ");
             colunas.AppendLine($"status = {((int)objeto.Status).ToString()}, ");
             colunas.AppendLine($"quantidade = {objeto.Quantidade.ToString().Replace(",", ".")}, ");
             colunas.AppendLine($"fk_pcp_produtoacabado = '{objeto.ProdutoAcabado.Codigo?.Replace("'", "''")}', ");

@@ -32,10 +32,9 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
             // literal; null is saved as an empty string.
             sqlValores.Append("'" + (objeto.NumeroSolicitacao ?? "").Replace("'", "''") + "', ");
             sqlValores.Append(((int)objeto.eOrigem).ToString() + ", ");
-            // ToShortDateString follows the current culture, so the database date style must match
-            // the machine's.
-            sqlValores.Append("'" + objeto.DataSolicitacao.ToShortDateString() + "', ");
-            sqlValores.Append("'" + objeto.DataEntrega.ToShortDateString() + "', ");
+            // Dates are written in ISO form so the stored date does not depend on the current culture.
+            sqlValores.Append("'" + objeto.DataSolicitacao.ToString("yyyy-MM-dd") + "', ");
+            sqlValores.Append("'" + objeto.DataEntrega.ToString("yyyy-MM-dd") + "', ");
             sqlValores.Append((int)objeto.Status);
             try
             {
@@ -86,8 +85,8 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
             StringBuilder sql = new StringBuilder();
             sql.Append("numero = '" + (objeto.NumeroSolicitacao ?? "").Replace("'", "''") + "', ");
             sql.Append("origem = " + ((int)objeto.eOrigem).ToString() + ", ");
-            sql.Append("data_solicitacao = '" + objeto.DataSolicitacao.ToShortDateString() + "', ");
-            sql.Append("data_entrega = '" + objeto.DataEntrega.ToShortDateString() + "', ");
+            sql.Append("data_solicitacao = '" + objeto.DataSolicitacao.ToString("yyyy-MM-dd") + "', ");
+            sql.Append("data_entrega = '" + objeto.DataEntrega.ToString("yyyy-MM-dd") + "', ");
             sql.Append("status = " + ((int)objeto.Status).ToString());
             try
             {
