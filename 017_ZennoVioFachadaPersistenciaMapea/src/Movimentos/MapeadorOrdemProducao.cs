@@ -435,6 +435,9 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
         private string ObterFiltros(List<FiltroRelatorio> filtros)
         {
             StringBuilder sb = new StringBuilder();
+            if (filtros.Count == 0)
+                return " 1 = 1 ";
+
             for (int i = 0; i < filtros.Count; i++)
             {
                 var filtro = filtros[i];
