@@ -157,7 +157,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
             sql.Append(" (etpc.pk_id) as codigo_movimento, tpc.fk_tipocontrole,(tptc.nome) AS tipo_controle, ");
             sql.Append(" tpc.fk_responsaveltecnico, tpc.nome, ");
             sql.Append(" tpc.tipo_informacao, etpc.tipo_checagem, etpc.exigido, ");
-            sql.Append(" tpc.validar_checagem, tpc.ponto_checagem, ");
+            sql.Append(" etpc.validar_checagem, etpc.ponto_checagem, ");
             sql.Append(" (tprt.nome) AS nome_responsavel, (tprt.registro) AS registro_responsavel, ");
             sql.Append(" (tprt.assinatura) AS assinatura_responsavel ");
             sql.Append(" FROM tb_chf_controle etpc ");
