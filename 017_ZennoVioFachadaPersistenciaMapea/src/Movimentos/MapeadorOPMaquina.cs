@@ -177,6 +177,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
             {
                 Maquina.Codigo = cursor.ObtenhaLongo("codigo");
                 Maquina.CodigoNoMovimento = cursor.ObtenhaLongo("codigo_na_op");
+                Maquina.CodigoVinculoCTrabalho = cursor.ObtenhaLongo("fk_centrotrabalho");
                 Maquina.Nome = cursor.ObtenhaString("nome");
                 Maquina.eTipoMaquina = (DomProb.Enumeradores.ETipoMaquina)cursor.ObtenhaInteiro("tipo_maquina");
                 Maquina.CustoOperacao = cursor.ObtenhaDecimal("custo_operacao");
