@@ -40,9 +40,9 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
             strBuilder.Append(Atributo.Categoria.Codigo + ")");
             ObtenhaComando(strBuilder.ToString()).Execute();
 
-            // The new code is read back as MAX(codigo) after the insert, so it is only right if no
-            // other insert into atributo lands in between.
-            Atributo.Codigo = ObtenhaUltimoCodigo();
+            // The new code is read back as the highest codigo of the attribute's category after
+            // the insert.
+            Atributo.Codigo = ObtenhaUltimoCodigo(Atributo.Categoria.Codigo);
 
             return Atributo;
         }
@@ -255,9 +255,9 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
         /// Obtém o maior código existente
         /// </summary>
         /// <returns>O maior código existente</returns>
-        private long ObtenhaUltimoCodigo()
+        private long ObtenhaUltimoCodigo(long codigoCategoria)
         {
-            string strSelect = "SELECT MAX(codigo) AS maxcod FROM atributo";
+            string strSelect = "SELECT MAX(codigo) AS maxcod FROM atributo WHERE codigotipo = " + codigoCategoria;
 
             using (ICursor cursor = ObtenhaComando(strSelect).ObtenhaCursor())
             {

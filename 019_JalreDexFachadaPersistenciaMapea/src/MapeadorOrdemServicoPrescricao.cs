@@ -57,7 +57,7 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
             sql.Append(ordemServico.UtilizaCopiaPrescricao + "')");
             this.ObtenhaComando(sql.ToString()).Execute();
 
-            ordemServico.Codigo = this.ObtenhaUltimoCodigo();
+            ordemServico.Codigo = this.ObtenhaUltimoCodigo(ordemServico.Movimentacao.Empresa.Codigo, ordemServico.Movimentacao.Sequencia);
             ordemServico.Rastreabilidades = this.SalvarRastreabilidades(ordemServico);
             ordemServico.Historico = this.SalvarHistoricoServico(ordemServico);
             return ordemServico;
@@ -616,9 +616,9 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
             return lista;
         }
 
-        private long ObtenhaUltimoCodigo()
+        private long ObtenhaUltimoCodigo(long empresa, long sequencia)
         {
-            string sql = "SELECT MAX(numero) AS maxcod FROM ordemservico";
+            string sql = "SELECT MAX(numero) AS maxcod FROM ordemservico WHERE empresa = " + empresa + " AND sequencia = " + sequencia;
 
             using (SabreFramework.Persistencia.Interfaces.ICursor cursor = this.ObtenhaComando(sql).ObtenhaCursor())
             {

@@ -41,7 +41,7 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
                     periodo.Termino.ToString("yyyy-MM-dd"), TextoLiteral(periodo.Nome), periodo.Status.Identificador, periodo.Empresa.Codigo)).Execute(true);
                 
                 // The cast throws if max returns no long, for example on an empty table.
-                periodo.Codigo = (long)this.ObtenhaComando("SELECT max(pk_periodo_aviamento) FROM tb_periodo_aviamento").ObtenhaValorUnico();
+                periodo.Codigo = (long)this.ObtenhaComando("SELECT max(pk_periodo_aviamento) FROM tb_periodo_aviamento WHERE fk_empresa = " + periodo.Empresa.Codigo).ObtenhaValorUnico();
 
                 return periodo;
             }

@@ -33,7 +33,7 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
             sql.Append(short.Parse(EnumeradorAbstrato<ETipoLenteOculos>.IsNull(receita.TipoLenteOculos) ? "0" : receita.TipoLenteOculos.Id.ToString()) + ")");
             this.ObtenhaComando(sql.ToString()).Execute();
 
-            receita.Codigo = this.ObtenhaUltimoCodigo();
+            receita.Codigo = this.ObtenhaUltimoCodigo(receita.Paciente.Codigo);
 
             if (receita.Longe != null)
             {
@@ -465,9 +465,9 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
             return false;
         }
 
-        private long ObtenhaUltimoCodigo()
+        private long ObtenhaUltimoCodigo(long codigoPaciente)
         {
-            string sql = "SELECT MAX(codigo) AS maxcod FROM receita";
+            string sql = "SELECT MAX(codigo) AS maxcod FROM receita WHERE codigopaciente = " + codigoPaciente;
 
             using (ICursor cursor = this.ObtenhaComando(sql).ObtenhaCursor())
             {   

@@ -76,7 +76,7 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
             strSql.Append("')");
 
             this.ObtenhaComando(strSql.ToString()).Execute();
-            responsavelTecnico.Codigo = this.ObtenhaUltimoCodigo();
+            responsavelTecnico.Codigo = this.ObtenhaUltimoCodigo(responsavelTecnico.Pessoa.Codigo);
 
             return responsavelTecnico;
         }
@@ -188,9 +188,9 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
                 responsavelTecnico.Pessoa = fachada.AlterarPessoa(responsavelTecnico.Pessoa);
             }
         }
-        private long ObtenhaUltimoCodigo()
+        private long ObtenhaUltimoCodigo(long codigoPessoa)
         {
-            string strSql = "SELECT MAX(codigo) AS maxcod FROM responsaveltecnico";
+            string strSql = "SELECT MAX(codigo) AS maxcod FROM responsaveltecnico WHERE codigopessoa = " + codigoPessoa;
 
             using (ICursor dr = this.ObtenhaComando(strSql).ObtenhaCursor())
             {
