@@ -252,9 +252,10 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
             {
                 foreach (IRefugo refugo in refugos)
                 {
-                    // Each delete overwrites the previous result, so only the last entry's outcome
-                    // decides the final status.
-                    retorno = DestruirRegistro(refugo.CodigoNoMovimento);
+                    // The first failed delete decides the final status.
+                    Retorno retornoExclusao = DestruirRegistro(refugo.CodigoNoMovimento);
+                    if (retorno.Status)
+                        retorno = retornoExclusao;
                 }
             }
             catch (Exception ex)

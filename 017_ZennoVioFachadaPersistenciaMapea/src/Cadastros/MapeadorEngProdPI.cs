@@ -267,18 +267,20 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
         }
 
         /// <summary>
-        /// Deletes each item by CodigoNoMovimento; an empty list counts as success. Only the result
-        /// of the last deletion decides the final status and message.
+        /// Deletes each item by CodigoNoMovimento; an empty list counts as success. The first failed
+        /// deletion decides the final status and message.
         /// </summary>
         public Retorno ExcluirPIsEng(List<IProdutoAcabado> PIs)
         {
-            Retorno Ret = new Retorno();
+            Retorno Ret = new Retorno(true);
             if (PIs.Count == 0) return new Retorno(true);
             try
             {
                 foreach (IProdutoAcabado pi in PIs)
                 {
-                    Ret = base.DestruirRegistro(pi.CodigoNoMovimento);
+                    Retorno retornoExclusao = base.DestruirRegistro(pi.CodigoNoMovimento);
+                    if (Ret.Status)
+                        Ret = retornoExclusao;
                 }
             }
             catch (Exception ex)
