@@ -102,6 +102,38 @@ namespace SPED.Tests
         }
 
         [Fact]
+        public void DuasAlteracoesDoMesmoProdutoNoPeriodoDaoDoisRegistros0205()
+        {
+            DadosSPED.Prepare("GO");
+            const string alteracoes = "DELETE FROM tb_alteracao_produto WHERE empresa = 90;";
+            using (var comando = new Comando(alteracoes + @"INSERT INTO tb_alteracao_produto (empresa, codigo_produto, descricao, data_inicial, data_final)
+                VALUES (90, 'SPED-1', 'Monitor 19', '2023-01-01', '2024-03-05'), (90, 'SPED-1', 'Monitor 21', '2024-03-06', '2024-03-20')"))
+                comando.Execute();
+
+            string[] linhas;
+            try { linhas = DadosSPED.GereArquivo(ETipoDocumento.ICMSIPI); }
+            finally { using (var comando = new Comando(alteracoes)) comando.Execute(); }
+            Assert.Equal(2, linhas.Registros("0205").Length);
+        }
+
+        [Fact]
+        public void DevolucaoSemItensNaoTiraAsEntradasDoC190()
+        {
+            // The kinds are read in turn (exits, returns, entries); a return with no items comes before the entry.
+            DadosSPED.Prepare("GO");
+            const string devolucao = "DELETE FROM movimento_cabecalho_nota_fiscal_devolvida WHERE empresa = 90;";
+            using (var comando = new Comando(devolucao + @"INSERT INTO movimento_cabecalho_nota_fiscal_devolvida (empresa, sequencia, numero_nf, serie, modelo_nf, codigo_fornecedor, data_emissao_devolvida, total_da_nota, total_produtos)
+                VALUES (90, 1, '80', '1', '55', 9010, '2024-03-12', 0, 0)"))
+                comando.Execute();
+
+            string[] linhas;
+            try { linhas = DadosSPED.GereArquivo(ETipoDocumento.ICMSIPI); }
+            finally { using (var comando = new Comando(devolucao)) comando.Execute(); }
+            Assert.Contains("|C190|000|1102|17,00|1000,00|1000,00|170,00|0,00|0,00|0,00|0,00||", linhas.Registros("C190"));
+            Assert.Equal("170,00", linhas.Registros("E110").Single().Split('|')[6]);
+        }
+
+        [Fact]
         public void RegistrosDeEncerramentoContamAsLinhas()
         {
             // 9900: one line per record with its number of lines (9900, 9990 and 9999 included).
