@@ -327,7 +327,11 @@ namespace BRIREVAN.Adapter.Servicos
                 ICursor codAtividadeSql = ObtenhaComando("SELECT codigo_cnae FROM empresa_adicional WHERE id_empresa = " + _empresa).ObtenhaCursor();
                 int codigoAtividade = 0;
                 if (codAtividadeSql.Proximo())
-                    codigoAtividade = int.Parse(codAtividadeSql.ObtenhaString("codigo_cnae").Substring(0, 3));
+                {
+                    string digitosCnae = new string((codAtividadeSql.ObtenhaString("codigo_cnae") ?? "").Where(char.IsDigit).ToArray());
+                    if (digitosCnae.Length >= 3)
+                        int.TryParse(digitosCnae.Substring(0, 3), out codigoAtividade);
+                }
                 codAtividadeSql.Dispose();
 
                 if (((ERamoAtividade)Contexto.Get(EIdentificadoresContexto.RAMO_ATIVIDADE)).Equals(ERamoAtividade.INDUSTRIAL) ||
@@ -502,7 +506,7 @@ namespace BRIREVAN.Adapter.Servicos
                             string.Empty
                         });
 
-                dicstring.Add(chaveDictionary, registros0205);
+                dicstring[chaveDictionary] = registros0205;
             }
             curAlteracaoProduto.Dispose();
             return registros0205.Count;
@@ -527,7 +531,7 @@ namespace BRIREVAN.Adapter.Servicos
                                     string.Empty
                                 });
                     /*adiciona registro pai*/
-                    dicstring.Add(chaveDictionary + _empresa, registros0205);
+                    dicstring[chaveDictionary + _empresa] = registros0205;
                 }
                 curAlteracaoProduto.Dispose();
                 _lng0205 = registros0205.Count == 0 ? 1 : registros0205.Count;

@@ -130,6 +130,9 @@ namespace MivoZa.Tests
             Assert.Equal("Arquivo incompatível!", UtilitarioRetorno.ObterRetorno(configuracao, Arquivo("misto.ret", new[] { Linha(240, 1, "0"), Linha(400, 1, "1") })).Retorno.Mensagem);
             Assert.Equal("O CNPJ ou CPF do retorno é diferente do CNPJ ou CPF do Beneficiario",
                 UtilitarioRetorno.ObterRetorno(configuracao, Arquivo("outro.ret", Retorno240("99888777000166"))).Retorno.Mensagem);
+            // A file that is not there is refused in the result, for slips and for payments.
+            Assert.False(UtilitarioRetorno.ObterRetorno(configuracao, Path.Combine(diretorio, "nenhum.ret")).Retorno.Status);
+            Assert.False(UtilitarioRetornoPagamento.ObterRetorno(configuracao, Path.Combine(diretorio, "nenhum.ret")).Retorno.Status);
         }
 
         [Theory]
@@ -164,7 +167,8 @@ namespace MivoZa.Tests
             Assert.True(retorno.Status, retorno.Mensagem);
             string[] remessa = File.ReadAllLines(Path.Combine(diretorio, "RM1003.rem"));
             Assert.Equal("0JAB", new string(remessa.Where(l => l[7] == '0' || l[7] == '3').Select(l => l[7] == '0' ? '0' : l[13]).ToArray()));
-            Assert.Contains(remessa, l => l[13] == 'J' && l.Substring(17, 44) == "34195101600000151001090000012380057123457000" && l.Substring(152, 15) == "000000000015200");
+            Assert.Contains(remessa, l => l[13] == 'J' && l.Substring(17, 44) == "34195101600000151001090000012380057123457000" && l.Substring(152, 15) == "000000000015200"
+                && l.Substring(114, 15) == "000000000000100" && l.Substring(129, 15) == "000000000000200");
             // The bank answers with the same records: the slip paid ("00"), the transfer refused ("AG").
             var resposta = remessa.Select(l => l[7] == '3' && l[13] != 'B' ? l.Substring(0, 230) + (l[13] == 'J' ? "00" : "AG") + l.Substring(232) : l);
 

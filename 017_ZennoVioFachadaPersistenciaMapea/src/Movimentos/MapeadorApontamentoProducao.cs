@@ -116,14 +116,17 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
             decimal custoCorrente = 0;
             decimal quantidadeNova;
             decimal custoNovo;
-            Retorno ret = new Retorno();
+            Retorno ret = new Retorno(true);
             StringBuilder parametros = new StringBuilder();
-            // With no finished products, a default Retorno is returned.
+            // With no finished products, a successful Retorno is returned.
             if (objeto.ProdutosSaidaPA.Count > 0)
             {
                 foreach (var item in objeto.ProdutosSaidaPA)
                 {
                     string codigoProduto = EscaparTexto(item.CodigoProduto);
+                    quantidadeCorrente = 0;
+                    custoMedioCorrente = 0;
+                    custoCorrente = 0;
                     parametros.Clear();
                     parametros.Append(" SELECT p.codigo, p.descricao, e.quantidade, p.custo, p.custo_medio ");
                     parametros.AppendLine("FROM produto p ");
@@ -132,8 +135,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
                     try
                     {
                         ICursor cursor = ObtenhaComando(parametros.ToString()).ObtenhaCursor();
-                        // A product with no stock row keeps the values of the previous item, or
-                        // zeros for the first, as the basis for the average.
+                        // A product with no stock row uses zeros as the basis for the average.
                         if (cursor.ExisteProximo())
                         {
                             cursor.Proximo();

@@ -48,8 +48,8 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
             colunas.AppendLine("numero, data_criacao, data_entrega, status, quantidade, fk_pcp_produtoacabado, fk_pcp_planoproducao, fk_loteproducao, fk_engenharia, tempo_producao, producao_sequenciada, quantidade_carga, lote_minimo ");
 
             valores.AppendLine($"'{objeto.Numero?.Replace("'", "''")}', ");
-            valores.AppendLine($"'{objeto.DataCriacao.ToShortDateString()}', ");
-            valores.AppendLine($"'{objeto.DataEntrega.ToShortDateString()}', ");
+            valores.AppendLine($"'{objeto.DataCriacao.ToString("yyyy-MM-dd")}', ");
+            valores.AppendLine($"'{objeto.DataEntrega.ToString("yyyy-MM-dd")}', ");
             valores.AppendLine($"{((int)objeto.Status).ToString()}, ");
             valores.AppendLine($"{objeto.Quantidade.ToString().Replace(",", ".")}, ");
             valores.AppendLine($"'{objeto.ProdutoAcabado.Codigo?.Replace("'", "''")}', ");
@@ -75,7 +75,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
                     objeto.Codigo = retorno.CodigoRegistro;
                     retorno = ManterCentrosDeTrabalho(objeto.Plano.CentrosTrabalho, objeto.Codigo);
 
-                    if (objeto.ProdutoSimilar.Count > 0)
+                    if ((retorno.Status || objeto.Plano.CentrosTrabalho.Count == 0) && objeto.ProdutoSimilar.Count > 0)
                         retorno = ManterProdutoSimilar(objeto.ProdutoSimilar, objeto.Codigo);
 
                     if (retorno.Status)
@@ -117,8 +117,8 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
             StringBuilder colunas = new StringBuilder();
 
             colunas.AppendLine($"numero = '{objeto.Numero?.Replace("'", "''")}', ");
-            colunas.AppendLine($"data_criacao = '{objeto.DataCriacao.ToShortDateString()}', ");
-            colunas.AppendLine($"data_entrega = '{objeto.DataEntrega.ToShortDateString()}', ");
+            colunas.AppendLine($"data_criacao = '{objeto.DataCriacao.ToString("yyyy-MM-dd")}', ");
+            colunas.AppendLine($"data_entrega = '{objeto.DataEntrega.ToString("yyyy-MM-dd")}', ");
             colunas.AppendLine($"status = {((int)objeto.Status).ToString()}, ");
             colunas.AppendLine($"quantidade = {objeto.Quantidade.ToString().Replace(",", ".")}, ");
             colunas.AppendLine($"fk_pcp_produtoacabado = '{objeto.ProdutoAcabado.Codigo?.Replace("'", "''")}', ");
@@ -142,7 +142,8 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
                 else
                 {
                     retorno = ManterCentrosDeTrabalho(objeto.Plano.CentrosTrabalho, objeto.Codigo);
-                    retorno = ManterProdutoSimilar(objeto.ProdutoSimilar, objeto.Codigo);
+                    if (retorno.Status || objeto.Plano.CentrosTrabalho.Count == 0)
+                        retorno = ManterProdutoSimilar(objeto.ProdutoSimilar, objeto.Codigo);
 
                     if (retorno.Status)
                     {
@@ -185,6 +186,9 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
                         retorno = _mapeadorOPctPlano.Criar(ct);
                     else
                         retorno = _mapeadorOPctPlano.Editar(ct);
+
+                    if (!retorno.Status)
+                        break;
                 }
             }
 
@@ -210,6 +214,9 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
                         retorno = _mapeadorOpPdac.Criar(similar);
                     else
                         retorno = _mapeadorOpPdac.Editar(similar);
+
+                    if (!retorno.Status)
+                        break;
                 }
             }
             else
@@ -428,6 +435,9 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
         private string ObterFiltros(List<FiltroRelatorio> filtros)
         {
             StringBuilder sb = new StringBuilder();
+            if (filtros.Count == 0)
+                return " 1 = 1 ";
+
             for (int i = 0; i < filtros.Count; i++)
             {
                 var filtro = filtros[i];
@@ -876,9 +886,9 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
                     retorno.Concluida = cursor.ObtenhaData("data_conclusao").ToShortDateString() != "01/01/0001";
                     retorno.CodigoOP = cursor.ObtenhaLongo("codigo_componente");
                     retorno.DataInicio = cursor.ObtenhaData("data_inicio");
-                    retorno.HoraInicio = TimeSpan.Parse(cursor.ObtenhaData("hora_inicio").ToLongTimeString());
+                    retorno.HoraInicio = cursor.ObtenhaData("hora_inicio").TimeOfDay;
                     retorno.DataConclusao = cursor.ObtenhaData("data_conclusao");
-                    retorno.HoraConclusao = TimeSpan.Parse(cursor.ObtenhaData("hora_conclusao").ToLongTimeString());
+                    retorno.HoraConclusao = cursor.ObtenhaData("hora_conclusao").TimeOfDay;
                     retorno.TempoPausa = ObterTempoPausaPorOP(CodigoOP);
                     retorno.TempoGasto = UtlCalculo.CalcularIntervalo(DateTime.Parse(retorno.DataInicio.ToShortDateString() + " " + retorno.HoraInicio.ToString()),
                                                                                      DateTime.Parse(retorno.DataConclusao.ToShortDateString() + " " + retorno.HoraConclusao.ToString()));
