@@ -286,20 +286,18 @@ namespace ExportadorDeDados.Controle
                     double dif = (DateTime.Now - DateTime.Parse(item.DataUltimaExportacao)).TotalSeconds;
                     if (dif > item.IntervaloExportacao)
                     {
-                        DTOGeracaoArquivo dgglall = new DTOGeracaoArquivo();
-                        dgglall.AtualizarDataExportacao = true;
-                        dgglall.IntegracaoNeoGrid = new IntegracaoNeoGrid();
-                        // The new settings object is replaced by the loaded entry itself, so
-                        // changes made during generation act on the configuracoes entry.
-                        dgglall.IntegracaoNeoGrid = item;
+                        DTOGeracaoArquivo dtoGeracao = new DTOGeracaoArquivo();
+                        dtoGeracao.AtualizarDataExportacao = true;
+                        // The loaded entry itself is used, so changes made during generation act
+                        // on the configuracoes entry.
+                        dtoGeracao.IntegracaoNeoGrid = item;
                         // The new period starts at the last export time, so consecutive runs cover
                         // adjacent periods.
-                        dgglall.DataInicial = DateTime.Parse(item.DataUltimaExportacao);
-                        dgglall.DataFinal = DateTime.Now;
-                        dgglall.IntegracaoNeoGrid.Empresa = item.Empresa;
+                        dtoGeracao.DataInicial = DateTime.Parse(item.DataUltimaExportacao);
+                        dtoGeracao.DataFinal = DateTime.Now;
                         // Configuracoes on this controller holds the loaded settings, so Salvar
                         // replaces only this company's entry.
-                        GerarRelatorios(dgglall);
+                        GerarRelatorios(dtoGeracao);
                     }
                 }
 

@@ -413,9 +413,9 @@ namespace SabreComponentesInterop
 			{
 				comboTreeBox.Nodes.Clear();
 			}
-			var _with1 = new BRIREVAN.Utilidades.UtilitarioTabelaEFD(_tipoTabela);
+			var utilitarioTabela = new BRIREVAN.Utilidades.UtilitarioTabelaEFD(_tipoTabela);
 			List<ComboTreeNode> listNode = new List<ComboTreeNode>();
-			BRIREVAN.Utilidades.Tabela item = _with1.ObtenhaGrupo(referencia, _tipoTabela);
+			BRIREVAN.Utilidades.Tabela item = utilitarioTabela.ObtenhaGrupo(referencia, _tipoTabela);
 			// IIf evaluates both arguments, so Filhos() is called even when the item is not a
 			// group. Only the chosen list is enumerated.
 			foreach (BRIREVAN.Utilidades.Tabela it in (System.Collections.IEnumerable)Interaction.IIf(item.EhGrupo(), item.Filhos(), new List<BRIREVAN.Utilidades.Tabela>()))

@@ -201,8 +201,8 @@ namespace ZennoVio.Controladores.Movimentos {
         public bool ValidarQuantidadeParaBaixaNoEstoque(string codigoERP, decimal quantidade)
         {
             if (Utilitarios.UtlValidacao.BaixaEstoqueNegativo()) return true;
-            ProdutoERP produtoOms = new FachadaCadastros().ObterProdutoERPPorCodigo(codigoERP);
-            return quantidade <= produtoOms.Quantidade;
+            ProdutoERP produtoERP = new FachadaCadastros().ObterProdutoERPPorCodigo(codigoERP);
+            return quantidade <= produtoERP.Quantidade;
         }
         /// <summary>
         /// Applies the same inventory and traceability checks as a cancellation to every posting of

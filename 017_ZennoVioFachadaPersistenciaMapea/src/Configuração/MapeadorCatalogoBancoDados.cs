@@ -96,18 +96,18 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Configuração
 
                     XElement def = new XElement("BancoDados");
                     Retorno ret = null;
-                    var novaNizinha = this.CriptografarDefinicao(definicao, true);
-                    def.Add(new XAttribute("idx", novaNizinha.Identificador));
-                    def.Add(new XElement("Descricao", novaNizinha.Descricao));
-                    def.Add(new XElement("NomeBaseDados", novaNizinha.BaseDados));
-                    def.Add(new XElement("Usuario", novaNizinha.Usuario));
-                    def.Add(new XElement("Senha", novaNizinha.Senha));
-                    def.Add(new XElement("Porta", novaNizinha.Porta));
+                    var definicaoCriptografada = this.CriptografarDefinicao(definicao, true);
+                    def.Add(new XAttribute("idx", definicaoCriptografada.Identificador));
+                    def.Add(new XElement("Descricao", definicaoCriptografada.Descricao));
+                    def.Add(new XElement("NomeBaseDados", definicaoCriptografada.BaseDados));
+                    def.Add(new XElement("Usuario", definicaoCriptografada.Usuario));
+                    def.Add(new XElement("Senha", definicaoCriptografada.Senha));
+                    def.Add(new XElement("Porta", definicaoCriptografada.Porta));
                     def.Add(new XElement("Provider", "Npgsql"));
-                    def.Add(new XElement("Servidor", novaNizinha.Servidor));
+                    def.Add(new XElement("Servidor", definicaoCriptografada.Servidor));
                     def.Add(new XElement("Banco", "PostgreSql"));
                     def.Add(new XElement("Metadata"));
-                    def.Add(new XElement("Identificador", novaNizinha.Identificador));
+                    def.Add(new XElement("Identificador", definicaoCriptografada.Identificador));
                     arq.Add(def);
                     arq.Save(this.arquivoCatalogo);
 
@@ -117,7 +117,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Configuração
                         return ret;
 
                     //cadastra o identificador no arquivo do sistema sabre
-                    return this.AtualizarPropriedadeSabre(novaNizinha.Identificador);
+                    return this.AtualizarPropriedadeSabre(definicaoCriptografada.Identificador);
 
 
                 }
@@ -143,13 +143,13 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Configuração
                                     where e.Attribute("idx").Value.Equals(definicao.Identificador.ToString())
                                     select e).First();
 
-                    DefinicaoConexao novaNizinha = this.CriptografarDefinicao(definicao, true);
-                    def.Element("Descricao").SetValue(novaNizinha.Descricao);
-                    def.Element("NomeBaseDados").SetValue(novaNizinha.BaseDados);
-                    def.Element("Usuario").SetValue(novaNizinha.Usuario);
-                    def.Element("Senha").SetValue(novaNizinha.Senha);
-                    def.Element("Servidor").SetValue(novaNizinha.Servidor);
-                    def.Element("Porta").SetValue(novaNizinha.Porta);
+                    DefinicaoConexao definicaoCriptografada = this.CriptografarDefinicao(definicao, true);
+                    def.Element("Descricao").SetValue(definicaoCriptografada.Descricao);
+                    def.Element("NomeBaseDados").SetValue(definicaoCriptografada.BaseDados);
+                    def.Element("Usuario").SetValue(definicaoCriptografada.Usuario);
+                    def.Element("Senha").SetValue(definicaoCriptografada.Senha);
+                    def.Element("Servidor").SetValue(definicaoCriptografada.Servidor);
+                    def.Element("Porta").SetValue(definicaoCriptografada.Porta);
                     arq.Save(this.arquivoCatalogo);
                     ret = mdb.CriarDefinicao(definicao);
                 }

@@ -179,13 +179,13 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
 
             if (centros.Count > 0)
             {
-                MapeadorOPCentroTrabalho _mapeadorOPctPlano = new MapeadorOPCentroTrabalho(CodigoOP);
+                MapeadorOPCentroTrabalho mapeadorOPCentroTrabalho = new MapeadorOPCentroTrabalho(CodigoOP);
                 foreach (ICentroTrabalho ct in centros)
                 {
-                    if (!_mapeadorOPctPlano.VerificarExistenciaOPCentro(ct.CodigoNoMovimento))
-                        retorno = _mapeadorOPctPlano.Criar(ct);
+                    if (!mapeadorOPCentroTrabalho.VerificarExistenciaOPCentro(ct.CodigoNoMovimento))
+                        retorno = mapeadorOPCentroTrabalho.Criar(ct);
                     else
-                        retorno = _mapeadorOPctPlano.Editar(ct);
+                        retorno = mapeadorOPCentroTrabalho.Editar(ct);
 
                     if (!retorno.Status)
                         break;
@@ -206,14 +206,14 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
 
             if (similares.Count > 0)
             {
-                MapeadorOPProdutoSimilar _mapeadorOpPdac = new MapeadorOPProdutoSimilar(CodigoOP);
+                MapeadorOPProdutoSimilar mapeadorOPProdutoSimilar = new MapeadorOPProdutoSimilar(CodigoOP);
 
                 foreach (IProdutoAcabado similar in similares)
                 {
-                    if (!_mapeadorOpPdac.VerificarExistenciaPDSimilar(similar.CodigoNoMovimento, CodigoOP))
-                        retorno = _mapeadorOpPdac.Criar(similar);
+                    if (!mapeadorOPProdutoSimilar.VerificarExistenciaPDSimilar(similar.CodigoNoMovimento, CodigoOP))
+                        retorno = mapeadorOPProdutoSimilar.Criar(similar);
                     else
-                        retorno = _mapeadorOpPdac.Editar(similar);
+                        retorno = mapeadorOPProdutoSimilar.Editar(similar);
 
                     if (!retorno.Status)
                         break;
