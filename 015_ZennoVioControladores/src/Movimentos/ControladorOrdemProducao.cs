@@ -172,8 +172,7 @@ namespace ZennoVio.Controladores.Movimentos
         {
             OrdemProducao OPNova = new OrdemProducao();
             ControladorCadEngenhariaProduto ctrlEngenharia = new ControladorCadEngenhariaProduto();
-            EngenhariaProduto engenharia = new EngenhariaProduto();
-            engenharia = ctrlEngenharia.ObterEngenhariaPorProdutoAcabado(produto.Codigo);
+            EngenhariaProduto engenharia = ctrlEngenharia.ObterEngenhariaPorProdutoAcabado(produto.Codigo);
 
             // The batch code plus the two-digit year of the current clock. For batch 42 this gives
             // "OP L.: 42 /" followed by the year digits.

@@ -94,8 +94,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
         private void ManterVinculoApontamentoManutencao(ApontamentoOM objeto)
         {
             var entidade = new MapeadorApontamentoManutencao(); 
-            var apontamento = new ApontamentoManutencao();
-            apontamento = objeto.ApontamentoManutencao;
+            var apontamento = objeto.ApontamentoManutencao;
             apontamento.CodigoVinculo = objeto.Codigo;
             var ret = entidade.Criar(apontamento);
             if (ret.Status)
@@ -111,8 +110,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
         private void ManterVinculoApontamentoProdutoConsumo(ApontamentoOM objeto)
         {
             var entidade = new MapeadorApontamentoProdutoConsumo();
-            var apontamento = new ApontamentoProdutoConsumo();
-            apontamento = objeto.ApontamentoProdutoConsumo;
+            var apontamento = objeto.ApontamentoProdutoConsumo;
             apontamento.CodigoVinculo = objeto.Codigo;
             var ret = entidade.Criar(apontamento);
             if (ret.Status)

@@ -67,8 +67,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
 
         private void ManterVinculoApontamentoOperador(ApontamentoTurno turno)
         {
-            ApontamentoTurnoOperador dp = new ApontamentoTurnoOperador();
-            dp = turno.TurnoOperador;
+            ApontamentoTurnoOperador dp = turno.TurnoOperador;
             Retorno retorno = new MapeadorApontamentoTurnoOperador().Criar(dp);
             if (retorno == null || !retorno.Status)
                 throw new Exception("Não foi possível salvar o vínculo do operador! Motivo: " + retorno?.Mensagem);

@@ -76,15 +76,13 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
 
         private void ManterVinculoApontamentoMaquina(ApontamentoTurno turno)
         {
-            ApontamentoTurnoMaquina dp = new ApontamentoTurnoMaquina();
-            dp = turno.Maquina;
+            ApontamentoTurnoMaquina dp = turno.Maquina;
             Retorno retorno = new MapeadorApontamentoTurnoMaquina().Criar(dp);
         }
 
         private void ManterVinculoApontamentoEstacao(ApontamentoTurno turno)
         {
-            ApontamentoTurnoEstacao dp = new ApontamentoTurnoEstacao();
-            dp = turno.Estacao;
+            ApontamentoTurnoEstacao dp = turno.Estacao;
             Retorno retorno = new MapeadorApontamentoTurnoEstacaoTrabalho().Criar(dp);
         }
 

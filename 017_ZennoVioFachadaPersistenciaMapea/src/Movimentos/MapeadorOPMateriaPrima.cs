@@ -137,8 +137,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
         {
             StringBuilder strSql = new StringBuilder();
 
-            var retorno = new Retorno();
-            retorno = VerificarExistenciaVinculoMaquinaEstacao(objeto);
+            var retorno = VerificarExistenciaVinculoMaquinaEstacao(objeto);
 
             if (retorno.Status)
                 return new Retorno(true);

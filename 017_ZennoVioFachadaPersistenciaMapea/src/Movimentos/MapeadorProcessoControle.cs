@@ -354,8 +354,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
 
             while (cursor.Proximo())
             {
-                ProcessoControle processoControle = new ProcessoControle();
-                processoControle = this.PreencherDominioProblema(cursor);
+                ProcessoControle processoControle = this.PreencherDominioProblema(cursor);
                 lstProcessoControles.Add(processoControle);
             }
             return lstProcessoControles;
@@ -401,8 +400,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
                 ICursor cursor = this.ObtenhaComando(sql.ToString()).ObtenhaCursor();
                 while (cursor.Proximo())
                 {
-                    ProcessoControle processoControle = new ProcessoControle();
-                    processoControle = this.PreencherDominioProblema(cursor, eTipo);
+                    ProcessoControle processoControle = this.PreencherDominioProblema(cursor, eTipo);
                     lst.Add(processoControle);
                 }
             }

@@ -111,8 +111,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
         /// </summary>
         public Retorno Destruir(long Codigo)
         {
-            var retorno = new Retorno();
-            retorno = base.DestruirRegistro(Codigo);
+            var retorno = base.DestruirRegistro(Codigo);
             if (retorno.Status)
                 retorno.Mensagem = "Cadastro excluido!";
             else

@@ -226,8 +226,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
         #region <Gerar Apontamento>
         public void LancarApontamentoAtividade(TurnoAtividade turno)
         {
-            var apontamento = new ApontamentoTurno();
-            apontamento = turno.Apontamento;
+            var apontamento = turno.Apontamento;
             var Ret = new MapeadorApontamentoTurnoAtividade().Criar(apontamento);
         }
         #endregion

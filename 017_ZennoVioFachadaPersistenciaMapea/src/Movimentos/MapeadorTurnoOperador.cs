@@ -112,8 +112,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
         #region <Gerar Apontamento>
         public void LancarApontamentoOperador(TurnoOperador turno)
         {
-            var apontamento = new ApontamentoTurno();
-            apontamento = turno.Apontamento;
+            var apontamento = turno.Apontamento;
             var Ret = new MapeadorApontamentoTurno().Criar(apontamento);
             if (!Ret.Status)
                 throw new Exception(Ret.Mensagem);
