@@ -60,7 +60,7 @@ namespace ZennoVio.Controladores.Movimentos {
                     }
                 }
 
-                if (objeto.Status == 2 && objeto.TipoApontamento == ETipoApontamento.Inicio | objeto.TipoApontamento == ETipoApontamento.Manutencao | objeto.TipoApontamento == ETipoApontamento.Parada | objeto.TipoApontamento == ETipoApontamento.Preparação)
+                if (objeto.Status == (int)EStatus.Concluido && objeto.TipoApontamento == ETipoApontamento.Inicio | objeto.TipoApontamento == ETipoApontamento.Manutencao | objeto.TipoApontamento == ETipoApontamento.Parada | objeto.TipoApontamento == ETipoApontamento.Preparação)
                 {
                     // The closing posting is compared with the matching opening posting of the
                     // same production order. If that opening posting is not found, the posting is

@@ -102,8 +102,8 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
                 return retorno;
             }
             // The new quantity and unit cost come from the production entry being recorded.
-            quantidade_nova = Convert.ToDecimal(objeto.QuantidadeAprovada);
-            custo_unitario = Convert.ToDecimal(objeto.CustoPorUnidade);
+            quantidade_nova = objeto.QuantidadeAprovada;
+            custo_unitario = objeto.CustoPorUnidade;
             calculo = UtlCalculo.CalcularCustoMedio(quantidade, custo_medio, 1, quantidade_nova, custo_unitario);
             sqlSelect.Clear();
             sqlSelect.Append("UPDATE produto set custo = " + objeto.CustoPorUnidade.ToString().Replace(",", ".") + ", ");

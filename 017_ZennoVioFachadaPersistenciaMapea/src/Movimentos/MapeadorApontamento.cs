@@ -311,7 +311,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
                         // A header Status of 2 overrides the status just written from the item.
                         // For example, an item status of 1 with a header status of 2 leaves the
                         // order as Concluido.
-                        if(retorno.Status && objeto.Status == 2)
+                        if(retorno.Status && objeto.Status == (int)EStatus.Concluido)
                         {
                             retorno = new MapeadorOrdemProducao(false).AtualizarStatusOrdemProducao(EStatus.Concluido, objeto.OrdemProducao);
                         }
@@ -334,13 +334,13 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
                 {
                     // The cost flag here is the header Status == 2, not the AtualizarCusto value
                     // used when the link was created.
-                    MapeadorApontamentoProducao mapeadorApontamentoProducao = new MapeadorApontamentoProducao(objeto.Status == 2);
+                    MapeadorApontamentoProducao mapeadorApontamentoProducao = new MapeadorApontamentoProducao(objeto.Status == (int)EStatus.Concluido);
                     item.CodigoVinculo = objeto.Codigo;
                     retorno = mapeadorApontamentoProducao.MudarStatusParaCancelado(item);
                     if (retorno.Status)
                     {
                         retorno.Mensagem = "Apontamento Cancelado";
-                        if(retorno.Status && objeto.Status == 2)
+                        if(retorno.Status && objeto.Status == (int)EStatus.Concluido)
                         {
                             retorno = new MapeadorOrdemProducao(false).AtualizarStatusOrdemProducao(EStatus.Aberta, objeto.OrdemProducao);
                         }

@@ -100,8 +100,8 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
             obj.DataTermino = cursor.ObtenhaData("data_termino");
             // The time column comes back as a DateTime. Only its time of day is kept, turned into
             // a TimeSpan.
-            obj.HoraInicio = ((DateTime)cursor.ObtenhaData("hora_inicio")).TimeOfDay;
-            obj.HoraTermino = ((DateTime)cursor.ObtenhaData("hora_termino")).TimeOfDay;
+            obj.HoraInicio = cursor.ObtenhaData("hora_inicio").TimeOfDay;
+            obj.HoraTermino = cursor.ObtenhaData("hora_termino").TimeOfDay;
             obj.ExigeParada = cursor.ObtenhaInteiro("parada") == 1 ? true : false;
             obj.BaixaConsumo = cursor.ObtenhaInteiro("baixa_consumo") == 1 ? true : false;
             obj.Status = (EStatus)(cursor.ObtenhaInteiro("status"));

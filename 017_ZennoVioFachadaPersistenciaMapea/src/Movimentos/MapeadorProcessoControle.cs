@@ -177,7 +177,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
             ProcessoControle.Controle.Exigido = cursor.ObtenhaInteiro("exigido") == 1;
             // The left joins can return nulls in the columns of the other result kinds, so only
             // the columns for this kind are read.
-            if (ProcessoControle.TipoInformacao == 0)
+            if (ProcessoControle.TipoInformacao == (int)ETipoInformacao.Booleano)
             {
                 List<ProcessoControleBoleano> lstProcessoControleB = new List<ProcessoControleBoleano>();
                 ProcessoControleBoleano ControleB = new ProcessoControleBoleano();
@@ -185,7 +185,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
                 lstProcessoControleB.Add(ControleB);
                 ProcessoControle.ProcessoControleBoleanos = lstProcessoControleB;
             }
-            else if (ProcessoControle.TipoInformacao == 1)
+            else if (ProcessoControle.TipoInformacao == (int)ETipoInformacao.Valor)
             {
                 List<ProcessoControleValor> lstProcessoControleV = new List<ProcessoControleValor>();
                 ProcessoControleValor ControleV = new ProcessoControleValor();
@@ -224,7 +224,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
             ProcessoControle.Controle.CodigoDeVinculo = cursor.ObtenhaLongo("codigo_vinculo_componente");
             ProcessoControle.TipoTela = (Int32)eTipoTela;
 
-            if (ProcessoControle.TipoInformacao == 0)
+            if (ProcessoControle.TipoInformacao == (int)ETipoInformacao.Booleano)
             {
                 List<ProcessoControleBoleano> lstProcessoControleB = new List<ProcessoControleBoleano>();
                 ProcessoControleBoleano ControleB = new ProcessoControleBoleano();
@@ -232,7 +232,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
                 lstProcessoControleB.Add(ControleB);
                 ProcessoControle.ProcessoControleBoleanos = lstProcessoControleB;
             }
-            else if (ProcessoControle.TipoInformacao == 1)
+            else if (ProcessoControle.TipoInformacao == (int)ETipoInformacao.Valor)
             {
                 List<ProcessoControleValor> lstProcessoControleV = new List<ProcessoControleValor>();
                 ProcessoControleValor ControleV = new ProcessoControleValor();

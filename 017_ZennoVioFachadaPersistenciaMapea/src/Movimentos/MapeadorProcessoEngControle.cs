@@ -100,7 +100,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
             processoControle.Controle.Tipo.Nome = cursor.ObtenhaString("tipocontrole");
 
             processoControle.TipoInformacao = cursor.ObtenhaInteiro("tipo_informacao");
-            if (processoControle.TipoInformacao == 0)
+            if (processoControle.TipoInformacao == (int)ETipoInformacao.Booleano)
             {
 
                 var listaProcessoControleBoleano = new List<ProcessoControleBoleano>();
@@ -111,7 +111,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
                 listaProcessoControleBoleano.Add(processoControleBoleano);
                 processoControle.ProcessoControleBoleanos = listaProcessoControleBoleano;
             }
-            else if (processoControle.TipoInformacao == 1)
+            else if (processoControle.TipoInformacao == (int)ETipoInformacao.Valor)
             {
                 var listaProcessoControleValor = new List<ProcessoControleValor>();
                 var processoControleValor = new ProcessoControleValor();
@@ -157,7 +157,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
 
             processoControle.TipoTela = (int)eTipoTela;
 
-            if (processoControle.TipoInformacao == 0)
+            if (processoControle.TipoInformacao == (int)ETipoInformacao.Booleano)
             {
 
                 var listaProcessoControleBoleano = new List<ProcessoControleBoleano>();
@@ -168,7 +168,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
                 listaProcessoControleBoleano.Add(processoControleBoleano);
                 processoControle.ProcessoControleBoleanos = listaProcessoControleBoleano;
             }
-            else if (processoControle.TipoInformacao == 1)
+            else if (processoControle.TipoInformacao == (int)ETipoInformacao.Valor)
             {
                 var listaProcessoControleValor = new List<ProcessoControleValor>();
                 var processoControleValor = new ProcessoControleValor();
