@@ -263,9 +263,8 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
                     // insert.
                     item.CodigoVinculoApontamento = objeto.Codigo;
                     Retorno retorno = mapeadorApontamentoComponente.Criar(item);
-                    if (!retorno.Status) throw new Exception(retorno.Mensagem);
-                    // The operation status is only changed when the link row was saved. The result
-                    // of the status update itself is not checked.
+                    // The operation status is only changed when the link row was saved; a failed
+                    // link row throws. The result of the status update itself is not checked.
                     if (retorno.Status)
                     {
                         switch (item.TipoApontamento)
@@ -283,6 +282,8 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
                                 break;
                         }
                     }
+                    else
+                        throw new Exception(retorno.Mensagem);
                 }
             }
         }
@@ -302,7 +303,6 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
                     MapeadorApontamentoProducao mapeadorApontamentoProducao = new MapeadorApontamentoProducao(AtualizarCusto);
                     item.CodigoVinculo = objeto.Codigo;
                     Retorno retorno = mapeadorApontamentoProducao.Criar(item);
-                    if (!retorno.Status) throw new Exception(retorno.Mensagem);
                     if (retorno.Status)
                     {
                         MapeadorOrdemProducao mapeadorOrdemProducao = new MapeadorOrdemProducao(false);
@@ -316,6 +316,8 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
                             retorno = new MapeadorOrdemProducao(false).AtualizarStatusOrdemProducao(EStatus.Concluido, objeto.OrdemProducao);
                         }
                     }
+                    else
+                        throw new Exception(retorno.Mensagem);
                 }
             }
         }
