@@ -3416,6 +3416,7 @@ namespace nfec
 
             //aplica correção
             strRetorno = strRetorno.Replace("ns4:", string.Empty).Replace(":ns4", string.Empty);
+            string strRespostaCorrigida = strRetorno;
 
             //pegar a resposta correta
             int inicio = strRetorno.IndexOf(@"<cStat>101</cStat>");
@@ -3431,7 +3432,7 @@ namespace nfec
                                 .Replace(@"<xMotivo xmlns=""http://www.portalfiscal.inf.br/nfe"">", string.Empty).Trim() +
                                         ((nProt == string.Empty) ? string.Empty : "#" + nProt);
 
-            string cStatRetorno = RetornaValorTag(((xmldRet.InnerXml == string.Empty) ? xmldRet.InnerText : xmldRet.InnerXml).Replace("ns4:", string.Empty).Replace(":ns4", string.Empty), "cStat").Replace(@"<cStat xmlns=""http://www.portalfiscal.inf.br/nfe"">", string.Empty);
+            string cStatRetorno = RetornaValorTag(strRespostaCorrigida, "cStat").Replace(@"<cStat xmlns=""http://www.portalfiscal.inf.br/nfe"">", string.Empty);
 
             // Statuses 126 and 127 trigger building the distribution file for this key; any
             // failure there is only shown.

@@ -899,6 +899,7 @@ namespace nfec
 
                 string strResultado = resultado.InnerXml == string.Empty ? resultado.InnerText : resultado.InnerXml;
                 strResultado = strResultado.Replace("ns4:", String.Empty).Replace(":ns4", String.Empty);
+                string strRespostaCorrigida = strResultado;
 
                 // When a "101" status is present, everything before it is cut away. nProt, xMotivo
                 // and dhRecbto are then read from that part of the reply, not from the first
@@ -914,7 +915,7 @@ namespace nfec
                 strResultado = (Convert.ToString(RetornaValorTag(strResultado, "xMotivo")) + " " + Convert.ToString(RetornaValorTag(strResultado, "dhRecbto"))).Replace("<xMotivo xmlns=\"http://www.portalfiscal.inf.br/nfe\">", string.Empty).Replace("<dhRecbto xmlns=\"http://www.portalfiscal.inf.br/nfe\">", string.Empty).Trim() + (nProt == string.Empty ? string.Empty : "#" + nProt);
 
                 // Diminui o tamanho
-                string v_nfValor = RetornaValorTag((resultado.InnerXml == string.Empty ? resultado.InnerText : resultado.InnerXml).Replace("ns4:", String.Empty).Replace(":ns4", String.Empty), "cStat").Replace("<cStat xmlns=\"http://www.portalfiscal.inf.br/nfe\">", string.Empty);
+                string v_nfValor = RetornaValorTag(strRespostaCorrigida, "cStat").Replace("<cStat xmlns=\"http://www.portalfiscal.inf.br/nfe\">", string.Empty);
 
                 // Baixar a procNFe
                 if (v_nfValor == "100")
