@@ -34,7 +34,7 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
             sqlLaboratorio.Append(EscapeAspas(laboratorio.RamoAtividade) + "', " + 0 + ")");
 
             ObtenhaComando(sqlLaboratorio.ToString()).Execute();
-            laboratorio.Codigo = ObtenhaCodigoPorPessoa(laboratorio.Pessoa.Codigo);
+            laboratorio.Codigo = ObtenhaUltimoCodigo(laboratorio.Pessoa.Codigo);
 
             return laboratorio;
         }
@@ -166,21 +166,7 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
             return false;
         }
 
-        private long ObtenhaUltimoCodigo()
-        {
-            string sql = "SELECT MAX(codigo) AS maxcod FROM laboratorio";
-            using (ICursor dr = ObtenhaComando(sql).ObtenhaCursor())
-            {
-                if (dr.Proximo())
-                {
-                    return dr.ObtenhaLongo("maxcod");
-                }
-            }
-
-            return 0;
-        }
-
-        private long ObtenhaCodigoPorPessoa(long codigoPessoa)
+        private long ObtenhaUltimoCodigo(long codigoPessoa)
         {
             string sql = "SELECT MAX(codigo) AS maxcod FROM laboratorio WHERE codigopessoa = " + codigoPessoa;
             using (ICursor dr = ObtenhaComando(sql).ObtenhaCursor())

@@ -35,7 +35,7 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
                 paciente.Pessoa.Codigo + ")";
 
             base.ObtenhaComando(insert).Execute();
-            paciente.Codigo = this.ObtenhaUltimoCodigoPessoa(paciente.Pessoa.Codigo);
+            paciente.Codigo = this.ObtenhaUltimoCodigo(paciente.Pessoa.Codigo);
 
             this.SalvarAtributosPaciente(paciente);
 
@@ -330,22 +330,7 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
             }
         }
 
-        private long ObtenhaUltimoCodigo()
-        {
-            string select = "SELECT MAX(codigo) AS maxcod FROM paciente";
-
-            using (ICursor cursor = base.ObtenhaComando(select).ObtenhaCursor())
-            {
-                if (cursor.Proximo())
-                {
-                    return cursor.ObtenhaLongo("maxcod");
-                }
-            }
-
-            return 0;
-        }
-
-        private long ObtenhaUltimoCodigoPessoa(long codigoPessoa)
+        private long ObtenhaUltimoCodigo(long codigoPessoa)
         {
             string select = "SELECT MAX(codigo) AS maxcod FROM paciente WHERE codigopessoa = " + codigoPessoa;
 

@@ -46,7 +46,7 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
 
             // The code must be set before the clinic links are written, because they are inserted
             // with medico.Codigo; it is read as the highest codigo among this person's rows.
-            Prescritor.Codigo = ObtenhaCodigoPorPessoa(Prescritor.Pessoa.Codigo);
+            Prescritor.Codigo = ObtenhaUltimoCodigo(Prescritor.Pessoa.Codigo);
 
             AtualizarClinicasPrescritor(Prescritor);
 
@@ -270,27 +270,7 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
         /// Obtém o maior código existente
         /// </summary>
         /// <returns>O maior código existente</returns>
-        private long ObtenhaUltimoCodigo()
-        {
-            string strSelect = "SELECT MAX(codigo) AS maxcod FROM medico";
-
-            using (ICursor cursor = ObtenhaComando(strSelect).ObtenhaCursor())
-            {
-                if (cursor.Proximo())
-                {
-                    return cursor.ObtenhaLongo("maxcod");
-                }
-            }
-
-            return 0;
-        }
-
-        /// <summary>
-        /// Obtém o maior código de médico da pessoa informada
-        /// </summary>
-        /// <param name="codigoPessoa">Código da pessoa</param>
-        /// <returns>O maior código de médico da pessoa</returns>
-        private long ObtenhaCodigoPorPessoa(long codigoPessoa)
+        private long ObtenhaUltimoCodigo(long codigoPessoa)
         {
             string strSelect = "SELECT MAX(codigo) AS maxcod FROM medico WHERE codigopessoa = " + codigoPessoa;
 
