@@ -175,33 +175,6 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
 
         }
         /// <summary>
-        /// Any failure, including an exception, yields a default Retorno instead of throwing.
-        /// </summary>
-        private Retorno ExcluirVinculoMPComponente(IMateriaPrima objeto)
-        {
-            StringBuilder strSql = new StringBuilder();
-
-            var retorno = new Retorno();
-
-            string tb = objeto.TipoComponenteVinculo == "Máquina" ? "tb_chf_op_mp_maquina" : "tb_chf_op_mp_estacao_trabalho";
-            string campoFK = objeto.TipoComponenteVinculo == "Máquina" ? "fk_op_maquina" : "fk_op_estacao_trabalho";
-            strSql.Append("DELETE FROM " + tb + " WHERE (" + campoFK + ", fk_op_mp) ");
-            strSql.Append(" = (");
-            strSql.Append(objeto.CodigoVinculoComponente.ToString() + ", ");
-            strSql.Append(objeto.CodigoMPMov.ToString() + ")");
-
-            try
-            {
-                int resultado = ObtenhaComando(strSql.ToString()).Execute();
-                retorno = new Retorno(resultado > 0);
-            }
-            catch
-            {
-                retorno = new Retorno();
-            }
-            return retorno;
-        }
-        /// <summary>
         /// Status is true only when the pair exists. A query error also yields a default Retorno,
         /// which callers read as absent.
         /// </summary>
