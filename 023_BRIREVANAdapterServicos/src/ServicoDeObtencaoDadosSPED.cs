@@ -327,11 +327,7 @@ namespace BRIREVAN.Adapter.Servicos
                 ICursor codAtividadeSql = ObtenhaComando("SELECT codigo_cnae FROM empresa_adicional WHERE id_empresa = " + _empresa).ObtenhaCursor();
                 int codigoAtividade = 0;
                 if (codAtividadeSql.Proximo())
-                {
-                    string digitosCnae = new string((codAtividadeSql.ObtenhaString("codigo_cnae") ?? "").Where(char.IsDigit).ToArray());
-                    if (digitosCnae.Length >= 3)
-                        int.TryParse(digitosCnae.Substring(0, 3), out codigoAtividade);
-                }
+                    codigoAtividade = GrupoCnae(codAtividadeSql.ObtenhaString("codigo_cnae"));
                 codAtividadeSql.Dispose();
 
                 if (((ERamoAtividade)Contexto.Get(EIdentificadoresContexto.RAMO_ATIVIDADE)).Equals(ERamoAtividade.INDUSTRIAL) ||
@@ -1585,6 +1581,15 @@ namespace BRIREVAN.Adapter.Servicos
 
         /* métodos auxiliares */
 
+        /// <summary>
+        /// The CNAE group: the first three digits of the code, other characters skipped; 0 when the
+        /// code has fewer than three digits.
+        /// </summary>
+        protected static int GrupoCnae(string codigoCnae)
+        {
+            string digitos = new string((codigoCnae ?? "").Where(char.IsDigit).ToArray());
+            return digitos.Length >= 3 ? int.Parse(digitos.Substring(0, 3)) : 0;
+        }
 
         public long ObterIndiceRegistro(IList<ArrayList> registros, string codigo, int campoIdentificador)
         {

@@ -6,7 +6,6 @@ using SPED.PrototipoCriador.Uteis.Enumeradores;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Linq;
 using System.Text;
 
 namespace BRIREVAN.Adapter.Servicos
@@ -50,9 +49,9 @@ namespace BRIREVAN.Adapter.Servicos
             ICursor cursor_cnae = ObtenhaComando("SELECT codigo_cnae FROM empresa_adicional WHERE id_empresa = " + _empresa).ObtenhaCursor();
             if (cursor_cnae.Proximo())
             {
-                cnae = new string((cursor_cnae.ObtenhaString("codigo_cnae") ?? "").Where(char.IsDigit).ToArray());
+                cnae = cursor_cnae.ObtenhaString("codigo_cnae");
                 cursor_cnae.Dispose();
-                long codigo_cnae = cnae.Length >= 3 ? long.Parse(cnae.Substring(0, 3)) : 0;
+                long codigo_cnae = GrupoCnae(cnae);
                 if (Contexto.Get(EIdentificadoresContexto.RAMO_ATIVIDADE).Equals(ERamoAtividade.INDUSTRIAL) || (codigo_cnae >= 462 && codigo_cnae <= 469))
                 {
                     referenciaMetodo.Add(
@@ -81,9 +80,9 @@ namespace BRIREVAN.Adapter.Servicos
             ICursor cursor_cnae = ObtenhaComando("SELECT codigo_cnae FROM empresa_adicional WHERE id_empresa = " + _empresa).ObtenhaCursor();
             if (cursor_cnae.Proximo())
             {
-                cnae = new string((cursor_cnae.ObtenhaString("codigo_cnae") ?? "").Where(char.IsDigit).ToArray());
+                cnae = cursor_cnae.ObtenhaString("codigo_cnae");
                 cursor_cnae.Dispose();
-                long codigo_cnae = cnae.Length >= 3 ? long.Parse(cnae.Substring(0, 3)) : 0;
+                long codigo_cnae = GrupoCnae(cnae);
                 if (Contexto.Get(EIdentificadoresContexto.RAMO_ATIVIDADE).Equals(ERamoAtividade.INDUSTRIAL) || (codigo_cnae >= 462 && codigo_cnae <= 469))
                 {
                     referenciaMetodo.Add(

@@ -101,11 +101,7 @@ namespace BRIREVAN.Adapter.Servicos
 
             int cnae = 0;
             if (c.Proximo())
-            {
-                string digitosCnae = new string((c.ObtenhaString("codigo_cnae") ?? "").Where(char.IsDigit).ToArray());
-                if (digitosCnae.Length >= 3)
-                    int.TryParse(digitosCnae.Substring(0, 3), out cnae);
-            }
+                cnae = GrupoCnae(c.ObtenhaString("codigo_cnae"));
 
             c.Dispose();
             // Industrial companies, and CNAE groups 462 to 469, get units drawn from industrial
