@@ -146,9 +146,6 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
                         }
                     }
                 }
-                // Stays true only while every insert so far has succeeded.
-                if (retorno.Status)
-                    retorno = new Retorno(true);
             }
 
             return retorno;
