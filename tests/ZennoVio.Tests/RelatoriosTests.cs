@@ -72,6 +72,9 @@ namespace ZennoVio.Tests
             // With no filters, every order and the production of every product.
             Assert.Contains(relatorios.ObterListaOrdemProducao(new List<FiltroRelatorio>()), o => o.Codigo == ordem.Codigo);
             Assert.NotEmpty(relatorios.ObterRelatorioProducaoPorProduto(new List<FiltroRelatorio>()));
+            // A text value, as the user types it, is compared as a value.
+            Assert.Equal(ordem.Codigo, relatorios.ObterListaOrdemProducao(new List<FiltroRelatorio> { new FiltroRelatorio { Campo = "p.descricao", Condicao = "=", Valor = "Produto " + acabado } }).Single().Codigo);
+            Assert.Equal(4, relatorios.ObterRelatorioProducaoPorProduto(new List<FiltroRelatorio> { new FiltroRelatorio { Campo = "pd.descricao", Condicao = "=", Valor = "Produto " + acabado } }).Single().QtdeProduzida);
         }
     }
 }

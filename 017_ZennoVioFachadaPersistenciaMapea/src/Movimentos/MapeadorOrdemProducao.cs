@@ -418,7 +418,10 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
 
             try
             {
-                ICursor cursor = ObtenhaComando(cmd.ToString()).ObtenhaCursor();
+                IComando comando = ObtenhaComando(cmd.ToString());
+                for (int i = 0; i < filtros.Count; i++)
+                    comando.AdicioneParametroSemTipo("filtro" + i, filtros[i].Valor);
+                ICursor cursor = comando.ObtenhaCursor();
                 while (cursor.Proximo())
                     retorno.Add(PreencherDominioProblema(cursor));
             }
@@ -442,7 +445,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
             {
                 var filtro = filtros[i];
 
-                sb.AppendLine(" " + filtro.Campo + " " + filtro.Condicao + " " + filtro.Valor + ((i + 1) < filtros.Count ? " and " : " "));
+                sb.AppendLine(" " + filtro.Campo + " " + filtro.Condicao + " @filtro" + i + ((i + 1) < filtros.Count ? " and " : " "));
             }
 
             return sb.ToString();

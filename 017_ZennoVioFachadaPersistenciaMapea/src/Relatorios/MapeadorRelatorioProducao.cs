@@ -268,7 +268,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Relatorios
           
             try
             {
-                ICursor cursor = ObtenhaComando(SQL.ToString()).ObtenhaCursor();
+                ICursor cursor = ObtenhaComando(SQL.ToString(), filtros).ObtenhaCursor();
 
                 if (cursor.ExisteProximo())
                     result.Itens = PreencheDTOCustosProducaoPorOPItens(cursor);
@@ -321,10 +321,18 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Relatorios
             for (int i = 0; i < filtros.Count; i++)
             {
                 FiltroRelatorio item = filtros[i];
-                filtroWhere.Append($" {item.Campo} {item.Condicao} {item.Valor} {((i + 1) < filtros.Count ? " and " : " ")}");
+                filtroWhere.Append($" {item.Campo} {item.Condicao} @filtro{i} {((i + 1) < filtros.Count ? " and " : " ")}");
             }
 
             return filtroWhere.ToString();
+        }
+
+        private IComando ObtenhaComando(string sql, List<FiltroRelatorio> filtros)
+        {
+            IComando comando = ObtenhaComando(sql);
+            for (int i = 0; i < filtros.Count; i++)
+                comando.AdicioneParametroSemTipo("filtro" + i, filtros[i].Valor);
+            return comando;
         }
 
         #endregion
@@ -350,7 +358,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Relatorios
 
             try
             {
-                ICursor cursor = ObtenhaComando(SQL.ToString()).ObtenhaCursor();
+                ICursor cursor = ObtenhaComando(SQL.ToString(), filtros).ObtenhaCursor();
 
                 while (cursor.Proximo())
                     result.Add(PreencheDTOProducaoPorProdutos(cursor));

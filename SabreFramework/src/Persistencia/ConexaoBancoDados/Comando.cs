@@ -29,6 +29,12 @@ namespace SabreFramework.Persistencia.ConexaoBancoDados
             return this;
         }
 
+        public IComando AdicioneParametroSemTipo(string nome, string valor)
+        {
+            comando.Parameters.AddWithValue(nome, NpgsqlTypes.NpgsqlDbType.Unknown, (object)valor ?? System.DBNull.Value);
+            return this;
+        }
+
         public ICursor ObtenhaCursor()
         {
             return ObtenhaCursor(0);

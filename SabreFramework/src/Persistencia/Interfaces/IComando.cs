@@ -12,6 +12,9 @@ namespace SabreFramework.Persistencia.Interfaces
         /// <summary>Adds a value for a parameter (written as @nome in the SQL).</summary>
         IComando AdicioneParametro(string nome, object valor);
 
+        /// <summary>Adds a text value whose type the database takes from where it stands, as with a quoted literal.</summary>
+        IComando AdicioneParametroSemTipo(string nome, string valor);
+
         ICursor ObtenhaCursor();
         ICursor ObtenhaCursor(int tamanhoPagina);
         ICursor ObtenhaCursorDesconectado();
