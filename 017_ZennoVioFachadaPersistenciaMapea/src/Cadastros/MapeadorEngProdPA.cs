@@ -29,7 +29,8 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
             valores.Append(objeto.LoteMinimo.ToString().Replace(",",".") + ", ");
             // ProdutoAcabado and its UnidadeProducao must not be null.
             valores.Append(objeto.ProdutoAcabado.UnidadeProducao.Codigo + ", ");
-            valores.Append(objeto.ProdutoAcabado.Codigo + ", ");
+            // The product code is text: quoted, with any single quote doubled.
+            valores.Append("'" + objeto.ProdutoAcabado.Codigo.Replace("'", "''") + "', ");
             // The engineering record's own Codigo is stored as fk_engenharia.
             valores.Append(objeto.Codigo);
 
@@ -62,7 +63,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
             StringBuilder query = new StringBuilder();
             query.Append("lote_minimo = " + objeto.LoteMinimo.ToString().Replace(",", ".") + ", ");
             query.Append("fk_unidade_producao = " + objeto.ProdutoAcabado.UnidadeProducao.Codigo + ", ");
-            query.Append("fk_produtoacabado = " + objeto.ProdutoAcabado.Codigo + ", ");
+            query.Append("fk_produtoacabado = '" + objeto.ProdutoAcabado.Codigo.Replace("'", "''") + "', ");
             query.Append("fk_engenharia = " + objeto.Codigo);
             try
             {
