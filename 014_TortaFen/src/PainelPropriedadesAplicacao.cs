@@ -42,14 +42,14 @@ namespace TortaFen
         public string ModuloSelecionado
         {
             get { return cbxModulos.SelectedItem.ToString(); }
-            set { cbxModulos.SelectedValue = value; }
+            set { cbxModulos.SelectedItem = value; }
         }
         /// <summary>
         /// Permite inserir modulos na caixa de modulos
         /// </summary>
         public IList<string> Modulos
         {
-            get { return cbxModulos.Items as IList<string>; }
+            get { return cbxModulos.Items.Cast<string>().ToList(); }
             set
             {
                 // A null value leaves the current modules untouched.
@@ -60,7 +60,7 @@ namespace TortaFen
                         cbxModulos.Items.Add(item);
                     // After refilling the combo, the first module (when there is one) is made current.
                     if (cbxModulos.Items.Count > 0)
-                        cbxModulos.SelectedValue = cbxModulos.Items[0];
+                        cbxModulos.SelectedItem = cbxModulos.Items[0];
                 }
             }
         }

@@ -140,7 +140,9 @@ namespace TortaFen.Tests
 
             Dialogos.Responda(arquivo, ctrl.Pesquisar);
             ctrl.AdicioneModulo("Financeiro");
-            ((ComboBox)painel.Controls.Find("cbxModulos", true)[0]).SelectedIndex = 0;
+            Assert.Equal("Financeiro", painel.ModuloSelecionado);
+            ctrl.AdicioneModulo("Estoque");
+            painel.ModuloSelecionado = "Estoque";
             var recusa = Assert.Throws<CarregamentoAssemblyException>(() => Dialogos.Responda(arquivo, ctrl.AdicionarAssembly));
             Assert.Contains("não carregado", recusa.Message);
             Dialogos.Responda(typeof(VelriDor.Atributos.FenviTraAtributoFuncao).Assembly.Location, ctrl.AdicionarAssembly);
@@ -159,10 +161,10 @@ namespace TortaFen.Tests
 
             var reaberto = new PainelPropriedadesAplicacao();
             Dialogos.Responda(arquivo, CriadorControladoresConfiguracao.CrieControladorCofiguracaoPropriedades(reaberto).Pesquisar);
-            Assert.Equal(new[] { "Financeiro" }, ((ComboBox)reaberto.Controls.Find("cbxModulos", true)[0]).Items.Cast<string>());
+            Assert.Equal(new[] { "Financeiro", "Estoque" }, reaberto.Modulos);
             var parametro = ((IList<ParametroAplicacao>)reaberto.GradeParametros.DataSource).Single();
             Assert.Equal("1", parametro.Valores["codigo"].Valor);
-            Assert.Equal("VelriDor", PropriedadesAplicacao.Instancia.Configuracoes.DicionarioAssmblies["Financeiro"].Single().Nome);
+            Assert.Equal("VelriDor", PropriedadesAplicacao.Instancia.Configuracoes.DicionarioAssmblies["Estoque"].Single().Nome);
         }
     }
 }
