@@ -60,6 +60,7 @@ namespace ZennoVio.Tests
             var estacao = new EstacaoTrabalho { Nome = Ambiente.Nome("Bancada"), CustoOperacao = 3 };
             Assert.True(new ControladorCadEstacaoTrabalho().Salvar(estacao, ETipoCRUD.Criar).Status);
             var maquina = new Maquina { Nome = Ambiente.Nome("Prensa") };
+            maquina.Controles.Add(NovoControle());
             Assert.True(new ControladorCadMaquina().Salvar(maquina, ETipoCRUD.Criar).Status);
 
             var controlador = new ControladorCadCentroTrabalho();
@@ -74,6 +75,7 @@ namespace ZennoVio.Tests
             Assert.Equal(centro.Nome, lido.Nome);
             Assert.Equal(estacao.Codigo, lido.EstacoesTrabalho.Single().Codigo);
             Assert.Equal(maquina.Codigo, lido.Maquinas.Single().Codigo);
+            Assert.Equal(maquina.Controles.Single().Codigo, lido.Maquinas.Single().Controles.Single().Codigo);
             Assert.Single(lido.Controles);
 
             var emUso = new ControladorCadEstacaoTrabalho().Excluir(estacao);

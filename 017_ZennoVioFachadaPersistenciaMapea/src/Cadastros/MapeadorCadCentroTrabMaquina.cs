@@ -142,7 +142,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
         }
 
         /// <summary>
-        /// Controls are loaded through the workstation-control mapper using the machine code.
+        /// Controls are loaded through the machine-control mapper using the machine code.
         /// </summary>
         protected override IMaquina PreencherDominioProblema(SabreFramework.Persistencia.Interfaces.ICursor cursor)
         {
@@ -153,7 +153,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
                 CustoOperacao = cursor.ObtenhaDecimal("custo_operacao"),
                 CodigoVinculoCTrabalho = cursor.ObtenhaLongo("codigo_vinculo"),
                 SequenciaCTrabalho = cursor.ObtenhaInteiro("sequencia_centro"),
-                Controles = new MapeadorCadEstTrabControle().ObterListaDeControlesEstacaoTrabalho(cursor.ObtenhaLongo("pk_id")),
+                Controles = new MapeadorCadMaquinaControle().ObterListaDeControlesMaquina(cursor.ObtenhaLongo("pk_id")),
             };
         }
     }
