@@ -816,8 +816,10 @@ CREATE TABLE IF NOT EXISTS tb_pcp_materia_prima (
     fk_produto varchar(20)
 );
 CREATE TABLE IF NOT EXISTS tb_pcp_materia_prima_alternativa (
+    pk_id bigserial PRIMARY KEY,
     fk_materiaprima bigint,
-    fk_mp_alternativa bigint
+    fk_mp_alternativa bigint,
+    fk_unidade bigint
 );
 CREATE TABLE IF NOT EXISTS tb_pcp_operador (
     pk_id bigserial PRIMARY KEY,

@@ -23,8 +23,8 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
 
         public MapeadorCadMateriaPrimaAlternativa()
         {
-            Tabela = "produto";
-            CampoIdentificador = "codigo";
+            Tabela = "tb_pcp_materia_prima_alternativa";
+            CampoIdentificador = "pk_id";
 
         }
 
