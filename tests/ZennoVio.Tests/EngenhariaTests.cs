@@ -16,7 +16,7 @@ namespace ZennoVio.Tests
         }
 
         /// <summary>The engineering of a new finished product: a plan whose one work centre uses quantidade of materia.</summary>
-        internal static string NovaEngenharia(string materia, decimal quantidade)
+        internal static string NovaEngenharia(string materia, decimal quantidade, IMaquina maquina = null)
         {
             var acabado = Ambiente.Produto("I", 0);
             var unidade = Ambiente.Unidade();
@@ -27,6 +27,8 @@ namespace ZennoVio.Tests
 
             var centroEng = new CentroTrabalho { Codigo = centro.Codigo, CodigoVinculoPlano = plano.Codigo, SequenciaPlano = 1, TempoProducao = "0000:30:00" };
             centroEng.MateriasPrimas.Add(new MateriaPrima { Codigo = materia, Quantidade = quantidade, UnidadeProducao = new UnidadeMedida { Codigo = unidade } });
+            if (maquina != null)
+                centroEng.Maquinas.Add(maquina);
             plano.CentrosTrabalho = new List<ICentroTrabalho> { centroEng };
             var engenharia = new EngenhariaProduto { ProdutoAcabado = new ProdutoAcabado { Codigo = acabado, UnidadeProducao = new UnidadeMedida { Codigo = unidade } },
                                                      Plano = plano, LoteMinimo = 1, TempoProducao = "0000:30:00" };
@@ -40,8 +42,17 @@ namespace ZennoVio.Tests
         {
             var materia = Ambiente.Produto("R", 10);
             var outra = Ambiente.Produto("R", 10);
-            NovaEngenharia(materia, 2);
+            var maquina = new Maquina { Nome = Ambiente.Nome("Fresa") };
+            Assert.True(new ControladorCadMaquina().Salvar(maquina, ETipoCRUD.Criar).Status);
+            var controle = CadastrosTests.NovoControle();
+            var codigoControle = controle.Codigo;
+            var naEngenharia = new Maquina { Codigo = maquina.Codigo, SequenciaCTrabalho = 1 };
+            naEngenharia.Controles.Add(controle);
+            var acabado = NovaEngenharia(materia, 2, naEngenharia);
             var controlador = new ControladorCadEngenhariaProduto();
+            // The machine's check comes back with the engineering; the catalogue machine gains none.
+            Assert.Equal(codigoControle, controlador.ObterEngenhariaPorProdutoAcabado(acabado).Plano.CentrosTrabalho.Single().Maquinas.Single().Controles.Single().Codigo);
+            Assert.Empty(new ControladorCadMaquina().ObterMaquina(maquina.Codigo).Controles);
             Assert.Equal("O nome não pode estar em branco!", controlador.Salvar(new EngenhariaProduto { Nome = "" }, ETipoCRUD.Inserir).Mensagem);
 
             var alteracao = new ControladorAlteracaoEngenharia();

@@ -310,7 +310,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
             {
                 foreach (IMaquina m in centro.Maquinas)
                 {
-                    MapeadorEngProdMaquina mapeadorMaquina = new MapeadorEngProdMaquina();
+                    MapeadorEngProdMaquina mapeadorMaquina = new MapeadorEngProdMaquina(CodigoEngenharia);
                     m.CodigoVinculoCTrabalho = codigoVinculo;
                     if(m.CodigoNoMovimento == 0)
                     {

@@ -15,10 +15,14 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
     /// </summary>
     public class MapeadorEngProdMaquina : MapeadorCRUD<IMaquina>
     {
-        public MapeadorEngProdMaquina()
+        /// <summary>Passed to the check mapper so the machine's checks are saved under the same engineering.</summary>
+        private long CodigoEngenharia { get; set; }
+
+        public MapeadorEngProdMaquina(long codigoEng = 0)
         {
             Tabela = "tb_pcp_eng_maquina";
             this.CampoIdentificador = "pk_id";
+            CodigoEngenharia = codigoEng;
         }
 
         #region Criar
@@ -218,9 +222,9 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
             {
                 foreach (var item in maquina.Controles)
                 {
-                    MapeadorCadMaquinaControle mapeadorMC = new MapeadorCadMaquinaControle();
-                    // The link key is set to the base machine key, not the eng-machine key.
-                    item.CodigoDeVinculo = maquina.Codigo;
+                    MapeadorEngProdMaquinaControle mapeadorMC = new MapeadorEngProdMaquinaControle(CodigoEngenharia);
+                    // The link key is the eng-machine key, which loading reads the checks by.
+                    item.CodigoDeVinculo = maquina.CodigoNoMovimento;
 
                     if (!mapeadorMC.VerificarSeExisteVinculo(item))
                         mapeadorMC.Criar(item);
