@@ -199,6 +199,9 @@ namespace ZeusConector
                     var retornoNFeAutorizacao = wsproxy.NFeAutorizacao(dadosEmissaoNFe.IdLote, IndicadorSincronizacao.Sincrono, new List<NFe.Classes.NFe> { _nfe }, false);
                     retornoDocumentoFiscal.SitCodigo = retornoNFeAutorizacao.Retorno.cStat.ToString();
                     retornoDocumentoFiscal.SitDescricao = retornoNFeAutorizacao.Retorno.xMotivo;
+                    // A lot refused as a whole comes back with no protocol: its code and reason are the answer.
+                    if (retornoNFeAutorizacao.Retorno.protNFe == null)
+                        return retornoDocumentoFiscal;
                     infProt = retornoNFeAutorizacao.Retorno.protNFe.infProt;
                     protNFe = retornoNFeAutorizacao.Retorno.protNFe;
                 }
@@ -212,6 +215,12 @@ namespace ZeusConector
 
                     if (dadosEmissaoNFe.ConfiguracaoDFe.EnvioSincrono)
                     {
+                        if (retornoNFeAutorizacao.Retorno.protNFe == null)
+                        {
+                            retornoDocumentoFiscal.SitCodigo = retornoNFeAutorizacao.Retorno.cStat.ToString();
+                            retornoDocumentoFiscal.SitDescricao = retornoNFeAutorizacao.Retorno.xMotivo;
+                            return retornoDocumentoFiscal;
+                        }
                         retornoDocumentoFiscal.SitCodigo = retornoNFeAutorizacao.Retorno.protNFe.infProt.cStat.ToString();
                         retornoDocumentoFiscal.SitDescricao = retornoNFeAutorizacao.Retorno.protNFe.infProt.xMotivo;
                         retornoDocumentoFiscal.DocEvenSeq = recibo;
