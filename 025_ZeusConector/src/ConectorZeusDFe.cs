@@ -2115,7 +2115,7 @@ namespace ZeusConector
                 case "203":
                     var objCCSONST202 = new ICMSSN202();
                     objCCSONST202.orig = detProd.Imposto_Interop.ICMS_Interop.orig;
-                    objCCSONST202.CSOSN = Csosnicms.Csosn202;
+                    objCCSONST202.CSOSN = detProd.Imposto_Interop.ICMS_Interop.CST == "203" ? Csosnicms.Csosn203 : Csosnicms.Csosn202;
                     objCCSONST202.modBCST = DeterminacaoBaseIcmsSt.MargemDeValorAgregado;
 
                     if (detProd.Imposto_Interop.ICMS_Interop.pMVAST > 0)

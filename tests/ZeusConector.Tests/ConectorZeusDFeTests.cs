@@ -35,11 +35,13 @@ namespace ZeusConector.Tests
         [Fact]
         public void NfceComDoisItensEhAutorizadaComProtocoloEQrCode()
         {
-            var retorno = t.Conector.GeraNFe(Host.Emissao(Host.Venda(65, t.Numero()), t.Configuracao));
+            var venda = Host.Venda(65, t.Numero());
+            venda.Detalhes[1].Imposto_Interop.ICMS_Interop.CST = "203";
+            var retorno = t.Conector.GeraNFe(Host.Emissao(venda, t.Configuracao));
 
             Assert.Equal("100", retorno.SitCodigo);
             var proc = Xml(retorno.DocXMLDownload);
-            Assert.Equal(2, proc.GetElementsByTagName("det", Ns).Count);
+            Assert.Equal(new[] { "102", "203" }, proc.GetElementsByTagName("CSOSN", Ns).Cast<XmlNode>().Select(n => n.InnerText));
             Assert.Single(proc.GetElementsByTagName("Signature", "http://www.w3.org/2000/09/xmldsig#").Cast<XmlNode>());
             Assert.Equal(retorno.DocProtocolo, Texto(proc, "nProt"));
             Assert.StartsWith(t.Ambiente.UrlSefaz + "nfce/SP/homologacao/qrcode?p=" + retorno.DocChaAcesso + "|2|2|1|", Texto(proc, "qrCode"));

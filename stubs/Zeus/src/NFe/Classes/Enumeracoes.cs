@@ -68,7 +68,7 @@ namespace NFe.Classes.Informacoes.Detalhe.Tributacao.Estadual.Tipos
 {
     public enum Csticms { [XmlEnum("00")] Cst00 = 0, Cst10 = 10, Cst20 = 20, Cst30 = 30, Cst40 = 40, Cst41 = 41, Cst50 = 50, Cst51 = 51, Cst60 = 60, Cst70 = 70, Cst90 = 90 }
 
-    public enum Csosnicms { Csosn101 = 101, Csosn102 = 102, Csosn103 = 103, Csosn201 = 201, Csosn202 = 202, Csosn300 = 300, Csosn400 = 400, Csosn500 = 500, Csosn900 = 900 }
+    public enum Csosnicms { Csosn101 = 101, Csosn102 = 102, Csosn103 = 103, Csosn201 = 201, Csosn202 = 202, Csosn203 = 203, Csosn300 = 300, Csosn400 = 400, Csosn500 = 500, Csosn900 = 900 }
 
     public enum DeterminacaoBaseIcms { ValorDaOperacao = 3 }
 
