@@ -38,11 +38,8 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
             strBuilder.Append(EscapeSql(Atributo.Descricao) + "', '");
             strBuilder.Append(Atributo.TipoAtributo.Id + "', ");
             strBuilder.Append(Atributo.Categoria.Codigo + ")");
-            ObtenhaComando(strBuilder.ToString()).Execute();
-
-            // The new code is read back as the highest codigo of the attribute's category after
-            // the insert.
-            Atributo.Codigo = ObtenhaUltimoCodigo(Atributo.Categoria.Codigo);
+            strBuilder.Append(" RETURNING codigo");
+            Atributo.Codigo = Convert.ToInt64(ObtenhaComando(strBuilder.ToString()).ObtenhaValorUnico());
 
             return Atributo;
         }

@@ -30,13 +30,9 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
         {
             StringBuilder strBuilder = new StringBuilder();
             strBuilder.Append("INSERT INTO categoriaatributo (descricao) values ('");
-            strBuilder.Append(EscapeSql(categoria.Descricao) + "')");
+            strBuilder.Append(EscapeSql(categoria.Descricao) + "') RETURNING codigo");
 
-            ObtenhaComando(strBuilder.ToString()).Execute();
-
-            // The new code is taken as MAX(codigo) after the insert, so a concurrent insert into
-            // categoriaatributo would give this object the wrong code.
-            categoria.Codigo = ObtenhaUltimoCodigo();
+            categoria.Codigo = System.Convert.ToInt64(ObtenhaComando(strBuilder.ToString()).ObtenhaValorUnico());
             return categoria;
         }
 

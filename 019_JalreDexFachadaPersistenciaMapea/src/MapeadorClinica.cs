@@ -26,10 +26,9 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
         {
             StringBuilder sqlSalvar = new StringBuilder();
             sqlSalvar.Append("INSERT INTO clinica (nome) values ('");
-            sqlSalvar.Append(EscapeAspas(clinica.Nome) + "')");
+            sqlSalvar.Append(EscapeAspas(clinica.Nome) + "') RETURNING codigo");
 
-            ObtenhaComando(sqlSalvar.ToString()).Execute();
-            clinica.Codigo = ObtenhaUltimoCodigo();
+            clinica.Codigo = Convert.ToInt64(ObtenhaComando(sqlSalvar.ToString()).ObtenhaValorUnico());
 
             return clinica;
         }

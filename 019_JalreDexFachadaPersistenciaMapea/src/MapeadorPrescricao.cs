@@ -30,10 +30,9 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
             sql.Append(receita.Paciente.Codigo + ", ");
             sql.Append(this.ObtenhaPrescritorToBD(receita) + ", ");
             sql.Append(short.Parse(receita.FonteArmacao.Id.ToString()) + ", ");
-            sql.Append(short.Parse(EnumeradorAbstrato<ETipoLenteOculos>.IsNull(receita.TipoLenteOculos) ? "0" : receita.TipoLenteOculos.Id.ToString()) + ")");
-            this.ObtenhaComando(sql.ToString()).Execute();
+            sql.Append(short.Parse(EnumeradorAbstrato<ETipoLenteOculos>.IsNull(receita.TipoLenteOculos) ? "0" : receita.TipoLenteOculos.Id.ToString()) + ") RETURNING codigo");
 
-            receita.Codigo = this.ObtenhaUltimoCodigo(receita.Paciente.Codigo);
+            receita.Codigo = Convert.ToInt64(this.ObtenhaComando(sql.ToString()).ObtenhaValorUnico());
 
             if (receita.Longe != null)
             {
