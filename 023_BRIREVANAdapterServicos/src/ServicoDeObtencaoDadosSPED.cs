@@ -590,7 +590,7 @@ namespace BRIREVAN.Adapter.Servicos
             {
                 if (dicstring.ContainsKey("0190"))
                     DicUnidades = dicstring["0190"];
-                dicstring.Clear();
+                dicstring.Remove("0190");
 
                 _strSql0200 = String.Format(QueriesObtencaoDadosSPEDFiscal.Queries["unidadesecundariatodos"], _empresa, _dataInicial, _dataFinal);
 

@@ -102,18 +102,20 @@ namespace SPED.Tests
         }
 
         [Fact]
-        public void DuasAlteracoesDoMesmoProdutoNoPeriodoDaoDoisRegistros0205()
+        public void CadaAlteracaoDeProdutoNoPeriodoDaUmRegistro0205()
         {
             DadosSPED.Prepare("GO");
             const string alteracoes = "DELETE FROM tb_alteracao_produto WHERE empresa = 90;";
             using (var comando = new Comando(alteracoes + @"INSERT INTO tb_alteracao_produto (empresa, codigo_produto, descricao, data_inicial, data_final)
-                VALUES (90, 'SPED-1', 'Monitor 19', '2023-01-01', '2024-03-05'), (90, 'SPED-1', 'Monitor 21', '2024-03-06', '2024-03-20')"))
+                VALUES (90, 'SPED-1', 'Monitor 19', '2023-01-01', '2024-03-05'), (90, 'SPED-1', 'Monitor 21', '2024-03-06', '2024-03-20'),
+                       (90, 'SPED-2', 'Cabo 2m', '2024-01-01', '2024-03-10')"))
                 comando.Execute();
 
             string[] linhas;
             try { linhas = DadosSPED.GereArquivo(ETipoDocumento.ICMSIPI); }
             finally { using (var comando = new Comando(alteracoes)) comando.Execute(); }
-            Assert.Equal(2, linhas.Registros("0205").Length);
+            // The second product's change comes after the first product's 0220 records.
+            Assert.Equal(3, linhas.Registros("0205").Length);
         }
 
         [Fact]
