@@ -160,7 +160,7 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
             }
             catch
             {
-                return Op;
+                throw;
             }
             return Op;
         }
