@@ -56,15 +56,14 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
                     // saved, because every link row is written with it.
                     objeto.Codigo = retorno.CodigoRegistro;
                     retorno.Mensagem = "Cadastro salvo!";
-                    // The links are saved after the operator row exists. Their returned status is
-                    // discarded, so a link that fails to save does not turn the result into a
-                    // failure.
+                    // The links are saved after the operator row exists; a link that fails to save
+                    // turns the result into a failure.
                     if (objeto.Maquinas.Count > 0)
-                        ManterVinculoMaquinas(objeto.Maquinas, objeto.Codigo);
+                        RegistrarFalhaVinculo(retorno, ManterVinculoMaquinas(objeto.Maquinas, objeto.Codigo));
                     if (objeto.EstacoesTrabalho.Count > 0)
-                        ManterVinculoEstacoesTrabalho(objeto.EstacoesTrabalho, objeto.Codigo);
+                        RegistrarFalhaVinculo(retorno, ManterVinculoEstacoesTrabalho(objeto.EstacoesTrabalho, objeto.Codigo));
                     if (objeto.Turnos.Count > 0)
-                        ManterVinculoTurnos(objeto.Turnos, objeto.Codigo);
+                        RegistrarFalhaVinculo(retorno, ManterVinculoTurnos(objeto.Turnos, objeto.Codigo));
                 }
 
                 return retorno;
@@ -206,11 +205,11 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
                     retorno.CodigoRegistro = objeto.Codigo;
                     retorno.Mensagem = "Cadastro alterado!";
                     if (objeto.Maquinas.Count > 0)
-                        ManterVinculoMaquinas(objeto.Maquinas, objeto.Codigo);
+                        RegistrarFalhaVinculo(retorno, ManterVinculoMaquinas(objeto.Maquinas, objeto.Codigo));
                     if (objeto.EstacoesTrabalho.Count > 0)
-                        ManterVinculoEstacoesTrabalho(objeto.EstacoesTrabalho, objeto.Codigo);
+                        RegistrarFalhaVinculo(retorno, ManterVinculoEstacoesTrabalho(objeto.EstacoesTrabalho, objeto.Codigo));
                     if (objeto.Turnos.Count > 0)
-                        ManterVinculoTurnos(objeto.Turnos, objeto.Codigo);
+                        RegistrarFalhaVinculo(retorno, ManterVinculoTurnos(objeto.Turnos, objeto.Codigo));
                 }
                 return retorno;
             }
@@ -221,6 +220,16 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Cadastros
                 return retorno;
             }
 
+        }
+
+        /// <summary>A link that failed to save turns the operator's result into a failure with the link's message.</summary>
+        private static void RegistrarFalhaVinculo(Retorno retorno, Retorno vinculo)
+        {
+            if (!vinculo.Status)
+            {
+                retorno.Status = false;
+                retorno.Mensagem = "Não foi possível salvar os vínculos do operador! Motivo: " + vinculo.Mensagem;
+            }
         }
 
         /// <summary>
