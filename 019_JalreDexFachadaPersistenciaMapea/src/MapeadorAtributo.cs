@@ -249,27 +249,6 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
         }
 
         /// <summary>
-        /// Obtém o maior código existente
-        /// </summary>
-        /// <returns>O maior código existente</returns>
-        private long ObtenhaUltimoCodigo(long codigoCategoria)
-        {
-            string strSelect = "SELECT MAX(codigo) AS maxcod FROM atributo WHERE codigotipo = " + codigoCategoria;
-
-            using (ICursor cursor = ObtenhaComando(strSelect).ObtenhaCursor())
-            {
-                if (cursor.Proximo())
-                {
-                    return cursor.ObtenhaLongo("maxcod");
-                }
-            }
-
-            // Returns 0 only when no row is read; on an empty table MAX gives NULL, and what
-            // ObtenhaLongo returns for that depends on the cursor.
-            return 0;
-        }
-
-        /// <summary>
         /// Escapa aspas simples de um valor texto para uso em SQL
         /// </summary>
         /// <param name="valor">Valor texto</param>

@@ -156,26 +156,6 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
         }
 
         /// <summary>
-        /// Obtém o maior código existente
-        /// </summary>
-        /// <returns>O maior código existente</returns>
-        private long ObtenhaUltimoCodigo()
-        {
-            string strSelect = "SELECT MAX(codigo) AS maxcod FROM categoriaatributo";
-            using (ICursor cursor = ObtenhaComando(strSelect).ObtenhaCursor())
-            {
-                if (cursor.Proximo())
-                {
-                    return cursor.ObtenhaLongo("maxcod");
-                }
-            }
-
-            // Reached only if the cursor yields no row; an empty table still yields one row
-            // holding NULL.
-            return 0;
-        }
-
-        /// <summary>
         /// Escapa aspas simples de um valor texto para uso em SQL
         /// </summary>
         /// <param name="valor">Valor texto</param>

@@ -150,20 +150,6 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
             }
         }
 
-        private long ObtenhaUltimoCodigo()
-        {
-            string sql = "SELECT MAX(codigo) AS maxcod FROM clinica";
-            using (ICursor dr = ObtenhaComando(sql).ObtenhaCursor())
-            {
-                if (dr.Proximo())
-                {
-                    return dr.ObtenhaLongo("maxcod");
-                }
-            }
-
-            return 0;
-        }
-
         private static string EscapeAspas(string valor)
         {
             return valor == null ? null : valor.Replace("'", "''");

@@ -464,18 +464,6 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
             return false;
         }
 
-        private long ObtenhaUltimoCodigo(long codigoPaciente)
-        {
-            string sql = "SELECT MAX(codigo) AS maxcod FROM receita WHERE codigopaciente = " + codigoPaciente;
-
-            using (ICursor cursor = this.ObtenhaComando(sql).ObtenhaCursor())
-            {   
-                if (cursor.Proximo())
-                    return cursor.ObtenhaLongo("maxcod");
-            }
-            return 0;
-        }
-
         private string ObtenhaDataToBD(DateTime? data)
         {
             if (!data.HasValue || data.Equals(DateTime.MinValue))
