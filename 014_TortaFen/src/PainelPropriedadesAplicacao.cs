@@ -41,7 +41,8 @@ namespace TortaFen
         /// </summary>
         public string ModuloSelecionado
         {
-            get { return cbxModulos.SelectedItem.ToString(); }
+            // Returns an empty string, never null, when no module is selected, as Cultura does.
+            get { return cbxModulos.SelectedItem == null ? "" : cbxModulos.SelectedItem.ToString(); }
             set { cbxModulos.SelectedItem = value; }
         }
         /// <summary>
@@ -247,6 +248,9 @@ namespace TortaFen
 
         private void btnExcluirModulo_Click(object sender, EventArgs e)
         {
+            // With no module selected there is nothing to delete.
+            if (cbxModulos.SelectedItem == null)
+                return;
             (Controlador as IControladorConfiguracaoPropriedades).ExcluirModuloSelecionado(cbxModulos.SelectedItem.ToString());
             // The controller is called first, while the module is still selected and its name can
             // still be read from the combo. The item is removed from the combo only afterwards.

@@ -134,6 +134,7 @@ namespace TortaFen.Tests
             var painel = new PainelPropriedadesAplicacao();
             var ctrl = CriadorControladoresConfiguracao.CrieControladorCofiguracaoPropriedades(painel);
             ctrl.IniciarInformacoes();
+            Assert.Equal("", painel.ModuloSelecionado);
             painel.NomeAplicacao = "SabreERP";
             painel.Versao = "2.1.0.0";
             Dialogos.Responda(arquivo, ctrl.Salvar);
