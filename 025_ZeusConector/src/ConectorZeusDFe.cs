@@ -486,7 +486,7 @@ namespace ZeusConector
                 var wsproxy = new ServicosNFe(_configuracoes.CfgServico);
 
                 var cnpj = _configuracoes.Emitente.CNPJ;
-                var uFAutor = default(Estado);
+                var uFAutor = _configuracoes.CfgServico.cUF;
 
                 var retEnvEvento = wsproxy.RecepcaoEventoCancInsucessoEntrega(Convert.ToInt32(idLote), Convert.ToInt16(evento), cnpj, chAcesso, protocolo, uFAutor, data.ToString());
 
@@ -2224,6 +2224,7 @@ namespace ZeusConector
 
                     return objCofins;
                 case ("04"):
+                case ("05"):
                 case ("06"):
                 case ("07"):                   
                 case ("08"):
@@ -2280,6 +2281,7 @@ namespace ZeusConector
 
                     return objPis;
                 case ("04"):
+                case ("05"):
                 case ("06"):
                 case ("07"):
                 case ("08"):

@@ -37,11 +37,14 @@ namespace ZeusConector.Tests
         {
             var venda = Host.Venda(65, t.Numero());
             venda.Detalhes[1].Imposto_Interop.ICMS_Interop.CST = "203";
+            venda.Detalhes[1].Imposto_Interop.PIS_Interop.CST = venda.Detalhes[1].Imposto_Interop.COFINS_Interop.CST = "05";
             var retorno = t.Conector.GeraNFe(Host.Emissao(venda, t.Configuracao));
 
             Assert.Equal("100", retorno.SitCodigo);
             var proc = Xml(retorno.DocXMLDownload);
             Assert.Equal(new[] { "102", "203" }, proc.GetElementsByTagName("CSOSN", Ns).Cast<XmlNode>().Select(n => n.InnerText));
+            Assert.Equal(new[] { "07", "05" }, proc.GetElementsByTagName("PISNT", Ns).Cast<XmlNode>().Select(n => n.InnerText));
+            Assert.Equal(new[] { "07", "05" }, proc.GetElementsByTagName("COFINSNT", Ns).Cast<XmlNode>().Select(n => n.InnerText));
             Assert.Single(proc.GetElementsByTagName("Signature", "http://www.w3.org/2000/09/xmldsig#").Cast<XmlNode>());
             Assert.Equal(retorno.DocProtocolo, Texto(proc, "nProt"));
             Assert.StartsWith(t.Ambiente.UrlSefaz + "nfce/SP/homologacao/qrcode?p=" + retorno.DocChaAcesso + "|2|2|1|", Texto(proc, "qrCode"));
@@ -133,6 +136,17 @@ namespace ZeusConector.Tests
             Assert.Equal("Evento registrado e vinculado a NF-e", t.Conector.GeraCCe(carta));
             var enviados = Directory.GetFiles(Constantes.pathPrincipalCCe, "*NFeRecepcaoEvento4-env.xml", SearchOption.AllDirectories);
             Assert.Contains(enviados, f => File.ReadAllText(f).Contains("<xCorrecao>Endereco de entrega: Rua das Flores, 100, fundos</xCorrecao>"));
+        }
+
+        [Fact]
+        public void CancelamentoDoInsucessoNaEntregaLevaAUfDoAutor()
+        {
+            var nfe = t.NFeAutorizada();
+            var cancelamento = Host.Evento(t.Configuracao, nfe.DocChaAcesso, "350000000000999");
+
+            Assert.Equal("Evento registrado e vinculado a NF-e", t.Conector.GeraEventoEntrega(cancelamento, 1));
+            var enviados = Directory.GetFiles(Constantes.pathPrincipalEvento, "*NFeRecepcaoEvento4-env.xml", SearchOption.AllDirectories);
+            Assert.Contains(enviados, f => File.ReadAllText(f).Contains(nfe.DocChaAcesso) && File.ReadAllText(f).Contains("<cOrgaoAutor>35</cOrgaoAutor>"));
         }
 
         [Fact]

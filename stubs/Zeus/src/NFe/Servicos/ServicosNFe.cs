@@ -103,10 +103,10 @@ namespace NFe.Servicos
             return Evento(idLote, sequenciaEvento, cpfCnpj, chaveNFe, 110192, "Insucesso na Entrega da NF-e", detalhe, cfg.cUF, null);
         }
 
-        /// <summary>Cancels a delivery failure event; the author's state is the service's when none is given.</summary>
+        /// <summary>Cancels a delivery failure event of the author's state.</summary>
         public RetornoBasico<retEnvEvento> RecepcaoEventoCancInsucessoEntrega(int idLote, int sequenciaEvento, string cpfCnpj, string chaveNFe, string protocoloEvento, Estado ufAutor, string dataHoraEvento)
         {
-            var detalhe = E("cOrgaoAutor", (int)(ufAutor == 0 ? cfg.cUF : ufAutor)) + E("verAplic", "1.0") + E("nProtEvento", protocoloEvento);
+            var detalhe = E("cOrgaoAutor", (int)ufAutor) + E("verAplic", "1.0") + E("nProtEvento", protocoloEvento);
             return Evento(idLote, sequenciaEvento, cpfCnpj, chaveNFe, 110193, "Cancelamento Insucesso na Entrega da NF-e", detalhe, cfg.cUF, DateTime.Parse(dataHoraEvento));
         }
 
