@@ -2165,8 +2165,8 @@ namespace nfec
 
                     sw.WriteLine(@"     <PIS>");
 
-                    // PIS: CSTs 01 and 02 are rate-based, 03 is quantity-based, 04 and 06 to 09
-                    // are non-taxed, and every other CST goes to PISOutr. COFINS below follows the
+                    // PIS: CSTs 01 and 02 are rate-based, 03 is quantity-based, 04 to 09 are
+                    // non-taxed, and every other CST goes to PISOutr. COFINS below follows the
                     // same split.
                     if (detProd[i, 31] == "01" || detProd[i, 31] == "02")
                     {
@@ -2188,7 +2188,7 @@ namespace nfec
                         sw.WriteLine(@"       <vPIS>" + util.FormataValor(detProd[i, 34], 2) + "</vPIS>");
                         sw.WriteLine(@"      </PISQtde>");
                     }
-                    else if (detProd[i, 31] == "04" || detProd[i, 31] == "06" || detProd[i, 31] == "07" || detProd[i, 31] == "08" || detProd[i, 31] == "09")
+                    else if (detProd[i, 31] == "04" || detProd[i, 31] == "05" || detProd[i, 31] == "06" || detProd[i, 31] == "07" || detProd[i, 31] == "08" || detProd[i, 31] == "09")
                     {
                         sw.WriteLine(@"      <PISNT>");
                         sw.WriteLine(@"       <CST>" + detProd[i, 31] + "</CST>");
@@ -2235,7 +2235,7 @@ namespace nfec
                         sw.WriteLine(@"       <vCOFINS>" + util.FormataValor(detProd[i, 38], 2) + "</vCOFINS>");
                         sw.WriteLine(@"      </COFINSQtde>");
                     }
-                    else if (detProd[i, 35] == "04" || detProd[i, 35] == "06" || detProd[i, 35] == "07" || detProd[i, 35] == "08" || detProd[i, 35] == "09")
+                    else if (detProd[i, 35] == "04" || detProd[i, 35] == "05" || detProd[i, 35] == "06" || detProd[i, 35] == "07" || detProd[i, 35] == "08" || detProd[i, 35] == "09")
                     {
                         sw.WriteLine(@"      <COFINSNT>");
                         sw.WriteLine(@"       <CST>" + detProd[i, 35] + "</CST>");
