@@ -48,12 +48,13 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
                     // is built with it.
                     objeto.Codigo = retorno.CodigoRegistro;
 
-                    // Item results are not checked; a failed item still leaves the request
-                    // reported as saved.
+                    // An item that fails to save makes the request's result a failure with its message.
                     foreach (var item in objeto.Itens)
                     {
                         MapeadorSolicitacaoProducaoItem itemProducao = new MapeadorSolicitacaoProducaoItem(objeto.Codigo);
-                        itemProducao.Criar(item);
+                        Retorno retornoItem = itemProducao.Criar(item);
+                        if (!retornoItem.Status)
+                            throw new Exception(retornoItem.Mensagem);
                     }
                     // Only order-book requests get a customer row, and Cliente must be set for
                     // them.
@@ -104,10 +105,13 @@ namespace ZennoVio.FachadaPersistencia.Mapeadores.Movimentos
                         MapeadorSolicitacaoProducaoItem itemProducao = new MapeadorSolicitacaoProducaoItem(objeto.Codigo);
                         // Items with Codigo 0 have no stored row yet and are inserted; all others
                         // are updated. Items dropped from the list are not deleted.
+                        Retorno retornoItem;
                         if (item.Codigo == 0)
-                            itemProducao.Criar(item);
+                            retornoItem = itemProducao.Criar(item);
                         else
-                            itemProducao.Editar(item);
+                            retornoItem = itemProducao.Editar(item);
+                        if (!retornoItem.Status)
+                            throw new Exception(retornoItem.Mensagem);
                     }
                 }
 
