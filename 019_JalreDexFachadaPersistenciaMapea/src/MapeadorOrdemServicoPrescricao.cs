@@ -54,10 +54,9 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
                        ordemServico.Movimentacao.Sequencia + ", ");
             sql.Append(short.Parse(ordemServico.Status.Id + "") + ", '" +
                        EscapeTextoBD(ordemServico.Observacao) + "', '");
-            sql.Append(ordemServico.UtilizaCopiaPrescricao + "')");
-            this.ObtenhaComando(sql.ToString()).Execute();
+            sql.Append(ordemServico.UtilizaCopiaPrescricao + "') RETURNING numero");
 
-            ordemServico.Codigo = this.ObtenhaUltimoCodigo(ordemServico.Movimentacao.Empresa.Codigo, ordemServico.Movimentacao.Sequencia);
+            ordemServico.Codigo = Convert.ToInt64(this.ObtenhaComando(sql.ToString()).ObtenhaValorUnico());
             ordemServico.Rastreabilidades = this.SalvarRastreabilidades(ordemServico);
             ordemServico.Historico = this.SalvarHistoricoServico(ordemServico);
             return ordemServico;
@@ -614,21 +613,6 @@ namespace JalreDex.FachadaPersistencia.Mapeadores
             }
 
             return lista;
-        }
-
-        private long ObtenhaUltimoCodigo(long empresa, long sequencia)
-        {
-            string sql = "SELECT MAX(numero) AS maxcod FROM ordemservico WHERE empresa = " + empresa + " AND sequencia = " + sequencia;
-
-            using (SabreFramework.Persistencia.Interfaces.ICursor cursor = this.ObtenhaComando(sql).ObtenhaCursor())
-            {
-                if (cursor.Proximo())
-                {
-                    return cursor.ObtenhaLongo("maxcod");
-                }
-            }
-
-            return 0;
         }
 
         private string ObtenhaDataToBD(DateTime? data)
